@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class Boss0Run : BaseMonoBehaviour
+{
+
+	public System.Action delegateEndOfRun;
+
+	public static float x;
+	
+	void ShowRun(){
+		// Stored statically so Boss0Back can reverse it; moving by minus the x position brings the
+		// boss to x = 0.
+		x = -transform.position.x;
+
+		iTween.MoveBy(gameObject,iTween.Hash(
+			"x",x,
+			"y",-75,
+			"easetype",iTween.EaseType.linear,
+			"time",0.4f,
+			"oncomplete","EndOfItween"));
+	}
+
+	void EndOfItween(){
+		if(delegateEndOfRun != null){
+			delegateEndOfRun();
+		}
+	}
+	
+	public void SetVisible(bool isvisible){
+		gameObject.SetActive(isvisible);
+		
+		if(isvisible){
+			ShowRun();
+		}
+		
+	}
+}

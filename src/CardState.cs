@@ -1,0 +1,8 @@
+/// <summary>
+/// Positive is the default at zero.
+/// </summary>
+public enum CardState
+{
+	Positive = 0,
+	Negative = 1
+}

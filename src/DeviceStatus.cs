@@ -1,0 +1,8 @@
+/// <summary>
+/// Normal is ordinal 0.
+/// </summary>
+public enum DeviceStatus
+{
+    Normal,
+    Update
+}

@@ -1,0 +1,67 @@
+using UnityEngine;
+
+/// <summary>
+/// Stats panel for one gun, applying quality, upgrade level and the player's tech levels.
+/// </summary>
+public class GoodsGunView : MonoBehaviour 
+{
+	public NativeTextSprite gunPower;
+	public GoodsGunProView[] gunPros=new GoodsGunProView[5];
+	private NativeTextSprite _powerText;
+
+	void Awake()
+	{
+		_powerText=transform.Find("Power/ProName").GetComponent<NativeTextSprite>();
+		_powerText.text="Firepower  (MAX)";
+		Initial();
+	}
+
+	private void Initial()
+	{
+		gunPros[0].proName.text="Damage";
+		gunPros[1].proName.text="Fire Rate";
+		gunPros[2].proName.text="Clip Size";
+		gunPros[3].proName.text="Reload Rate";
+		gunPros[4].proName.text="Speciality";
+	}
+	public void Show(GunBaseData data, int quality = 0, int level = 0)
+	{
+		int subIndex=(int)data.category;
+		gameObject.SetActive(true);
+		float power=data.damage ;
+		// Each quality step adds 50%: damage 40 at quality 2 becomes 80.
+		power=power*(1+ 0.5f*quality);
+		power=power*(1+StaticData.gunUpgradeAddPercent*level);
+		float reload;	
+		// For category 0 and grenade guns a higher tech level divides reload, while other
+		// categories multiply it.
+		if((int)data.category==0||data.category==GunCategory.GrenadeGun)
+		{
+			reload=data.reload/(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[subIndex,3]);
+		}
+		else
+		{
+			reload=data.reload*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[subIndex,3]);
+		}
+		float specital=data.speciality + StaticData.gunUpgradeSpecialAdd[subIndex]*level;			
+		// Clip size is truncated to a whole number after scaling.
+		float clipSize=((int)(data.clipSize*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[subIndex,2])));
+		float fireRate=data.fireRate*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[subIndex,1]);
+		specital=specital*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[subIndex,4]);
+		power=power*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[subIndex,0]);
+		// Values of 100 and above drop the decimal, so 123.4 shows as 123 and 45.67 as 45.7.
+		if(power>=100)
+			gunPros[0].proValue.text=((int)power).ToString();
+		else
+			gunPros[0].proValue.text=power.ToString("0.0");
+		gunPros[1].proValue.text=fireRate.ToString("0.0");
+		gunPros[2].proValue.text=((int)clipSize).ToString();
+		gunPros[3].proValue.text=((int)reload).ToString();
+		gunPros[4].proValue.text=((int)specital).ToString();
+		
+		//To caculate the whole power of gun
+		
+		gunPower.text=UtilForCaculation.GetNumberString(((int)data.GetPowerValueI(level,quality)).ToString())+
+			"  ("+UtilForCaculation.GetNumberString(((int)data.GetPowerValueI(5,quality)).ToString())+")";
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Normal is the default at zero.
+/// </summary>
+public enum MenuSceneState
+{
+    Normal = 0,
+    GunDialogShow = 1
+}

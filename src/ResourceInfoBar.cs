@@ -1,0 +1,103 @@
+using UnityEngine;
+
+public class ResourceInfoBar : MonoBehaviour {
+
+    public NativeTextSprite gold;
+    public NativeTextSprite diamond;
+    public NativeTextSprite upgradeStone;
+    public NativeTextSprite warPoint;
+    public NativeTextSprite friendPoint;
+    TouchableObject _shopButton;
+
+    void Awake()
+    {
+        // FindChild returns null when there is no "Shop" child, and GetComponent is then called on
+        // null.
+        _shopButton = transform.FindChild("Shop").GetComponent<TouchableObject>();
+        if(_shopButton!=null) {
+            // The shop red dot reflects the gems discount flag only as it was when this bar woke
+            // up.
+            _shopButton.gameObject.AddComponent<RedPointView>().SetState(GameGlobal.gemsDiscount);
+            _shopButton.SetClickEvent(delegate() {
+                GemsWindowView.GetInstance().Show(null);
+            });
+        }
+
+        // Gold and diamond labels are required here; the other three are optional and checked for
+        // null everywhere.
+        gold.text = UtilForCaculation.GetNumberString(UserInformation.coins.ToString());
+        diamond.text = UtilForCaculation.GetNumberString(UserInformation.diamond.ToString());
+
+        if(friendPoint != null)
+        {
+            friendPoint.text = UtilForCaculation.GetNumberString(UserInformation.friendPoints.ToString());
+        }
+
+        if(upgradeStone != null)
+        {
+            upgradeStone.text = UtilForCaculation.GetNumberString(UserInformation.upgradeStones.ToString());
+        }
+
+        if(warPoint != null)
+        {
+            // War point is shown raw as "current/full", without the number formatting used for the
+            // others.
+            warPoint.text = UserInformation.warPoint.ToString() + "/" + UserInformation.fullWP.ToString();
+        }
+
+        // These handlers capture this bar, so they must be removed when it goes; OnDestroy clears
+        // them for every subscriber, not just this one.
+        UserInformation.delegateOnCoinsChange += delegate(int n)
+        {
+            gold.text = UtilForCaculation.GetNumberString(n.ToString());
+        };
+
+        UserInformation.delegateOnDiamondsChange += delegate(int n)
+        {
+            diamond.text = UtilForCaculation.GetNumberString(n.ToString());
+        };
+
+        UserInformation.delegateOnUpgradeStoneChange += delegate(int n)
+        {
+            if(upgradeStone != null)
+            {
+                upgradeStone.text = UtilForCaculation.GetNumberString(n.ToString());
+            }
+        };
+
+        UserInformation.delegateOnWarPointChange += delegate(int n)
+        {
+            if(warPoint != null)
+            {
+                warPoint.text = n.ToString() + "/" + UserInformation.fullWP.ToString();
+            }
+        };
+
+        UserInformation.delegateOnFriendPointChange += delegate(int n)
+        {
+            if(friendPoint != null)
+            {
+                friendPoint.text = UtilForCaculation.GetNumberString(n.ToString());
+            }
+        };
+    }
+
+    /// <summary>
+    /// Refreshes only gold, diamonds and stones; war and friend points rely on their change events.
+    /// </summary>
+    public void RefreshResources()
+    {
+        gold.text = UtilForCaculation.GetNumberString(UserInformation.coins.ToString());
+        diamond.text = UtilForCaculation.GetNumberString(UserInformation.diamond.ToString());
+        if(upgradeStone != null)
+        {
+            upgradeStone.text = UtilForCaculation.GetNumberString(UserInformation.upgradeStones.ToString());
+        }
+    }
+
+    void OnDestroy()
+    {
+        // Resets all UserInformation delegates, which also drops handlers from any other live bar.
+        UserInformation.ResetDelegate();
+    }
+}
