@@ -68,8 +68,8 @@ public class AStarComponent : MonoBehaviour
         _pathWrapper = new PathWrapper(aStarPath);
         _currentDirection = startDirection;
 
-        // Wall points 0 and 8 clear attackFront; every other point sets it.
-        if(_destinationIndex == 0 || _destinationIndex == 8)
+        // The side wall points 0 and 7 clear attackFront; every other point sets it.
+        if(_destinationIndex == 0 || _destinationIndex == 7)
         {
             zombie.attackFront = false;
         }else

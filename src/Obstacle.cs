@@ -155,7 +155,7 @@ public class Obstacle : BaseMonoBehaviour
 
     public IEnumerator StrengthenCorutine()
     {
-        if (obstacleData.campType == CampType.Player)
+        if (obstacleData.campType == CampType.friend)
         {
             if (strengthenAnimation == null)
             {
