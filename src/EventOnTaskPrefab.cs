@@ -89,13 +89,13 @@ public class EventOnTaskPrefab : MonoBehaviour
 
     /// <summary>
     /// taskIndex is 1-based. The node starts Locked and later checks override that state. Only
-    /// Story tasks are evaluated, so other types stay Locked.
+    /// KeyMission tasks are evaluated, so other types stay Locked.
     /// </summary>
     public void Initial(TaskType type, int series, int chapter, int taskIndex)
     {
         this.SetTaskId(MissionData.GetTaskIDByIndex(type, series, chapter, taskIndex));
         this.SetTaskState(TaskState.Locked);
-        if (type == TaskType.Story)
+        if (type == TaskType.KeyMission)
         {
             if (series < MissionData.currentSeries)
             {

@@ -2,7 +2,6 @@ using UnityEngine;
 using com.lantevan.Friend;
 using Mogo.Util;
 using Mogo.Game;
-using TitleType = com.lantevan.Title.TitleType;
 
 /// <summary>
 /// One helper slot in the mission friend list; a tap selects it and shows the helper's title skill

@@ -26,7 +26,7 @@ public class MissionIcon : BaseMonoBehaviour
             SoundManager.GetInstance().Play("back_to_mission", 1f);
             this.HandleCheckVersion();
         });
-        if (this.type == TaskType.Story)
+        if (this.type == TaskType.KeyMission)
         {
             this.countryName.text = MissionData.GetCountryName(this.series);
         }
