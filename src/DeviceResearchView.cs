@@ -273,7 +273,7 @@ public class DeviceResearchView : MonoBehaviour
 
     private void SetDialogMode(DeviceDialogMode mode)
     {
-        if (mode == DeviceDialogMode.Research)
+        if (mode == DeviceDialogMode.ResearchMode)
         {
             // Research mode shows the device greyed out and squashed to 0.8 height. Upgrade mode
             // restores the normal shader and scale.

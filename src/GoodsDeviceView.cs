@@ -13,7 +13,7 @@ public class GoodsDeviceView : MonoBehaviour {
 	public void Show(int id)
 	{
 		this.gameObject.SetActive(true);
-		ScriptableObstacle deviceData=StaticData.GetDeviceData(2000+id%1000);
+		ScriptableObstacle deviceData=StaticData.GetDeviceData(2000+id%1000, 1);
 		deviceImage.SetImageRegion(deviceData.image);
 	}
 }

@@ -107,7 +107,7 @@ public class SundryGoodsManager : MonoBehaviour
             {
                 // Only the shortfall is offered for exchange, e.g. 23 needed with 10 coins owned
                 // asks for 13.
-                GemsExchangeWindow.GetInstance().InitialResource(needResourceCount - UserInformation.coins);
+                GemsExchangeWindow.GetInstance().InitialResource(needResourceCount - UserInformation.coins, 0);
                 GemsExchangeWindow.GetInstance().Show("Coins are not enough.", () =>
                 {
                     BuyCommodity();
