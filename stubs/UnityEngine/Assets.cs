@@ -13,6 +13,23 @@ namespace UnityEngine
     {
         internal byte[] _bytes = new byte[0];
 
+        public TextAsset()
+        {
+        }
+
+        /// <summary>
+        /// A text asset holding that text (for the host to register).
+        /// </summary>
+        public TextAsset(string text)
+        {
+            _bytes = Encoding.UTF8.GetBytes(text);
+        }
+
+        public override string ToString()
+        {
+            return text;
+        }
+
         public string text
         {
             get { return Encoding.UTF8.GetString(_bytes); }
