@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Mogo.Game;
 
 /// <summary>
 /// A confirm dialog that slides up from y -500 to 0 on Start and slides back down once OK or Cancel

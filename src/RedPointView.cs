@@ -49,7 +49,7 @@ public class RedPointView : BaseMonoBehaviour
     /// <summary>
     /// The parameter shadows the isUp field, so the field never affects placement.
     /// </summary>
-    public void Show(bool isUp)
+    public void Show(bool isUp = true)
     {
         if(_redPoint ==null)
         {

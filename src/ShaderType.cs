@@ -1,0 +1,7 @@
+/// <summary>
+/// Index of a shader in a sprite's texture region; Normal is the first.
+/// </summary>
+public enum ShaderType
+{
+    Normal = 0
+}
