@@ -149,6 +149,14 @@ namespace UnityEngine
                     }
                 }
             }
+            return AddComponentOnly(type);
+        }
+
+        /// <summary>
+        /// Adds the component alone (Instantiate copies the required ones itself).
+        /// </summary>
+        internal Component AddComponentOnly(Type type)
+        {
             Component c = (Component)Activator.CreateInstance(type, true);
             c._gameObject = this;
             _components.Add(c);
@@ -268,10 +276,14 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Calls the method of that name (any access) on every MonoBehaviour of this object.
+        /// Calls the method of that name (any access) on every MonoBehaviour of this active object.
         /// </summary>
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
+            if (!activeInHierarchy)
+            {
+                return;
+            }
             bool received = false;
             foreach (Component c in _components.ToArray())
             {

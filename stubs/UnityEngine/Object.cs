@@ -225,7 +225,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Component copy = go.AddComponent(c.GetType());
+                Component copy = go.AddComponentOnly(c.GetType());
                 map[c] = copy;
                 if (c is Behaviour)
                 {
