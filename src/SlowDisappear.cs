@@ -45,7 +45,7 @@ public class SlowDisappear : MonoBehaviour
 		}
 	}
 	
-	public void StartDisappearAction (bool fromUpToDown)
+	public void StartDisappearAction (bool fromUpToDown = true)
 	{
 		_fromUpToDown = fromUpToDown;
 		// Resets the fade from the public alpha so each call starts fully from that value.
