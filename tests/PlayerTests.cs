@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using com.lantevan.battle;
+using com.lantevan.shop;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+public class PlayerTests
+{
+    public PlayerTests()
+    {
+        Engine.Reset();
+        UserInformation.ResetDelegate();
+        PlayerPrefs.SetString("GUID", Guid.NewGuid().ToString());
+    }
+
+    /// <summary>
+    /// Logs a new guest in and loads the game data, as LogonTest does.
+    /// </summary>
+    static PlayerRecord LogInNewGuest()
+    {
+        bool loggedIn = false;
+        NetworkCenter.Login(() => loggedIn = true, true, false, true);
+        Assert.False(loggedIn);
+        Engine.Frame();
+        Assert.True(loggedIn);
+        bool loaded = false;
+        NetworkCenter.InitialGameData(() => loaded = true, false);
+        Engine.Frame();
+        Assert.True(loaded);
+        return Server.GetRecord(UserInformation.userID);
+    }
+
+    [Fact]
+    public void GuestLoginAndInitialGameDataFillUserInformationFromTheRecord()
+    {
+        UserInformation.coins = 7;
+        PlayerRecord record = LogInNewGuest();
+        Assert.Equal(record.userId, UserInformation.userID);
+        Assert.Equal(1, UserInformation.level);
+        Assert.Equal(record.coins, UserInformation.coins);
+        Assert.Equal(record.diamond, UserInformation.diamond);
+        Assert.Equal(record.FullWP, UserInformation.warPoint);
+        Assert.Equal(record.FullWP, UserInformation.fullWP);
+        Assert.Equal(new List<int> { 1101 }, UserInformation.gunList);
+        Assert.Equal(record.gunsUID, UserInformation.gunsUID);
+        Assert.Equal(0, UserInformation.GetTitleLevel(0));
+    }
+
+    [Fact]
+    public void BuyingTakesThePriceAndGivesTheGunAndAPurchaseTheyCannotAffordChangesNothing()
+    {
+        PlayerRecord record = LogInNewGuest();
+        List<Commodity> stock = null;
+        NetworkCenter.GetShopData(RequestShopType.ShopInfo, rsp => stock = rsp.ShopInfo.CommodityList);
+        Engine.Frame();
+        Commodity gun = stock.Find(c => c.CommodityType == CommodityType.Gun && c.CostType == CostType.Coin && c.Price <= record.coins);
+        Commodity dear = stock.Find(c => c.CostType == CostType.Diamond && c.Price > record.diamond);
+        int coins = record.coins;
+        int told = -1;
+        UserInformation.delegateOnCoinsChange += n => told = n;
+
+        NetworkCenter.BuyCommodity(gun.Id, 1.0, rsp => UserInformation.AddGun(gun.SubId, 0, gun.Amount, rsp.GunUid));
+        Engine.Frame();
+        Assert.Equal(coins - gun.Price, UserInformation.coins);
+        Assert.Equal(UserInformation.coins, told);
+        Assert.Equal(record.coins, UserInformation.coins);
+        Assert.Contains(gun.SubId, UserInformation.gunList);
+        Assert.Equal(2, record.gunList.Count);
+
+        bool called = false;
+        NetworkCenter.BuyCommodity(dear.Id, 1.0, rsp => called = true);
+        Engine.Frame();
+        Assert.False(called);
+        Assert.Equal(20, record.diamond);
+        Assert.Equal(20, UserInformation.diamond);
+        Assert.Equal(2, UserInformation.gunList.Count);
+        Assert.Equal(2, record.gunList.Count);
+        Assert.False(record.shop.Find(c => c.Id == dear.Id).SoldOut);
+    }
+
+    [Fact]
+    public void UpdateWPRefillsSpentWarPointsForGems()
+    {
+        PlayerRecord record = LogInNewGuest();
+        NetworkCenter.RequestGoBattle(101101, -1, rsp => UserInformation.warPoint = rsp.WarPoint);
+        Engine.Frame();
+        Assert.Equal(UserInformation.fullWP - 5, UserInformation.warPoint);
+
+        NetworkCenter.UpdateWP(UpdateWPType.FullWP, rsp => UserInformation.warPoint = rsp.WarPoint);
+        Engine.Frame();
+        Assert.Equal(UserInformation.fullWP, UserInformation.warPoint);
+        Assert.Equal(20 - Server.FullWPGems, record.diamond);
+    }
+}
