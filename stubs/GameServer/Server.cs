@@ -701,7 +701,7 @@ namespace GameServer
                 int[] row = TaskTable[(r.taskDraws * 3 + i) % TaskTable.Length];
                 DailyTask task = new DailyTask();
                 task.TaskID = (short)row[0];
-                task.Type = (TaskType)row[1];
+                task.Type = (com.lantevan.logon.TaskType)row[1];
                 task.Target = row[2];
                 task.GunType = row[3];
                 task.TargetValue = row[4];
