@@ -102,6 +102,41 @@ public class TwoDTests
     }
 
     [Fact]
+    public void TouchEndingOutsideRaisesTheButtonWithoutAClick()
+    {
+        EffectButton button = new GameObject("Effect").AddComponent<EffectButton>();
+        button.pressTex = new GameObject("Pressed");
+        int clicks = 0;
+        button.touchableObject.SetClickEvent(() => clicks++);
+
+        Engine.SetTouches(At(0, 0, TouchPhase.Began));
+        Engine.Frame();
+        Assert.Equal(-2f, button.Position.y, 3);
+        Assert.True(button.pressTex.activeSelf);
+        Engine.SetTouches(At(200, 0, TouchPhase.Moved));
+        Engine.Frame();
+        Engine.SetTouches(At(200, 0, TouchPhase.Ended));
+        Engine.Frame();
+        Assert.Equal(0f, button.Position.y, 3);
+        Assert.False(button.pressTex.activeSelf);
+        Assert.Equal(0, clicks);
+    }
+
+    [Fact]
+    public void NoTouchReachesAnObjectWhileAllTouchIsOff()
+    {
+        int clicks = 0;
+        Button(100, 50).SetClickEvent(() => clicks++);
+
+        TouchManager.SetAllTouchAble(false);
+        Tap(0, 0);
+        TouchManager.SetAllTouchAble(true);
+        Assert.Equal(0, clicks);
+        Tap(0, 0);
+        Assert.Equal(1, clicks);
+    }
+
+    [Fact]
     public void SequenceCallsEndAfterItsFrames()
     {
         SpriteAnimation animation = new GameObject("Boom").AddComponent<SpriteAnimation>();
