@@ -62,7 +62,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Resources.Load / AssetBundle.Load of that path return the asset; a GameObject leaves the scene.
+        /// Resources.Load / AssetBundle.Load of that path return the asset. A GameObject becomes a prefab,
+        /// out of the scene: register it before adding its scripts, so that only its instances wake.
         /// </summary>
         public static void RegisterAsset(string path, Object asset)
         {
