@@ -45,6 +45,10 @@ public class NetworkCenter
         if (!_client.hasConnected())
         {
             Connect();
+            if (UserInformation.userID != 0)
+            {
+                Login(null, NetWorkData.facebookLogin == 0 && NetWorkData.googleLogin == 0, NetWorkData.facebookLogin == 1, false);
+            }
         }
         return _client.hasConnected();
     }
@@ -155,6 +159,10 @@ public class NetworkCenter
             {
                 return;
             }
+            if (!isFacebook)
+            {
+                NetWorkData.googleLogin = 1;
+            }
             Call(callBack);
             UserInformation.SetResource(response.Status);
         });
@@ -165,7 +173,7 @@ public class NetworkCenter
     /// </summary>
     public static void UpdateFBFriends(Action callBack)
     {
-        RequestUpdateFBFriends request = new RequestUpdateFBFriends();
+        RequestUpdateFBFriends request = NetWorkData.UpdateFBFriends ?? new RequestUpdateFBFriends();
         request.UserId = UserInformation.userID;
         Send<ResponseResult>(ServiceIDs.Friend, request, (response) =>
         {
@@ -186,8 +194,24 @@ public class NetworkCenter
         request.UserId = UserInformation.userID;
         Send<ResponseBattleCompanion>(ServiceIDs.Friend, request, (response) =>
         {
+            NetWorkData.BattleCompanionFriends = ToFriends(response.Friends);
+            NetWorkData.BattleCompanionStrangers = ToFriends(response.Strangers);
+            NetWorkData.RefreshCurrentCompanionFriends();
             Call(callBack);
         });
+    }
+
+    static List<Friend> ToFriends(List<FriendInfo> infos)
+    {
+        List<Friend> friends = new List<Friend>();
+        foreach (FriendInfo info in infos ?? new List<FriendInfo>())
+        {
+            Friend friend = new Friend();
+            friend.info = info;
+            friend.facebookImageUrl = info.ImageUrl;
+            friends.Add(friend);
+        }
+        return friends;
     }
 
     /// <summary>
