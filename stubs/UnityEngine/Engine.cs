@@ -96,6 +96,7 @@ namespace UnityEngine
             {
                 Frame();
             }
+            SendQuit();
         }
 
         /// <summary>
@@ -137,6 +138,14 @@ namespace UnityEngine
             {
                 LoadScene();
             }
+            SendQuit();
+        }
+
+        /// <summary>
+        /// Once Application.Quit was called: OnApplicationQuit to every script, once.
+        /// </summary>
+        private static void SendQuit()
+        {
             if (_quit && !_quitSent)
             {
                 _quitSent = true;
