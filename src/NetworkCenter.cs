@@ -111,6 +111,7 @@ public class NetworkCenter
         request.UserId = UserInformation.userID;
         Send<ResponseUserInit>(ServiceIDs.RequestInit, request, (info) =>
         {
+            ConstantData.GenerateServerData(info);
             UserInformation.nickName = info.NickName;
             UserInformation.defaultImageIndex = info.DefaultImage;
             UserInformation.level = info.Level;
@@ -223,6 +224,11 @@ public class NetworkCenter
         request.UserId = UserInformation.userID;
         Send<ResponseEventData>(0, request, (response) =>
         {
+            NoticeAndActivityData.activityList = response.ActivityList ?? new List<Activity>();
+            NoticeAndActivityData.baseUrl = response.BaseUrl;
+            NoticeAndActivityData.noticesUrl = response.NoticesUrl;
+            NoticeAndActivityData.helpUrl = response.HelpUrl;
+            NoticeAndActivityData.SetActivityData();
         });
     }
 
@@ -433,6 +439,7 @@ public class NetworkCenter
             {
                 return;
             }
+            NoticeAndActivityData.dailyTaskList = response.TaskList;
             if (refresh)
             {
                 UserInformation.SetResource(response.Status);
