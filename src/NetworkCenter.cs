@@ -523,6 +523,30 @@ public class NetworkCenter
         });
     }
 
+    /// <summary>
+    /// Raises a gun one level for the coins and crystal of ConstantData.gunCostData; the level and
+    /// the prices are taken here.
+    /// </summary>
+    public static void UpgradeGun(int gunUid, Action callBack)
+    {
+        RequestUpgradeGun request = new RequestUpgradeGun();
+        request.UserId = UserInformation.userID;
+        request.GunUid = gunUid;
+        Send<ResponseResult>(ServiceIDs.RequestUpdateGunProperty, request, (response) =>
+        {
+            if (response.Result)
+            {
+                int index = UserInformation.gunsUID.IndexOf(gunUid);
+                if (index >= 0)
+                {
+                    UserInformation.gunsLevel[index]++;
+                }
+                UserInformation.SetResource(response.Status);
+                Call(callBack);
+            }
+        });
+    }
+
     public static void EquipeTitle(int titleId)
     {
         RequestEquipTitle request = new RequestEquipTitle();

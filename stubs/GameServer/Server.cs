@@ -189,6 +189,7 @@ namespace GameServer
                         r.equipedGuns[q.Category] = q.GunUid;
                     return null;
                 case RequestSaleGun q: return SaleGun(r, q.GunUid);
+                case RequestUpgradeGun q: return UpgradeGun(r, q.GunUid);
                 case RequestEquipTitle q:
                     if (q.TitleId >= 0 && q.TitleId < r.titles.Count && r.titles[q.TitleId].Level > 0)
                         r.currentTitle = q.TitleId;
@@ -243,7 +244,7 @@ namespace GameServer
             {
                 reply.WeaponUpgradeTecCoins[(byte)category] = new List<int> { 500, 1000, 2000, 4000, 8000 };
                 for (int n = 1; n <= 4; n++)
-                    reply.GunCostData[1000 + (category + 1) * 100 + n] = Costs(10, 500 * n, 2 * n);
+                    reply.GunCostData[1000 + (category + 1) * 100 + n] = GunCosts(n);
             }
             reply.DeviceCostData = new Dictionary<int, ZWeaponData>();
             reply.ReseachDevPrice = new Dictionary<int, int>();
@@ -283,6 +284,14 @@ namespace GameServer
             reply.IsPaidUser = false;
             reply.HasFreeTickets = r.hasFreeGacha;
             return reply;
+        }
+
+        /// <summary>
+        /// A gun's upgrade prices by its level; n is the last digit of its id.
+        /// </summary>
+        static ZWeaponData GunCosts(int n)
+        {
+            return Costs(10, 500 * n, 2 * n);
         }
 
         /// <summary>
@@ -784,6 +793,24 @@ namespace GameServer
             reply.Devices = r.devices;
             reply.Status = r.Status();
             return reply;
+        }
+
+        /// <summary>
+        /// A gun's next level (up to 10) costs the coins and crystal of its level in GunCostData.
+        /// </summary>
+        static ResponseResult UpgradeGun(PlayerRecord r, int uid)
+        {
+            int index = r.gunsUID.IndexOf(uid);
+            if (index < 0 || r.gunsLevel[index] >= 9)
+                return Result(r, false);
+            ZWeaponData costs = GunCosts(r.gunList[index] % 100);
+            byte level = (byte)r.gunsLevel[index];
+            if (r.coins < costs.Coins[level] || r.upgradeStones < costs.Crystal[level])
+                return Result(r, false);
+            r.coins -= costs.Coins[level];
+            r.upgradeStones -= costs.Crystal[level];
+            r.gunsLevel[index]++;
+            return Result(r, true);
         }
 
         /// <summary>
