@@ -4,6 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The explosion over the dying boss; delegateEndOfExplosion is raised when it has played.
 /// </summary>
+[RequireComponent(typeof(SpriteAnimation))]
 public class BossExplosion : MonoBehaviour
 {
     public Action delegateEndOfExplosion;

@@ -20,6 +20,9 @@ public class EnemiesTests
         GameGlobal.killZombieAmount = 0;
         GameGlobal.zombieGiftBox = 0;
         GameGlobal.zombieGiftCoin = 0;
+        NoticeAndActivityData.killZombieTotalAmount = 0;
+        NoticeAndActivityData.materialRatePercent = 1;
+        NoticeAndActivityData.coinsRatePercent = 1;
         Hero.life = 1000;
         Hero.isProtected = false;
         DataAssetManager.Bind(new WWW("file://" + Application.streamingAssetsPath + "/Data").assetBundle);
@@ -119,6 +122,61 @@ public class EnemiesTests
     }
 
     /// <summary>
+    /// Registers the level asset of a task of the given type (the game reads it as selectedTask).
+    /// </summary>
+    private static ScriptableLevel RegisterLevel(int taskId, LevelType type)
+    {
+        ScriptableLevel level = ScriptableObject.CreateInstance<ScriptableLevel>();
+        level.id = taskId;
+        level.levelType = type;
+        Engine.RegisterAsset("Data/ScripableLevel/Level_" + taskId, level);
+        return level;
+    }
+
+    /// <summary>
+    /// The boss prefab with the parts Boss0 and its states find by name.
+    /// </summary>
+    private static void RegisterBoss()
+    {
+        GameObject boss = Prefab("Local/Prefabs/Boss_0");
+        boss.AddComponent<Rectangle>();
+        boss.AddComponent<BossBlood>();
+        Child(Child(boss, "Boss_0_attack"), "Boss_0_attack_explosion").AddComponent<SpriteAnimation>();
+        boss.transform.Find("Boss_0_attack").gameObject.AddComponent<SpriteAnimation>();
+        boss.transform.Find("Boss_0_attack").gameObject.AddComponent<Boss0Attack>();
+        Child(boss, "Boss_0_walk").AddComponent<Boss0walk>();
+        Child(boss, "Boss_0_run").AddComponent<Boss0Run>();
+        GameObject yell = Child(boss, "Boss_0_yell");
+        Child(yell, "YellShade0").AddComponent<Boss0YellShade>();
+        Child(yell, "YellShade1").AddComponent<Boss0YellShade>();
+        Child(yell, "YellCircle").AddComponent<Boss0YellCircle>();
+        Child(yell, "YellFog").AddComponent<SpriteAnimation>();
+        Child(yell, "YellStones").AddComponent<SpriteAnimation>();
+        yell.AddComponent<SpriteAnimation>();
+        yell.AddComponent<Boss0Yell>();
+        Child(boss, "Boss_0_back").AddComponent<Boss0Back>();
+        GameObject dead = Child(boss, "Boss_0_dead");
+        foreach (string part in new string[] { "Boss_0_body", "Boss_0_dead_up", "Boss_0_dead_bottom" })
+        {
+            Child(dead, part);
+        }
+        Child(dead, "Boss_explosion").AddComponent<SpriteAnimation>();
+        dead.transform.Find("Boss_explosion").gameObject.AddComponent<BossExplosion>();
+        dead.AddComponent<Boss0dead>();
+        ZombieBeAttack beAttack = Child(boss, "BossBeAttack").AddComponent<ZombieBeAttack>();
+        beAttack.normal = Child(beAttack.gameObject, "normal");
+        beAttack.fire = Child(beAttack.gameObject, "fire");
+        beAttack.fireSmoke = Child(beAttack.gameObject, "fireSmoke");
+        beAttack.laser = Child(beAttack.gameObject, "laser");
+        beAttack.laserSmoke = Child(beAttack.gameObject, "laserSmoke");
+        foreach (GameObject effect in new GameObject[] { beAttack.normal, beAttack.fire, beAttack.fireSmoke, beAttack.laser, beAttack.laserSmoke })
+        {
+            effect.AddComponent<SpriteAnimation>();
+        }
+        boss.AddComponent<Boss0>();
+    }
+
+    /// <summary>
     /// A prefab the game loads by path, registered before its parts are added (so none of them
     /// wakes up outside a scene).
     /// </summary>
@@ -202,5 +260,126 @@ public class EnemiesTests
         Assert.Equal(0, MapData.instance.cells[8, 14] + MapData.instance.cells[8, 15] + MapData.instance.cells[9, 14] + MapData.instance.cells[9, 15]);
         Engine.Run(12f);
         Assert.InRange(MapData.XYToIJ(zombie.Position - new Vector2(0, zombie.rectangle.Size.y / 2 - 1)).x, 2, 3);
+    }
+
+    [Fact]
+    public void ZombieHurtToZeroDiesIsCountedAndDropsAGift()
+    {
+        BuildBattle(101101);
+        StartAndRun(10.1f);
+        Zombie zombie = ZombieSystemManager.instance.zombieList[0];
+        int combos = 0;
+        System.Action<GunCategory> onCombo = c => combos++;
+        GamingUIControler.delegateOnCombo += onCombo;
+        // An activity that raises the box rate to certain.
+        NoticeAndActivityData.materialRatePercent = 50;
+        zombie.Hurt(zombie.life / 2, BeAttackType.Normal, HurtSource.Gun);
+        Assert.True(zombie.gameObject.activeSelf);
+        zombie.Hurt(zombie.life, BeAttackType.Normal, HurtSource.Gun);
+        GamingUIControler.delegateOnCombo -= onCombo;
+        Assert.False(zombie.gameObject.activeSelf);
+        Assert.DoesNotContain(zombie, ZombieSystemManager.instance.zombieList);
+        Assert.Equal(1, GameGlobal.killZombieAmount);
+        Assert.Equal(1, NoticeAndActivityData.killZombieTotalAmount);
+        Assert.Equal(1, combos);
+        Engine.Run(2f);
+        Assert.Equal(1, GameGlobal.zombieGiftBox);
+    }
+
+    /// <summary>
+    /// Runs frames for the given seconds, killing every unit as it appears.
+    /// </summary>
+    private static void RunKilling(float seconds)
+    {
+        for (float t = 0; t < seconds; t += Engine.frameTime)
+        {
+            Engine.Frame();
+            List<Zombie> zombies = ZombieSystemManager.instance.zombieList;
+            while (zombies.Count > 0)
+            {
+                zombies[0].Hurt(zombies[0].life, BeAttackType.Normal, HurtSource.Gun);
+            }
+        }
+    }
+
+    [Fact]
+    public void BossOfTheTutorialBattleShowsOnceItsWavesAreClearedTakesHitsAndDies()
+    {
+        RegisterBoss();
+        BuildBattle(101100);
+        StartAndRun(0);
+        RunKilling(80f);
+        Assert.False(GameFlag.hadBoss);
+        RunKilling(20f);
+        Assert.True(GameFlag.hadBoss);
+        Engine.Run(20f);
+        // Walked in, roared, charged and struck the hero.
+        Assert.True(Hero.life < 1000);
+        BossControl.instance.BossHurt(10000, BeAttackType.Normal);
+        BossControl.instance.BossHurt(10000, BeAttackType.Laser);
+        Assert.False(GameFlag.GameOverByNum());
+        BossControl.instance.BossHurt(10000, BeAttackType.Normal);
+        Engine.Run(1f);
+        Assert.False(GameFlag.bossDestroy);
+        Engine.Run(1.5f);
+        Assert.True(GameFlag.bossDestroy);
+        Assert.True(GameFlag.GameOverByNum());
+    }
+
+    [Fact]
+    public void WeatherChangesTheLevelsModifiers()
+    {
+        ScriptableLevel level = RegisterLevel(101102, LevelType.Kill_Mission);
+        level.isAddWeather = true;
+        level.weatherData[3] = 100;
+        GameGlobal.currentTaskID = 101102;
+        GameObject weatherLayer = new GameObject("Weather");
+        weatherLayer.SetActive(false);
+        MapWeatherControl control = weatherLayer.AddComponent<MapWeatherControl>();
+        control.weatherPrefab = new List<GameObject>();
+        foreach (WeatherType type in new WeatherType[] { WeatherType.FogSand, WeatherType.Rain, WeatherType.FogWhite, WeatherType.Snow })
+        {
+            GameObject prefab = Prefab("Weather/" + type);
+            prefab.AddComponent<Weather>().type = type;
+            control.weatherPrefab.Add(prefab);
+        }
+        GameGlobal.weatherAddition[3] = 5;
+        weatherLayer.SetActive(true);
+        StartAndRun(0.1f);
+        // Snow doubles the cost of devices; the others stay as they are.
+        Assert.Equal(new float[] { 1, 1, 1, 2 }, GameGlobal.weatherAddition);
+        Assert.True(weatherLayer.transform.GetChild(3).gameObject.activeSelf);
+        Assert.False(weatherLayer.transform.GetChild(1).gameObject.activeSelf);
+        Obstacle device = new GameObject("Device").AddComponent<Obstacle>();
+        device.obstacleData = ScriptableObject.CreateInstance<ScriptableObstacle>();
+        device.obstacleData.cost = 3;
+        device.initialData(0);
+        Assert.Equal(6, device.cost);
+    }
+
+    [Fact]
+    public void BattleIsWonWhenEveryWaveIsCleared()
+    {
+        BuildBattle(101101);
+        StartAndRun(0);
+        RunKilling(85f);
+        Assert.False(GameFlag.GameOverByNum());
+        Assert.False(GameFlag.isGameOver);
+        RunKilling(20f);
+        Assert.True(GameFlag.GameOverByNum());
+        Assert.True(GameFlag.isGameOver);
+    }
+
+    [Fact]
+    public void BattleIsLostWhenTheHerosLifeIsGone()
+    {
+        RegisterMap(101101, 0, new int[0], new Vector2(5, 14));
+        BuildBattle(101101);
+        Hero.life = 8;
+        StartAndRun(1f);
+        Assert.False(GameFlag.GameOverByLife());
+        Engine.Run(9f);
+        Assert.True(GameFlag.GameOverByLife());
+        Assert.True(GameFlag.isGameOver);
     }
 }
