@@ -23,8 +23,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        internal static string _loadedLevelName = "";
-
         public static bool isPlaying
         {
             get { return true; }
@@ -63,16 +61,6 @@ namespace UnityEngine
             get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); }
         }
 
-        public static string loadedLevelName
-        {
-            get { return _loadedLevelName; }
-        }
-
-        public static int loadedLevel
-        {
-            get { return Engine.SceneIndex(_loadedLevelName); }
-        }
-
         /// <summary>
         /// Loads the registered scene at the end of the frame (at once when called between frames).
         /// </summary>
@@ -81,19 +69,9 @@ namespace UnityEngine
             Engine.LoadLevel(name);
         }
 
-        public static void LoadLevel(int index)
-        {
-            Engine.LoadLevel(index);
-        }
-
         public static AsyncOperation LoadLevelAsync(string name)
         {
             return Engine.LoadLevel(name);
-        }
-
-        public static AsyncOperation LoadLevelAsync(int index)
-        {
-            return Engine.LoadLevel(index);
         }
 
         /// <summary>

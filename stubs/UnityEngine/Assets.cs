@@ -69,18 +69,6 @@ namespace UnityEngine
         }
     }
 
-    public class Material : Object
-    {
-        public Shader shader;
-        public Texture mainTexture;
-        public Color color = Color.white;
-
-        public Material(Shader shader)
-        {
-            this.shader = shader;
-        }
-    }
-
     /// <summary>
     /// A blank placeholder image.
     /// </summary>

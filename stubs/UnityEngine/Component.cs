@@ -57,11 +57,6 @@ namespace UnityEngine
             return _gameObject.GetComponent(type);
         }
 
-        public Component GetComponent(string type)
-        {
-            return _gameObject.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return _gameObject.GetComponents<T>();
@@ -82,11 +77,6 @@ namespace UnityEngine
             return _gameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public bool CompareTag(string tag)
-        {
-            return _gameObject.CompareTag(tag);
-        }
-
         public void SendMessage(string methodName)
         {
             _gameObject.SendMessage(methodName);
@@ -100,11 +90,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             _gameObject.SendMessage(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            _gameObject.BroadcastMessage(methodName, value, options);
         }
     }
 

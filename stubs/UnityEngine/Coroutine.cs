@@ -48,7 +48,5 @@ namespace UnityEngine
         {
             get { return _isDone ? 1f : 0f; }
         }
-
-        public bool allowSceneActivation = true;
     }
 }

@@ -27,7 +27,6 @@ namespace UnityEngine
         private static readonly List<Invocation> _invokes = new List<Invocation>();
         private static readonly List<KeyValuePair<Object, float>> _destroys = new List<KeyValuePair<Object, float>>();
         private static readonly Dictionary<string, Action> _scenes = new Dictionary<string, Action>();
-        private static readonly List<string> _sceneOrder = new List<string>();
         internal static readonly Dictionary<string, Object> _assets = new Dictionary<string, Object>();
         private static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
         private static string _pendingScene;
@@ -40,7 +39,6 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string methodName;
             public float time;
-            public float repeatRate;
         }
 
         /// <summary>True once Application.Quit was called.</summary>
@@ -54,10 +52,6 @@ namespace UnityEngine
         /// </summary>
         public static void RegisterScene(string name, Action build)
         {
-            if (!_scenes.ContainsKey(name))
-            {
-                _sceneOrder.Add(name);
-            }
             _scenes[name] = build;
         }
 
@@ -178,7 +172,6 @@ namespace UnityEngine
             _invokes.Clear();
             _destroys.Clear();
             _scenes.Clear();
-            _sceneOrder.Clear();
             _assets.Clear();
             _pendingScene = null;
             _pendingOperation = null;
@@ -193,10 +186,9 @@ namespace UnityEngine
             _frameCount = 0;
             frameTime = 1f / 30f;
             Time.Reset();
-            Application._loadedLevelName = "";
             PlayerPrefs.Clear();
             Resources.ClearCache();
-            Random.seed = 0;
+            Random.Seed(0);
         }
 
         internal static void Register(GameObject go)
@@ -259,21 +251,6 @@ namespace UnityEngine
             }
             _methods[key] = found;
             return found;
-        }
-
-        internal static Type FindType(string name)
-        {
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                foreach (Type t in a.GetTypes())
-                {
-                    if (t.Name == name && typeof(Component).IsAssignableFrom(t))
-                    {
-                        return t;
-                    }
-                }
-            }
-            return null;
         }
 
         internal static void ScheduleDestroy(Object obj, float delay)
@@ -448,24 +425,18 @@ namespace UnityEngine
             }
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string methodName, float delay, float repeatRate)
+        internal static void AddInvoke(MonoBehaviour owner, string methodName, float delay)
         {
             Invocation i = new Invocation();
             i.owner = owner;
             i.methodName = methodName;
             i.time = Time.time + delay;
-            i.repeatRate = repeatRate;
             _invokes.Add(i);
         }
 
         internal static void CancelInvoke(MonoBehaviour owner, string methodName)
         {
             _invokes.RemoveAll(i => i.owner == owner && (methodName == null || i.methodName == methodName));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-        {
-            return _invokes.Exists(i => i.owner == owner && i.methodName == methodName);
         }
 
         private static void RunInvokes()
@@ -476,14 +447,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (i.repeatRate > 0f)
-                {
-                    i.time += i.repeatRate;
-                }
-                else
-                {
-                    _invokes.Remove(i);
-                }
+                _invokes.Remove(i);
                 if (!i.owner._destroyed)
                 {
                     i.owner.CallMessage(i.methodName);
@@ -508,16 +472,6 @@ namespace UnityEngine
             return op;
         }
 
-        internal static AsyncOperation LoadLevel(int index)
-        {
-            return LoadLevel(index < _sceneOrder.Count ? _sceneOrder[index] : index.ToString());
-        }
-
-        internal static int SceneIndex(string name)
-        {
-            return _sceneOrder.IndexOf(name);
-        }
-
         /// <summary>
         /// Destroys every root not kept with DontDestroyOnLoad, then builds the pending scene.
         /// </summary>
@@ -534,7 +488,6 @@ namespace UnityEngine
                     DestroyNow(go);
                 }
             }
-            Application._loadedLevelName = name;
             _scenes[name]();
             op._isDone = true;
         }

@@ -80,12 +80,6 @@ namespace UnityEngine
             }
         }
 
-        public bool active
-        {
-            get { return activeInHierarchy; }
-            set { SetActive(value); }
-        }
-
         public AudioSource audio
         {
             get { return GetComponent<AudioSource>(); }
@@ -167,11 +161,6 @@ namespace UnityEngine
             return c;
         }
 
-        public Component AddComponent(string className)
-        {
-            return AddComponent(Engine.FindType(className));
-        }
-
         public T GetComponent<T>()
         {
             foreach (Component c in _components)
@@ -189,18 +178,6 @@ namespace UnityEngine
             foreach (Component c in _components)
             {
                 if (type.IsInstanceOfType(c) && !c._destroyed)
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in _components)
-            {
-                if (c.GetType().Name == type && !c._destroyed)
                 {
                     return c;
                 }
@@ -255,11 +232,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         public void SendMessage(string methodName)
         {
             SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
@@ -298,15 +270,6 @@ namespace UnityEngine
             }
         }
 
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in _transform._children.ToArray())
-            {
-                child._gameObject.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            }
-        }
-
         /// <summary>
         /// The active scene object with that name, or the path "a/b" from a root.
         /// </summary>
@@ -341,26 +304,14 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> found = new List<GameObject>();
             foreach (GameObject go in Engine.SceneObjects())
             {
                 if (go.activeInHierarchy && go.tag == tag)
                 {
-                    found.Add(go);
+                    return go;
                 }
             }
-            return found.ToArray();
+            return null;
         }
     }
 }

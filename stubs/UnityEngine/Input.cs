@@ -53,11 +53,6 @@ namespace UnityEngine
         {
             get { return _phase; }
         }
-
-        public int tapCount
-        {
-            get { return 1; }
-        }
     }
 
     public static class Input
@@ -73,11 +68,6 @@ namespace UnityEngine
         public static int touchCount
         {
             get { return _touches.Length; }
-        }
-
-        public static Touch GetTouch(int index)
-        {
-            return _touches[index];
         }
 
         public static bool GetKeyDown(KeyCode key)

@@ -15,8 +15,6 @@ namespace UnityEngine
         internal bool _live;
         internal bool _started;
 
-        public bool useGUILayout = true;
-
         /// <summary>
         /// Runs Awake once the object is active, then OnEnable/OnDisable as it goes live or not.
         /// </summary>
@@ -154,32 +152,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Engine.AddInvoke(this, methodName, time, -1f);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Engine.AddInvoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            Engine.CancelInvoke(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Engine.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.IsInvoking(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
+            Engine.AddInvoke(this, methodName, time);
         }
     }
 }

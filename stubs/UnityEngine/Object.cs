@@ -76,11 +76,6 @@ namespace UnityEngine
             return Clone(original, position, rotation);
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Clone(original, null, null);
-        }
-
         /// <summary>
         /// Destroys the object at the end of the frame (a GameObject with its children and components).
         /// </summary>
@@ -123,15 +118,10 @@ namespace UnityEngine
             return found.Length > 0 ? found[0] : null;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
         /// <summary>
         /// Every active scene object (GameObject or component) of the type.
         /// </summary>
-        public static Object[] FindObjectsOfType(Type type)
+        internal static Object[] FindObjectsOfType(Type type)
         {
             List<Object> found = new List<Object>();
             foreach (GameObject go in Engine.SceneObjects())

@@ -27,11 +27,6 @@ namespace UnityEngine
             get { return _realtime; }
         }
 
-        public static int frameCount
-        {
-            get { return Engine._frameCount; }
-        }
-
         internal static void Advance(float frameTime)
         {
             _deltaTime = frameTime * timeScale;

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Transform (headless engine stand-in): parent and children, local and world
 // position, rotation and scale, Find/FindChild by name or path.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -14,7 +13,7 @@ namespace UnityEngine
     /// <summary>
     /// Position, rotation and scale of a GameObject within its parent.
     /// </summary>
-    public sealed class Transform : Component, IEnumerable
+    public sealed class Transform : Component
     {
         internal Transform _parent;
         internal readonly List<Transform> _children = new List<Transform>();
@@ -69,21 +68,6 @@ namespace UnityEngine
             get { return _parent == null ? this : _parent.root; }
         }
 
-        public int childCount
-        {
-            get { return _children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return _children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return _children.ToArray().GetEnumerator();
-        }
-
         public Vector3 position
         {
             get { return _parent == null ? localPosition : _parent.TransformPoint(localPosition); }
@@ -102,12 +86,6 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 lossyScale
         {
             get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
@@ -117,16 +95,6 @@ namespace UnityEngine
         {
             get { return rotation * Vector3.up; }
             set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-        }
-
-        public Vector3 forward
-        {
-            get { return rotation * Vector3.forward; }
         }
 
         public Vector3 TransformPoint(Vector3 point)
@@ -143,27 +111,12 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation)
         {
-            Translate(translation, Space.Self);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
+            position += rotation * translation;
         }
 
         public void Translate(float x, float y, float z)
         {
-            Translate(new Vector3(x, y, z), Space.Self);
-        }
-
-        public void Translate(float x, float y, float z, Space relativeTo)
-        {
-            Translate(new Vector3(x, y, z), relativeTo);
-        }
-
-        public void Rotate(Vector3 eulerAngles)
-        {
-            Rotate(eulerAngles, Space.Self);
+            Translate(new Vector3(x, y, z));
         }
 
         public void Rotate(Vector3 eulerAngles, Space relativeTo)
@@ -177,16 +130,6 @@ namespace UnityEngine
             {
                 rotation = q * rotation;
             }
-        }
-
-        public void Rotate(float x, float y, float z)
-        {
-            Rotate(new Vector3(x, y, z), Space.Self);
-        }
-
-        public void Rotate(float x, float y, float z, Space relativeTo)
-        {
-            Rotate(new Vector3(x, y, z), relativeTo);
         }
 
         /// <summary>
@@ -218,26 +161,6 @@ namespace UnityEngine
         public Transform FindChild(string name)
         {
             return Find(name);
-        }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t._parent)
-            {
-                if (t == parent)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in _children.ToArray())
-            {
-                child.parent = null;
-            }
         }
     }
 }
