@@ -93,4 +93,48 @@ public class PlayerTests
         Assert.Equal(UserInformation.fullWP, UserInformation.warPoint);
         Assert.Equal(20 - Server.FullWPGems, record.diamond);
     }
+
+    [Fact]
+    public void GachaDrawsTheFreeDrawThenTicketsAndRefusesWithoutThem()
+    {
+        PlayerRecord record = LogInNewGuest();
+        List<RspOnGacha> draws = new List<RspOnGacha>();
+        for (int i = 0; i < 3; i++)
+        {
+            NetworkCenter.RequestGacha(rsp => draws.Add(rsp));
+            Engine.Frame();
+        }
+        Assert.True(draws[0].Result && draws[1].Result);
+        Assert.Equal(1, draws[0].Tickets);
+        Assert.Equal(0, draws[1].Tickets);
+        Assert.True(record.gacha[draws[1].Index].SoldOut);
+        Assert.NotEqual(draws[0].Index, draws[1].Index);
+        Assert.False(draws[2].Result);
+        Assert.Equal(12, draws[2].LeftCount);
+    }
+
+    [Fact]
+    public void DailyTaskRewardOnlyOnceDoneAndRefreshTakesGems()
+    {
+        PlayerRecord record = LogInNewGuest();
+        NetworkCenter.GetTaskList(null);
+        Engine.Frame();
+        var task = NoticeAndActivityData.dailyTaskList[0];
+        int rewards = 0;
+        NetworkCenter.RequestGetTaskReward(task.TaskID, rsp => rewards++);
+        Engine.Frame();
+        Assert.Equal(0, rewards);
+
+        NetworkCenter.SubmitDailyTask(task.TaskID, task.TargetValue, null);
+        NetworkCenter.RequestGetTaskReward(task.TaskID, rsp => rewards++);
+        NetworkCenter.RequestGetTaskReward(task.TaskID, rsp => rewards++);
+        Engine.Frame();
+        Assert.Equal(1, rewards);
+
+        NetworkCenter.RefreshDailyTask(null);
+        Engine.Frame();
+        Assert.Equal(20 - Server.RefreshTaskGems, UserInformation.diamond);
+        Assert.Equal(record.dailyTasks[0].TaskID, NoticeAndActivityData.dailyTaskList[0].TaskID);
+        Assert.NotEqual(task.TaskID, NoticeAndActivityData.dailyTaskList[0].TaskID);
+    }
 }
