@@ -76,6 +76,11 @@ namespace UnityEngine
             return Clone(original, position, rotation);
         }
 
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)Clone(original, null, null);
+        }
+
         /// <summary>
         /// Destroys the object at the end of the frame (a GameObject with its children and components).
         /// </summary>
