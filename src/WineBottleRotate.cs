@@ -34,7 +34,7 @@ public class WineBottleRotate : MonoBehaviour
         }
         _time += Time.deltaTime;
         transform.position = Vector3.Lerp(_from, _target, Mathf.Min(_time / FLY_TIME, 1f));
-        transform.Rotate(0, 0, 720 * Time.deltaTime);
+        transform.Rotate(new Vector3(0, 0, 720 * Time.deltaTime), Space.Self);
         if (_time >= FLY_TIME)
         {
             _isFlying = false;

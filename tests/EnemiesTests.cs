@@ -348,8 +348,8 @@ public class EnemiesTests
         StartAndRun(0.1f);
         // Snow doubles the cost of devices; the others stay as they are.
         Assert.Equal(new float[] { 1, 1, 1, 2 }, GameGlobal.weatherAddition);
-        Assert.True(weatherLayer.transform.GetChild(3).gameObject.activeSelf);
-        Assert.False(weatherLayer.transform.GetChild(1).gameObject.activeSelf);
+        Assert.True(weatherLayer.transform.Find("Snow(Clone)").gameObject.activeSelf);
+        Assert.False(weatherLayer.transform.Find("Rain(Clone)").gameObject.activeSelf);
         Obstacle device = new GameObject("Device").AddComponent<Obstacle>();
         device.obstacleData = ScriptableObject.CreateInstance<ScriptableObstacle>();
         device.obstacleData.cost = 3;
@@ -381,5 +381,41 @@ public class EnemiesTests
         Engine.Run(9f);
         Assert.True(GameFlag.GameOverByLife());
         Assert.True(GameFlag.isGameOver);
+    }
+
+    [Fact]
+    public void UnitTakenAgainFromThePoolStartsAFreshLife()
+    {
+        BuildBattle(101101);
+        StartAndRun(10.1f);
+        Zombie zombie = ZombieSystemManager.instance.zombieList[0];
+        int deaths = 0;
+        zombie.delegateDead += () => deaths++;
+        zombie.Hurt(zombie.life, BeAttackType.Flame, HurtSource.Others);
+        Zombie again = ZombieFactory.instance.CreateZombie(ZombieType.Normal_0_1001, "10110011");
+        Assert.Same(zombie, again);
+        Assert.True(again.gameObject.activeSelf);
+        Assert.Equal(again.maxLife, again.life);
+        again.Hurt(again.life, BeAttackType.Normal, HurtSource.Others);
+        Assert.Equal(1, deaths);
+        Assert.Equal(2, GameGlobal.killZombieAmount);
+    }
+
+    [Fact]
+    public void PathKeepsTheWholeFootprintOnFreeCells()
+    {
+        int[,] cells = new int[6, 5];
+        for (int c = 0; c < 5; c++)
+        {
+            cells[3, c] = c == 2 ? (int)CellStatus.Trap : (int)CellStatus.Building;
+        }
+        AStar aStar = new AStar(cells);
+        AStarPath path = aStar.GetPathBetween(5, 0, 0, 4, 1, 1);
+        Assert.Equal(10, path.size);
+        Assert.Equal(PathNode.GetPathNode(5, 0), path.GetNode(0));
+        Assert.Equal(PathNode.GetPathNode(3, 2), path.GetNode(4));
+        Assert.Equal(PathNode.GetPathNode(0, 4), path.GetNode(9));
+        // Two columns wide, the unit does not fit through the one-cell gap.
+        Assert.Null(aStar.GetPathBetween(5, 0, 0, 3, 2, 1));
     }
 }
