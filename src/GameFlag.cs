@@ -14,6 +14,14 @@ public class GameFlag
     public static bool isGameOver;
 
     /// <summary>
+    /// The battle screen's start event marks the battle started.
+    /// </summary>
+    static GameFlag()
+    {
+        GamingUIControler.delegateOnStartGame += () => { hasStart = true; };
+    }
+
+    /// <summary>
     /// Clears every flag for a new battle.
     /// </summary>
     public static void Reset()

@@ -41,7 +41,6 @@ public class ZombieSpot : MonoBehaviour
 
     public void StartGenerateZombie()
     {
-        ZombieSystemManager.instance.isZombieCreateing = true;
         StartCoroutine(GenerateZombie());
     }
 

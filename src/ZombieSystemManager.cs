@@ -33,7 +33,14 @@ public class ZombieSystemManager : MonoBehaviour
     /// The spots that have been given their waves.
     /// </summary>
     public List<ZombieSpot> zombieSpots = new List<ZombieSpot>();
-    public bool isZombieCreateing;
+    /// <summary>
+    /// True from the battle's start until StopAllZombies (touches fire only then).
+    /// </summary>
+    public bool isZombieCreateing
+    {
+        get { return GameFlag.hasStart && !_isStopped; }
+    }
+    private bool _isStopped;
     public bool duringRewardWave;
     public bool rewardWaveEnd;
     public float rewardWaveStartTime;
@@ -170,7 +177,7 @@ public class ZombieSystemManager : MonoBehaviour
     /// </summary>
     public void StopAllZombies()
     {
-        isZombieCreateing = false;
+        _isStopped = true;
         for (int i = 0; i < zombieSpots.Count; i++)
         {
             zombieSpots[i].StopAllCoroutines();

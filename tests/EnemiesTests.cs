@@ -209,6 +209,7 @@ public class EnemiesTests
     {
         BuildBattle(101101);
         StartAndRun(9.5f);
+        Assert.True(GameFlag.hasStart && ZombieSystemManager.instance.isZombieCreateing);
         Assert.Empty(ZombieSystemManager.instance.zombieList);
         Engine.Run(1f);
         // Both spots send their first unit at 10 s, on the spot's cell (columns 8 and 22 at the top).
