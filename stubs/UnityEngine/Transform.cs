@@ -68,6 +68,11 @@ namespace UnityEngine
             get { return _parent == null ? this : _parent.root; }
         }
 
+        public Transform GetChild(int index)
+        {
+            return _children[index];
+        }
+
         public Vector3 position
         {
             get { return _parent == null ? localPosition : _parent.TransformPoint(localPosition); }
