@@ -309,7 +309,7 @@ namespace UnityEngine
                     b.CallMessage("OnDestroy");
                 }
                 StopCoroutines(b, null);
-                CancelInvoke(b, null);
+                CancelInvokes(b);
                 _behaviours.Remove(b);
             }
             c._destroyed = true;
@@ -434,9 +434,9 @@ namespace UnityEngine
             _invokes.Add(i);
         }
 
-        internal static void CancelInvoke(MonoBehaviour owner, string methodName)
+        private static void CancelInvokes(MonoBehaviour owner)
         {
-            _invokes.RemoveAll(i => i.owner == owner && (methodName == null || i.methodName == methodName));
+            _invokes.RemoveAll(i => i.owner == owner);
         }
 
         private static void RunInvokes()
