@@ -12,7 +12,7 @@ public class MenuManager : MonoBehaviour
 
     private static MenuManager _instance = null;
 
-    public static MenuSceneState menuState = MenuSceneState.None;
+    public static MenuSceneState menuState = MenuSceneState.Normal;
 
     public static MenuManager instance
     {
@@ -214,7 +214,7 @@ public class MenuManager : MonoBehaviour
         });
         // This adds the RedPointView that the click handler above later fetches with GetComponent.
         if (UserInformation.hasNewTitle)
-            titleButton.gameObject.AddComponent<RedPointView>().Show();
+            titleButton.gameObject.AddComponent<RedPointView>().Show(true);
         else
             titleButton.gameObject.AddComponent<RedPointView>().Hide();
     }
@@ -240,7 +240,7 @@ public class MenuManager : MonoBehaviour
         for (int i = 0; i < 4; i++)
         {
             if (UserInformation.hasNewGun[i] || UserInformation.HasGunUnEquiped((GunCategory)i))
-                _red.Show();
+                _red.Show(true);
         }
         weaponButton.SetClickEvent(() =>
         {

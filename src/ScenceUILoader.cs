@@ -8,7 +8,7 @@ public class ScenceUILoader : MonoBehaviour
 
     void Awake()
     {
-        GameGlobal.SetTimeScale();
+        GameGlobal.SetTimeScale(true);
 
         // The prefab is loaded by the enum's name, so SceneUI names must match the prefab file
         // names.
