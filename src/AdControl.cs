@@ -9,6 +9,7 @@ public class AdControl : MonoBehaviour
     public static AdControl instance;
 
     public bool isSliderAdShown;
+    public bool isBigAdShown;
 
     void Awake()
     {
@@ -28,6 +29,6 @@ public class AdControl : MonoBehaviour
 
     public void ShowBigAd()
     {
-        GameGlobal.hadShowBigAd = true;
+        isBigAdShown = true;
     }
 }

@@ -26,12 +26,11 @@ public static class IAPHelper
     }
 
     /// <summary>
-    /// The purchase ends unpaid, reported as the billing plugin reports a failed payment.
+    /// The purchase ends unpaid: nothing is bought.
     /// </summary>
     public static void LaunchPurchase(string productId)
     {
         launched.Add(productId);
-        DataAnalysis.PayFailed("unpaid");
     }
 
     public static void ConsumeCachedItems()

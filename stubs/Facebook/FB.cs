@@ -3,6 +3,7 @@
 // the device. Graph calls answer from that session only: the user's id and name, and no friends.
 using System;
 using System.Collections.Generic;
+using com.lantevan.http;
 using Facebook;
 using UnityEngine;
 

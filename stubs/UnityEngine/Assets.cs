@@ -205,6 +205,13 @@ namespace UnityEngine
     {
         public static int width = 960;
         public static int height = 640;
+        public static int sleepTimeout = SleepTimeout.SystemSetting;
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
     }
 
     public static class SystemInfo
