@@ -74,6 +74,14 @@ public class NetworkCenter
         RequestLogon request = new RequestLogon();
         request.Guid = PlayerPrefs.GetString("GUID");
         request.LogonType = (int)(isGuest ? LogonType.guset : isFacebook ? LogonType.facebook : LogonType.google);
+        if (isFacebook)
+        {
+            request.FbId = FB.UserId;
+        }
+        else if (!isGuest)
+        {
+            request.GoogleId = PlusPlugin.playerID;
+        }
         Connect();
         _client.sendLogon((uint)ServiceIDs.Logon, request, (message, status) =>
         {
