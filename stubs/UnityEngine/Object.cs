@@ -188,11 +188,8 @@ namespace UnityEngine
                 Engine._wakeSuspended--;
             }
             cloneRoot.name = sourceRoot.name + "(Clone)";
-            if (position.HasValue)
-            {
-                cloneRoot.transform.position = position.Value;
-                cloneRoot.transform.rotation = rotation.Value;
-            }
+            cloneRoot.transform.position = position.HasValue ? position.Value : sourceRoot.transform.position;
+            cloneRoot.transform.rotation = rotation.HasValue ? rotation.Value : sourceRoot.transform.rotation;
             cloneRoot.RefreshHierarchy();
             return map[original];
         }
