@@ -277,6 +277,25 @@ namespace UnityEngine
             {
                 DestroyNow(child.gameObject);
             }
+            // As in Unity, every behaviour hears OnDisable/OnDestroy while its siblings still live.
+            foreach (Component c in go._components.ToArray())
+            {
+                MonoBehaviour b = c as MonoBehaviour;
+                if (b != null && !b._destroyed && b._live)
+                {
+                    b._live = false;
+                    b.CallMessage("OnDisable");
+                }
+            }
+            foreach (Component c in go._components.ToArray())
+            {
+                MonoBehaviour b = c as MonoBehaviour;
+                if (b != null && !b._destroyed && b._awoken)
+                {
+                    b._awoken = false;
+                    b.CallMessage("OnDestroy");
+                }
+            }
             foreach (Component c in go._components.ToArray())
             {
                 DestroyComponent(c);

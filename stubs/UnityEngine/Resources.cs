@@ -114,15 +114,19 @@ namespace UnityEngine
         /// A new asset of the type with its public and [SerializeField] fields read from the JSON;
         /// a component comes on a new GameObject that stays out of the scene.
         /// </summary>
+        private static GameObject _jsonRoot;
+
         private static Object FromJson(string json, Type type)
         {
             JsonData data = JsonMapper.ToObject(json);
             Object asset;
+            _jsonRoot = null;
             if (typeof(Component).IsAssignableFrom(type))
             {
                 GameObject go = new GameObject();
                 go._isAsset = true;
                 asset = go.AddComponent(type);
+                _jsonRoot = go;
             }
             else if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
@@ -148,6 +152,30 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// A JSON object in an Object field is a part of the asset, as a prefab holds it: a
+        /// ScriptableObject of its own, or a component on a new child of the prefab's root.
+        /// </summary>
+        private static Object ReadPart(JsonData data, Type type)
+        {
+            Object part = null;
+            if (typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                part = ScriptableObject.CreateInstance(type);
+            }
+            else if (_jsonRoot != null && typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject child = new GameObject(type.Name);
+                child.transform.parent = _jsonRoot.transform;
+                part = child.AddComponent(type);
+            }
+            if (part != null)
+            {
+                ReadFields(part, data);
+            }
+            return part;
         }
 
         private static object ReadValue(JsonData data, Type type)
@@ -194,7 +222,7 @@ namespace UnityEngine
             }
             if (typeof(Object).IsAssignableFrom(type))
             {
-                return null;
+                return data.IsObject ? ReadPart(data, type) : null;
             }
             object value = Activator.CreateInstance(type, true);
             ReadFields(value, data);
