@@ -132,8 +132,7 @@ public class MenuController
 	}
 	public static int SystemTime
 	{
-		// File time counts 100 ns ticks, so dividing by 10000000 gives seconds; taking off 400 years
-		// counts them from 2001, which fits an int.
-		get{ return (int)(DateTime.Now.ToFileTime () / 10000000 - 12614400000); }
+		// File time counts 100 ns ticks, so dividing by 100000 gives hundredths of a second.
+		get{ return (int)(DateTime.Now.ToFileTime () / 100000 - 12614400000); }
 	}
 }
