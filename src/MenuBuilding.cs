@@ -8,8 +8,8 @@ using Zealot.Entities;
 public class MenuBuilding : MonoBehaviour
 {
     public GameObject PrefabBaseBuilding;
-    private GameObject PrefabJunor;
-    private GameObject PrefabMiddle;
+    public GameObject PrefabJunor;
+    public GameObject PrefabMiddle;
     public GameObject PrefabAdvanced;
 
     public GameObject PrefabUpdateDeviceJunor;
