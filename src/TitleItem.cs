@@ -99,7 +99,8 @@ public class TitleItem : MonoBehaviour
         {
             equipedTag.SetActive(equiped);
             equipButton.gameObject.SetActive(!equiped);
-            GameGlobal.usingTitle = titleData.titleType;
+            if (equiped)
+                GameGlobal.usingTitle = titleData.titleType;
         }
     }
 
