@@ -179,15 +179,15 @@ public class Gun : BaseMonoBehaviour
         energy = clipSize;
 
         //title passive data
-        if (GameGlobal.helpTitle == TitleCategory.CriticalStrike)
+        if (GameGlobal.helpTitle == TitleType.Soldier)
         {
             // The help title and the using title each multiply fireRate, so both being
-            // CriticalStrike stacks the bonus. Index [0,0] is the base percent and [0,1] is added
+            // Soldier stacks the bonus. Index [0,0] is the base percent and [0,1] is added
             // per level above 1.
             fireRate *= (1 + ConstantData.titlePassiveData[0, 0] / 100 + (GameGlobal.helpTitleLevel - 1) * ConstantData.titlePassiveData[0, 1] / 100);
         }
 
-        if (GameGlobal.usingTitle == TitleCategory.CriticalStrike)
+        if (GameGlobal.usingTitle == TitleType.Soldier)
         {
             fireRate *= (1 + ConstantData.titlePassiveData[0, 0] / 100 + (GameGlobal.usingTitleLevel - 1) * ConstantData.titlePassiveData[0, 1] / 100);
         }
