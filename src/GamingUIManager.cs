@@ -86,6 +86,14 @@ public class GamingUIManager : MonoBehaviour
         });
         
 
+        fightButton.SetClickEvent(() =>
+        {
+            prepareUI.SetActive(false);
+            fightButton.gameObject.SetActive(false);
+            fightUI.GetComponent<FightingUIControl>().Show();
+            GamingUIControler.StartGame();
+        });
+
         // Returning true from the down event lets the mask take touches on the bottom bar.
         bottomMask.SetDownEvent(() =>
         {
