@@ -176,7 +176,7 @@ public class GameWinUI : BaseMonoBehaviour
             hasAnyRevive = true;
         }
         coinValue.text = GameGlobal.zombieGiftCoin.ToString();
-        // resourceValue must already hold integer text, or int.Parse throws.
+        resourceValue.text = GameGlobal.zombieGiftBox.ToString();
         NetworkCenter.RequestWinBattle(_levelData.id, int.Parse(coinValue.text), int.Parse(resourceValue.text), GameGlobal.killZombieAmount, 0, hasAnyRevive,
             (rsp) =>
             {
