@@ -69,18 +69,6 @@ namespace UnityEngine
         }
     }
 
-    public class Material : Object
-    {
-        public Shader shader;
-        public Texture mainTexture;
-        public Color color = Color.white;
-
-        public Material(Shader shader)
-        {
-            this.shader = shader;
-        }
-    }
-
     /// <summary>
     /// A blank placeholder image.
     /// </summary>
@@ -205,6 +193,13 @@ namespace UnityEngine
     {
         public static int width = 960;
         public static int height = 640;
+        public static int sleepTimeout = SleepTimeout.SystemSetting;
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
     }
 
     public static class SystemInfo
