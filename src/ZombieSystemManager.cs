@@ -75,7 +75,7 @@ public class ZombieSystemManager : MonoBehaviour
     /// <summary>
     /// Loads the zombie stats and the wave banners, and reads the level map's spawn spots (a
     /// spot on column 0 sends units right, one on the last column left, any other down) and one
-    /// wave list per spot.
+    /// wave list per spot. A task with no bonus-wave spots of its own has it sent from every spot.
     /// </summary>
     private void Init()
     {
@@ -104,6 +104,15 @@ public class ZombieSystemManager : MonoBehaviour
             spots[i, 5] = column;
         }
         gameMap = MapTool.InitGameMap(map, spots);
+        if (!RewardWaveData.rewardWaveDictionnary.ContainsKey(GameGlobal.currentTaskID))
+        {
+            List<int> all = new List<int>();
+            for (int i = 0; i < positions.Count; i++)
+            {
+                all.Add(i);
+            }
+            RewardWaveData.rewardWaveDictionnary[GameGlobal.currentTaskID] = all;
+        }
     }
 
     void OnDestroy()
