@@ -110,12 +110,12 @@ namespace UnityEngine
             return null;
         }
 
+        private static GameObject _jsonRoot;
+
         /// <summary>
         /// A new asset of the type with its public and [SerializeField] fields read from the JSON;
         /// a component comes on a new GameObject that stays out of the scene.
         /// </summary>
-        private static GameObject _jsonRoot;
-
         private static Object FromJson(string json, Type type)
         {
             JsonData data = JsonMapper.ToObject(json);
