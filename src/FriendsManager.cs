@@ -93,12 +93,11 @@ public class FriendsManager : MonoBehaviour
         {
             warningUI.SetActive(true);
             // When not logged in to Facebook, exactly three strangers fill the three slots made by
-            // initialFriends.
+            // initialFriends, all from one refreshed list.
+            var strangers = NetWorkData.RefreshCurrentCompanionStrangers();
             for (int i = 0; i < 3; i++)
             {
-                // This refresh is called on every loop pass, so each slot may come from a freshly
-                // refreshed list.
-                var item = NetWorkData.RefreshCurrentCompanionStrangers()[i];
+                var item = strangers[i];
                 _friendList[i].Name = item.info.NickName;
                 if (item.facebookImage != null)
                 {
