@@ -56,7 +56,7 @@ public class AddPowerWindow : MonoBehaviour
         return _instance;
     }
 
-    void Destroy()
+    void OnDestroy()
     {
         VunglePlugin.onAndroidVungleAdEnd -= AddPowerByVungle;
     }

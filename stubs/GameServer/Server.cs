@@ -1,6 +1,7 @@
 // Stand-in for the game's server: computes every reply from the player's record and the request.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using com.lantevan.battle;
 using com.lantevan.common;
 using com.lantevan.device;
@@ -10,6 +11,7 @@ using com.lantevan.logon;
 using com.lantevan.mission;
 using com.lantevan.shop;
 using com.lantevan.userinfo;
+using LitJson;
 using Thrift.Protocol;
 
 namespace GameServer
@@ -751,8 +753,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The next grade of a device costs its research price in coins; the first grade needs the
-        /// device's key material (device 20NN, key 30NN).
+        /// The next grade of a device costs its research price in coins and the grade's normal
+        /// materials; the first grade needs the device's key material (device 20NN, key 30NN).
         /// </summary>
         static ResponseResearchDevice Research(PlayerRecord r, int deviceId)
         {
@@ -760,11 +762,15 @@ namespace GameServer
             List<int> grades;
             if (!r.devices.TryGetValue(deviceId, out grades))
                 grades = new List<int>();
-            reply.Result = deviceId >= 2001 && deviceId <= 2029 && grades.Count < 3
+            int[][] materials = grades.Count < 3 ? ResearchMaterials(deviceId, grades.Count + 1) : null;
+            reply.Result = deviceId >= 2001 && deviceId <= 2029 && materials != null
                 && (grades.Count > 0 || r.keyMaterial.Contains(deviceId + 1000))
+                && Array.TrueForAll(materials, m => Amount(r.normalMaterial, m[0]) >= m[1])
                 && TryPay(r, CostType.Coin, 200 * (deviceId - 2000));
             if (reply.Result)
             {
+                foreach (int[] m in materials)
+                    r.normalMaterial[m[0]] -= m[1];
                 grades.Add(0);
                 r.devices[deviceId] = grades;
             }
@@ -772,6 +778,22 @@ namespace GameServer
             reply.NormalMaterial = r.normalMaterial;
             reply.Status = r.Status();
             return reply;
+        }
+
+        /// <summary>
+        /// The normal materials (id, amount) researching a grade takes, as the device's data lists
+        /// them; null for a device or grade that has none.
+        /// </summary>
+        static int[][] ResearchMaterials(int deviceId, int grade)
+        {
+            string file = Path.Combine(UnityEngine.Application.streamingAssetsPath, "Data/Data/ObstacleData/DeviceData_" + deviceId + "_" + grade + ".json");
+            if (!File.Exists(file))
+                return null;
+            JsonData data = JsonMapper.ToObject(File.ReadAllText(file));
+            int[][] materials = new int[data["needMaterialID"].Count][];
+            for (int i = 0; i < materials.Length; i++)
+                materials[i] = new int[] { (int)data["needMaterialID"][i], (int)data["needMaterialAmount"][i] };
+            return materials;
         }
 
         /// <summary>
