@@ -38,6 +38,7 @@ public class EnemiesTests
         GameGlobal.currentTaskID = taskId;
         GameObject ground = new GameObject("Background");
         ground.tag = "ground";
+        Prefab("Local/CommonUI/SoundManager").AddComponent<SoundManager>();
         WaveTips waveTips = Prefab("Local/GamingUI/Wavetips").AddComponent<WaveTips>();
         Child(waveTips.gameObject, "Text").AddComponent<NativeTextSprite>();
         Child(waveTips.gameObject, "RewardText");
