@@ -158,6 +158,14 @@ namespace UnityEngine
         /// </summary>
         public static void Reset()
         {
+            // Destroyed as a scene unload destroys them, so their OnDestroy unhooks static events.
+            foreach (GameObject go in new List<GameObject>(_objects))
+            {
+                if (!go._destroyed && go.transform.parent == null)
+                {
+                    DestroyNow(go);
+                }
+            }
             foreach (GameObject go in _objects)
             {
                 go._destroyed = true;
