@@ -1,0 +1,614 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The battle from the player's side: aiming and firing each gun, skills, devices, win, loss,
+/// revive and pause, driven through the battle scene's scripts by frames of the engine stand-in.
+/// </summary>
+public class BattleTests
+{
+    private Hero _hero;
+    private GamingUIManager _ui;
+    private SkillsControler _skills;
+    private PlayerRecord _record;
+
+    public BattleTests()
+    {
+        // Unloading the last test's scene lets its objects unhook from the game's static events.
+        Engine.RegisterScene("Empty", () => { });
+        Application.LoadLevel("Empty");
+        Engine.Frame();
+        Engine.Reset();
+        GameFlag.Reset();
+        MapData.instance = null;
+        GameGlobal.killZombieAmount = 0;
+        Hero.isProtected = false;
+        GamingStaticData.ammoCostPercent = 1;
+        UserInformation.ResetDelegate();
+        PlayerPrefs.SetString("GUID", Guid.NewGuid().ToString());
+        // The bundles BootStrap binds.
+        DataAssetManager.Bind(Bundle("Data"));
+        ShaderAssetManager.Bind(Bundle("Shader"));
+        foreach (TextureType type in Enum.GetValues(typeof(TextureType)))
+        {
+            TextureAssetManager.Bind(type, Bundle("Texture"));
+        }
+    }
+
+    private static AssetBundle Bundle(string name)
+    {
+        return new WWW("file://" + Application.streamingAssetsPath + "/" + name).assetBundle;
+    }
+
+    /// <summary>
+    /// Logs a new player in, gives the record the guns of the other categories, equips one gun per
+    /// slot as the weapon screen does, and goes to mission 101101.
+    /// </summary>
+    private void LogIn(int level, int diamond)
+    {
+        NetworkCenter.Login(null, true, false, true);
+        Engine.Frame();
+        _record = Server.GetRecord(UserInformation.userID);
+        _record.AddGun(1201, 0);
+        _record.AddGun(1301, 0);
+        _record.AddGun(1401, 0);
+        _record.level = level;
+        _record.diamond = diamond;
+        NetworkCenter.InitialGameData(null, false);
+        // The menu's daily task window fetches the day's tasks.
+        NetworkCenter.GetTaskList(null);
+        Engine.Frame();
+        for (int i = 0; i < 4; i++)
+        {
+            GameGlobal.currentGunsUId[i] = UserInformation.gunsUID[i];
+            RegisterGun(UserInformation.gunList[i]);
+        }
+        GameGlobal.currentTaskID = 101101;
+        GameGlobal.currentGunCategory = GunCategory.MachineGun;
+    }
+
+    /// <summary>
+    /// Plays the engine's part for the battle scene: the hero with its guns' icons and skills, the
+    /// touch manager, the battle screen with its pause, win and loss windows, the device layer and
+    /// the zombie spawner; then starts it with the fight button.
+    /// </summary>
+    private void BuildBattle(int level = 1, float firstWave = 0, int diamond = 20, ZombieEvilMapEditor map = null)
+    {
+        LogIn(level, diamond);
+        if (map == null)
+        {
+            RegisterMap(firstWave);
+        }
+        GameObject root = new GameObject("Battle");
+        root.SetActive(false);
+        new GameObject("Background").tag = "ground";
+        Prefab<SoundManager>("Local/CommonUI/SoundManager");
+        Prefab<GuideMask>("Local/CommonUI/TutorialHand", g =>
+        {
+            g.gameObject.AddComponent<TouchableObject>().gameObject.AddComponent<Mask>();
+            g.tipsView = Part<TutorialTipsView>(g.gameObject);
+        });
+        // The start's analytics, as BootStrap leaves it.
+        new GameObject("Countly").AddComponent<CountlyForZEO>().Init("", "", "");
+        WaveTips waveTips = Prefab<WaveTips>("Local/GamingUI/Wavetips");
+        new GameObject("Text").AddComponent<NativeTextSprite>().transform.parent = waveTips.transform;
+        new GameObject("RewardText").transform.parent = waveTips.transform;
+        Prefab<RewardZombieTime>("Local/GamingUI/RewardZombieTime");
+        _hero = Part<Hero>(root, h => h.beAttackedAnimation = new GameObject[2]);
+        _hero.gameObject.AddComponent<AudioSource>();
+        _hero.carWrapper.AddComponent<RectMesh>();
+        _hero.body.AddComponent<SpriteAnimation>();
+        _hero.bodyWrapper.transform.position = new Vector3(0, -220, 0);
+        for (int i = 0; i < 4; i++)
+        {
+            int index = i;
+            _hero.gunsIcon[i] = Part<GunIconView>(root, g => { g.index = (GunCategory)index; g.hero = _hero; });
+        }
+        _skills = Part<SkillsControler>(root, s =>
+        {
+            s.hero = _hero;
+            for (int i = 0; i < 4; i++)
+            {
+                int index = i + 1;
+                s.skills[i] = Part<TouchableObject>(root);
+                Part<SkillView>(null, v => v.index = index, s.skills[i].gameObject);
+            }
+        });
+        _hero.skillsWrapper = _skills;
+        Part<GamingTouchManager>(root, t => t.hero = _hero);
+        BigExplosion explosion = Prefab<BigExplosion>("Prefabs/BigExplosion");
+        explosion.gameObject.AddComponent<AudioSource>();
+        Part<ExplosionPoolManager>(root, e => e.prefabExplosion = explosion.gameObject);
+
+        GameObject screen = new GameObject("GamingUI");
+        screen.transform.parent = root.transform;
+        PauseMenuView pause = Part<PauseMenuView>(screen, null, screen);
+        new GameObject("Close").transform.parent = pause.musicButton.transform;
+        new GameObject("Close").transform.parent = pause.soundButton.transform;
+        FightingUIControl fight = Part<FightingUIControl>(root);
+        foreach (string panel in new[] { "Bottom", "GunBulletEnergy", "HeroBoard", "LeftBar", "LevelName" })
+        {
+            new GameObject(panel).transform.parent = fight.transform;
+        }
+        fight.gameObject.SetActive(false);
+        GameWinUI win = Part<GameWinUI>(root, w =>
+        {
+            w.gameObject.AddComponent<Mask>();
+            w.gameObject.AddComponent<AudioSource>();
+            w.buttonToBase = Part<TouchableObject>(w.gameObject).rectangle;
+            w.buttonToWorld = Part<TouchableObject>(w.gameObject).rectangle;
+            w.heroImage = Part<ImageSwitch>(null, i => i.icons = new List<TextureRegion>(new TextureRegion[4]), Part<Sprite>(w.gameObject).gameObject);
+        });
+        win.victoryUI.AddComponent<TouchableObject>();
+        win.gameObject.SetActive(false);
+        GameOverUI over = Part<GameOverUI>(root, o => o.gameObject.AddComponent<Mask>());
+        over.gameObject.SetActive(false);
+        _ui = Part<GamingUIManager>(screen, u =>
+        {
+            u.hero = _hero;
+            u.gameWinUI = win;
+            u.gameOverUI = over;
+            u.fightUI = fight.gameObject;
+        }, screen);
+
+        ObstacleCreater creater = Part<ObstacleCreater>(root, o =>
+        {
+            o.gameObject.AddComponent<TouchableObject>();
+            o.devices = Part<ButtonOnShowDevices>(root);
+            o.obstacleWrapper = Part<ObstacleWraper>(root, w => w.obstacleCreater = o);
+            o.cellBg = Part<CellBottomCreater>(root, c =>
+            {
+                c.obstacleWrapper = o.obstacleWrapper.gameObject;
+                for (int i = 0; i < 4; i++)
+                {
+                    c.arrows[i] = Part<TouchableObject>(root).gameObject.AddComponent<Sprite>();
+                }
+            });
+            o.cellBg.prefabCell.AddComponent<Sprite>();
+        });
+        creater.downAnimation.AddComponent<SpriteAnimation>();
+        creater.obstacleWrapper.gameObject.SetActive(false);
+        Part<ZombieCreater>(root);
+        root.SetActive(true);
+        Engine.Run(0.2f);
+        Tap(_ui.fightButton);
+    }
+
+    /// <summary>
+    /// The level map prefab of mission 101101: open ground and one spot at the top sending one
+    /// walker after the given seconds.
+    /// </summary>
+    private static ZombieEvilMapEditor RegisterMap(float firstWave)
+    {
+        ZombieEvilMapEditor editor = Prefab<ZombieEvilMapEditor>("Local/GamingMap/Level_101101");
+        editor.SetBackground(null);
+        editor.ZombieFactoryPosition = new List<Vector2> { new Vector2(17, 15) };
+        ZombieGroup group = new ZombieGroup();
+        group.startTime = firstWave;
+        group.zombieTypes = new List<ZombieType> { ZombieType.Normal_0_1001 };
+        group.amounts = new List<int> { 1 };
+        ScriptableZombieRefresh refresh = ScriptableObject.CreateInstance<ScriptableZombieRefresh>();
+        refresh.groups = new List<ZombieGroup> { group };
+        editor.scriptableZombieRefresh = new List<ScriptableZombieRefresh> { refresh };
+        editor.obstacleList = new List<Obstacle>();
+        return editor;
+    }
+
+    /// <summary>
+    /// A device of the player on the level map prefab at a cell, with its script and data (range,
+    /// damage and speciality), and the effect prefabs a device loads.
+    /// </summary>
+    private static T AddDevice<T>(ZombieEvilMapEditor editor, int row, int column, float damage, float speciality) where T : Component
+    {
+        Obstacle device = Part<Obstacle>(editor.gameObject, o =>
+        {
+            o.obstacleData = ScriptableObject.CreateInstance<ScriptableObstacle>();
+            o.obstacleData.campType = CampType.friend;
+            o.obstacleData.attackRegion = 60;
+            o.obstacleData.damage = damage;
+            o.obstacleData.speciality = speciality;
+            o.gameObject.AddComponent<TouchableObject>();
+        });
+        device.Position = MapData.IJToXY(row, column) + new Vector2(1, 1);
+        editor.obstacleList.Add(device);
+        Prefab<Sprite>("Local/Prefabs/DeviceBlood");
+        DeviceFireControler fire = Prefab<DeviceFireControler>("Local/Prefabs/DeviceBeAttackedAnimation");
+        fire.fire1.AddComponent<ParticleSystem>();
+        fire.fire2.AddComponent<ParticleSystem>();
+        Prefab<Transform>("Local/Prefabs/DeviceExplosion");
+        return Part<T>(null, null, device.gameObject);
+    }
+
+    /// <summary>
+    /// The gun prefab the hero loads for the id (its stats asset from the data bundle) and its
+    /// bullet prefab; flame and laser guns hold theirs in the gun prefab.
+    /// </summary>
+    private static void RegisterGun(int id)
+    {
+        GunTextureData data = StaticData.GetGunData(id);
+        Gun gun = Prefab<Gun>("Local/Guns/Gun_" + id, g =>
+        {
+            g.category = (GunCategory)data.data.category;
+            g.gunPropertyData = data;
+            g.gunFightTexture = new List<TextureRegion>(new TextureRegion[5]);
+            g.gunIconTexture = new List<TextureRegion>(new TextureRegion[5]);
+        });
+        gun.fireBullet.AddComponent<ParticleSystem>();
+        gun.bulletCreater = Part<BulletCreater>(gun.gameObject);
+        Bullet bullet = Prefab<Bullet>("Local/Prefabs/GunBullet/Bullet_" + id, b =>
+        {
+            b.category = gun.category;
+            b.gameObject.AddComponent<Sprite>();
+            for (int i = 0; i < b.textures.Length; i++)
+            {
+                b.textures[i] = ScriptableObject.CreateInstance<TextureRegion>();
+                b.textures[i].size = new Vector2(6, 30);
+            }
+        });
+        if (gun.category == GunCategory.LaserGun)
+        {
+            Part<BeamGunAnimation>(bullet.gameObject, null, bullet.gameObject);
+        }
+        if (gun.category == GunCategory.FlameGun || gun.category == GunCategory.LaserGun)
+        {
+            gun.bulletCreater.prefabBullet = bullet.gameObject;
+        }
+    }
+
+    /// <summary>
+    /// A unit of the first mission's walker standing still at a point of the map.
+    /// </summary>
+    private static Zombie Walker(float x, float y)
+    {
+        Zombie zombie = ZombieFactory.instance.CreateZombie(ZombieType.Normal_0_1001, "10110011");
+        ZombieSystemManager.instance.zombieList.Add(zombie);
+        zombie.Position = new Vector2(x, y);
+        zombie.Pause();
+        return zombie;
+    }
+
+    /// <summary>
+    /// A scene object (or a child of a prefab) with the script: setup sets the fields the scene
+    /// gives it, and each empty serialized field for a plain object or a 2D or engine part gets a
+    /// new child holding that part, as the scene's objects would.
+    /// </summary>
+    private static T Part<T>(GameObject parent, Action<T> setup = null, GameObject on = null) where T : Component
+    {
+        if (on == null)
+        {
+            on = new GameObject(typeof(T).Name);
+            on.transform.parent = parent.transform;
+        }
+        T part = on.AddComponent<T>();
+        if (setup != null)
+        {
+            setup(part);
+        }
+        Fill(part, 2);
+        return part;
+    }
+
+    /// <summary>
+    /// A prefab the game loads by path, registered before its parts are added.
+    /// </summary>
+    private static T Prefab<T>(string path, Action<T> setup = null) where T : Component
+    {
+        GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+        Engine.RegisterAsset(path, go);
+        return Part<T>(null, setup, go);
+    }
+
+    private static readonly Type[] _parts = { typeof(GameObject), typeof(Transform), typeof(Sprite), typeof(RectMesh),
+        typeof(SpriteAnimation), typeof(TouchableObject), typeof(NativeTextSprite), typeof(Rectangle), typeof(Mask),
+        typeof(ImageSwitch), typeof(ParticleSystem), typeof(AudioSource) };
+
+    private static void Fill(Component part, int depth)
+    {
+        for (Type t = part.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false))
+                {
+                    continue;
+                }
+                if (f.FieldType.IsArray)
+                {
+                    Array array = (Array)f.GetValue(part);
+                    for (int i = 0; array != null && i < array.Length; i++)
+                    {
+                        array.SetValue(array.GetValue(i) ?? New(f.FieldType.GetElementType(), part, f.Name + i, depth), i);
+                    }
+                }
+                else if (f.GetValue(part) == null)
+                {
+                    f.SetValue(part, New(f.FieldType, part, f.Name, depth));
+                }
+            }
+        }
+    }
+
+    private static object New(Type type, Component owner, string name, int depth)
+    {
+        if (type == typeof(TextureRegion))
+        {
+            return ScriptableObject.CreateInstance<TextureRegion>();
+        }
+        if (depth == 0 || Array.IndexOf(_parts, type) < 0)
+        {
+            return null;
+        }
+        GameObject go = new GameObject(name);
+        go.transform.parent = owner.transform;
+        if (type == typeof(TouchableObject) || type == typeof(SpriteAnimation))
+        {
+            go.AddComponent<Sprite>();
+        }
+        if (type == typeof(GameObject))
+        {
+            return go;
+        }
+        Component part = go.GetComponent(type) ?? go.AddComponent(type);
+        Fill(part, depth - 1);
+        return part;
+    }
+
+    /// <summary>
+    /// A touch at a point of the 2D space, in the screen pixels the engine takes.
+    /// </summary>
+    private static Touch At(float x, float y, TouchPhase phase)
+    {
+        Camera camera = Camera2D.instance.camera;
+        float h = camera.orthographicSize * 2;
+        float w = h * Screen.width / Screen.height;
+        return new Touch(0, new Vector2((x / w + 0.5f) * Screen.width, (y / h + 0.5f) * Screen.height), phase);
+    }
+
+    /// <summary>
+    /// Taps a button of the scene, given a size and a place in front of the rest as its prefab
+    /// gives it.
+    /// </summary>
+    private static void Tap(TouchableObject button)
+    {
+        Vector3 place = button.transform.position;
+        button.rectangle.Size = new Vector2(40, 40);
+        button.transform.position = new Vector3(400, 220, -900);
+        Engine.SetTouches(At(400, 220, TouchPhase.Began));
+        Engine.Frame();
+        Engine.SetTouches(At(400, 220, TouchPhase.Ended));
+        Engine.Frame();
+        button.transform.position = place;
+    }
+
+    /// <summary>
+    /// Holds a finger on a point of the battlefield for the given seconds, then lifts it; returns
+    /// the lowest energy the gun in use had meanwhile.
+    /// </summary>
+    private float Hold(float x, float y, float seconds)
+    {
+        float lowest = _hero.currentGun.energy;
+        Engine.SetTouches(At(x, y, TouchPhase.Began));
+        Engine.Frame();
+        for (float t = 0; t < seconds; t += Engine.frameTime)
+        {
+            lowest = Mathf.Min(lowest, _hero.currentGun.energy);
+            Engine.SetTouches(At(x, y, TouchPhase.Stationary));
+            Engine.Frame();
+        }
+        Engine.Frame();
+        return lowest;
+    }
+
+    [Fact]
+    public void TouchInTheFiringBandAimsTheGunAndFires()
+    {
+        BuildBattle();
+        Gun gun = _hero.currentGun;
+        Assert.Equal(GunCategory.MachineGun, gun.category);
+        Assert.True(ZombieSystemManager.instance.isZombieCreateing);
+        float full = gun.energy;
+        Hold(200, 100, 0.5f);
+        Vector3 up = _hero.bodyWrapper.transform.up;
+        Assert.True(up.x > 0.3f && up.y > 0.3f);
+        Assert.True(gun.energy < full);
+        Assert.NotEmpty(gun.bulletCreater.pool.BusyList);
+        float left = gun.energy;
+        Hold(0, -200, 0.5f);
+        Assert.Equal(left, gun.energy);
+    }
+
+    [Theory]
+    [InlineData(GunCategory.MachineGun, 0, -40, 0, 60)]
+    [InlineData(GunCategory.FlameGun, 40, 0, 0, 150)]
+    [InlineData(GunCategory.GrenadeGun, 0, 50, 150, 50)]
+    [InlineData(GunCategory.LaserGun, 0, 150, 150, 0)]
+    public void EachGunHurtsTheZombiesInItsReachAndSpendsAmmo(GunCategory category, float x, float y, float outX, float outY)
+    {
+        BuildBattle();
+        Zombie inReach = Walker(x, y);
+        Zombie outOfReach = Walker(outX, outY);
+        float life = inReach.life;
+        Tap(_hero.gunsIcon[(int)category].touchableObject);
+        Engine.Frame();
+        Gun gun = _hero.currentGun;
+        Assert.Equal(category, gun.category);
+        Assert.True(Hold(x, y, 1f) < gun.clipSize);
+        Assert.True(inReach.life < life);
+        Assert.Equal(life, outOfReach.life);
+    }
+
+    [Fact]
+    public void MachineGunReloadsWhenItsClipIsEmpty()
+    {
+        BuildBattle();
+        Gun gun = _hero.currentGun;
+        Engine.SetTouches(At(-100, 100, TouchPhase.Began));
+        Engine.Frame();
+        while (gun.energy >= gun.ammoCost && Time.time < 30)
+        {
+            Engine.SetTouches(At(-100, 100, TouchPhase.Stationary));
+            Engine.Frame();
+        }
+        Engine.Run(gun.reloadRate - 0.2f);
+        Assert.True(gun.energy < gun.ammoCost);
+        Engine.Run(0.4f);
+        Assert.Equal(gun.clipSize, gun.energy);
+    }
+
+    [Fact]
+    public void SkillFiresWhenReadyThenCoolsDownAndStaysLockedBelowItsLevel()
+    {
+        BuildBattle(8, 1000);
+        Zombie zombie = Walker(0, 150);
+        zombie.Resume();
+        TouchableObject shock = _skills.skills[0];
+        Engine.Run(85f);
+        Tap(shock);
+        Engine.Run(2f);
+        Assert.Equal(zombie.speedNormal, zombie.speed);
+        Engine.Run(5f);
+        Tap(shock);
+        Engine.Run(2f);
+        Assert.Equal(0, zombie.speed);
+        Engine.Run(5f);
+        Assert.Equal(zombie.speedNormal, zombie.speed);
+        Tap(shock);
+        Engine.Run(2f);
+        Assert.Equal(zombie.speedNormal, zombie.speed);
+        // The shield needs level 10: past its cooling time it still does nothing.
+        Engine.Run(100f);
+        Tap(_skills.skills[2]);
+        Assert.False(Hero.isProtected);
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndResumeRestartsIt()
+    {
+        BuildBattle(1, 1000);
+        PauseMenuView pause = _ui.GetComponent<PauseMenuView>();
+        Tap(pause.pauseButton);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(pause.pauseMenu.activeSelf);
+        Tap(pause.resumeButton);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(pause.pauseMenu.activeSelf);
+    }
+
+    [Fact]
+    public void LostBattleCountsDownAndAGemReviveRestoresLifeOrOpensTheGemWindow()
+    {
+        BuildBattle(1, 1000, ConstantData.reviveNeedGems);
+        GemsWindowView gems = Prefab<GemsWindowView>("Local/CommonUI/GemsWindow", g =>
+        {
+            g.gemsItems = new List<GemsItem>();
+            for (int i = 0; i < 6; i++)
+            {
+                int index = i + 1;
+                g.gemsItems.Add(Part<GemsItem>(null, item => item.index = index, Part<TouchableObject>(g.gameObject).gameObject));
+                new GameObject("DiscountTag").AddComponent<Sprite>().transform.parent = g.gemsItems[i].transform;
+            }
+            g.shop = Part<TouchableObject>(g.gameObject).gameObject;
+            g.gacha = Part<TouchableObject>(g.gameObject).gameObject;
+            Part<NativeTextSprite>(g.gameObject).name = "Title";
+            Part<Mask>(g.gameObject).name = "Mask";
+            Part<TouchableObject>(g.gameObject).gameObject.AddComponent<Mask>().name = "FirstMask";
+        });
+        GameOverUI over = _ui.gameOverUI;
+        Hero.GetHurt(Hero.lifeMax);
+        Engine.Run(1f);
+        Assert.True(over.gameObject.activeSelf);
+        Assert.Same(over.digits[9], over.number.imageRegion);
+        Engine.Run(1f);
+        Assert.Same(over.digits[8], over.number.imageRegion);
+        Engine.Run(4f);
+        Assert.Equal(0, Time.timeScale);
+        Tap(_ui.reviveButton);
+        Engine.Frame();
+        Assert.Equal(Hero.lifeMax, Hero.life);
+        Assert.Equal(0, UserInformation.diamond);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(over.gameObject.activeSelf);
+        Assert.True(Hero.isProtected);
+
+        Engine.Run(6f);
+        Hero.GetHurt(Hero.lifeMax);
+        Engine.Run(3f);
+        Tap(_ui.reviveButton);
+        Engine.Frame();
+        Assert.True(Hero.life <= 0);
+        Assert.True(GemsWindowView.isActive);
+    }
+
+    [Fact]
+    public void WonBattleIsReportedAndItsRewardsApplied()
+    {
+        BuildBattle();
+        Part<Mask>(Prefab<RewardWindowView>("Local/CommonUI/RewardWindow", r => r.titleImages = new TextureRegion[3]).gameObject);
+        _record.exp = 90;
+        int coins = UserInformation.coins;
+        Engine.Run(1f);
+        Zombie zombie = ZombieSystemManager.instance.zombieList[0];
+        Engine.SetTouches(At(0, 100, TouchPhase.Began));
+        Engine.Frame();
+        while (ZombieSystemManager.instance.zombieList.Count > 0 && Time.time < 60)
+        {
+            Engine.SetTouches(At(zombie.Position.x, zombie.Position.y, TouchPhase.Moved));
+            Engine.Frame();
+        }
+        Engine.Run(3f);
+        // The first mission's bonus wave follows the level's own.
+        Assert.True(GameGlobal.killZombieAmount > 0);
+        Assert.Equal(GameGlobal.killZombieAmount, _record.dailyTasks[0].CurrValue);
+        GameWinUI win = _ui.gameWinUI;
+        Assert.True(win.victoryUI.activeSelf);
+        // Two gift boxes picked up (beside any the walkers dropped): one material each.
+        GameGlobal.GiftBoxAdd(2);
+        Tap(win.victoryUI.GetComponent<TouchableObject>());
+        Engine.Frame();
+        Assert.Equal(coins + 100 + GameGlobal.zombieGiftCoin, UserInformation.coins);
+        Assert.Equal(_record.coins, UserInformation.coins);
+        Assert.Equal(2, UserInformation.level);
+        Assert.Equal(_record.exp, UserInformation.experience);
+        Assert.Equal(_record.diamond, UserInformation.diamond);
+        foreach (KeyValuePair<int, int> material in _record.normalMaterial)
+        {
+            Assert.Equal(material.Value, UserInformation.GetMaterialAmount(material.Key));
+        }
+        Assert.True(_record.normalMaterial.Count >= 2);
+    }
+
+    [Fact]
+    public void SlowingStoppingAndMineDevicesActOnZombiesInRange()
+    {
+        ZombieEvilMapEditor map = RegisterMap(1000);
+        AddDevice<MachineSlow>(map, 9, 5, 0, 50).water.AddComponent<SpriteAnimation>();
+        AddDevice<MachineStop>(map, 9, 15, 2, 0);
+        AddDevice<MineAttack>(map, 9, 25, 40, 0).explosionRadius = 30;
+        BuildBattle(1, 1000, 20, map);
+        List<Obstacle> devices = new List<Obstacle>(MapData.instance.obstacles);
+        Zombie slowed = Walker(devices[0].Position.x, devices[0].Position.y + 40);
+        Zombie stopped = Walker(devices[1].Position.x, devices[1].Position.y + 40);
+        Zombie mined = Walker(devices[2].Position.x, devices[2].Position.y + 50);
+        Zombie away = Walker(devices[2].Position.x, devices[2].Position.y + 100);
+        foreach (Zombie z in new[] { slowed, stopped, mined, away })
+        {
+            z.Resume();
+        }
+        float life = mined.life;
+        // The walker comes within the mine's range, then on it.
+        Engine.Run(0.2f);
+        mined.Position += new Vector2(0, -30);
+        Engine.Run(0.3f);
+        Assert.Equal(slowed.speedNormal / 2, slowed.speed, 3);
+        Assert.Equal(0, stopped.speed);
+        Assert.Equal(life - 40, mined.life);
+        Assert.Equal(life, away.life);
+        Assert.DoesNotContain(devices[2], MapData.instance.obstacles);
+        Engine.Run(2f);
+        Assert.Equal(stopped.speedNormal, stopped.speed);
+    }
+}
