@@ -19,11 +19,14 @@ public class BootStrapControl : MonoBehaviour
         yield return StorageManager.LoadAssetBundle("Data", DataAssetManager.Bind);
         yield return StorageManager.LoadAssetBundle("Shader", ShaderAssetManager.Bind);
         yield return StorageManager.LoadAssetBundle("Sound", SoundAssetManager.Bind);
-        foreach (TextureType type in Enum.GetValues(typeof(TextureType)))
+        // Every texture atlas ships in the one Texture bundle, bound under each texture type.
+        yield return StorageManager.LoadAssetBundle("Texture", bundle =>
         {
-            TextureType key = type;
-            yield return StorageManager.LoadAssetBundle("Texture/" + key, bundle => TextureAssetManager.Bind(key, bundle));
-        }
+            foreach (TextureType type in Enum.GetValues(typeof(TextureType)))
+            {
+                TextureAssetManager.Bind(type, bundle);
+            }
+        });
 
         yield return AssetDownLoadControl.UpdateApk();
         NetworkCenter.Connect();

@@ -1,21 +1,60 @@
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The start: boot, logon, scene changes, the back key, settings and the main menu. Every test
-/// begins behind ApplicationLifeTrace's package check: it builds the scene's other scripts.
+/// begins behind ApplicationLifeTrace's package check: it builds the BootStrap scene's other
+/// scripts and does what ApplicationLifeTrace does once the check has passed.
 /// </summary>
 public class StartTests
 {
+    /// <summary>
+    /// The device's external storage, where StorageManager keeps the guid and the bound ids.
+    /// </summary>
+    static readonly string Device = Path.Combine(Path.GetTempPath(), "start-tests-device");
+
+    GameObject _logonUI;
+
     public StartTests()
     {
         Engine.Reset();
         UserInformation.ResetDelegate();
+        if (Directory.Exists(Device))
+        {
+            Directory.Delete(Device, true);
+        }
+        foreach (string field in new[] { "GUID_PATH", "FACEBOOK_IDS_PATH", "GOOGLE_IDS_PATH" })
+        {
+            SetStatic(typeof(StorageManager), field, Device);
+        }
+        // A new process: nothing loaded yet, nobody signed in.
+        SetStatic(typeof(LoadingView), "_currentScene", SceneType.BootStrap);
+        LoadingView.ClearPageStack();
+        LoadingView.isLoading = false;
+        GameGlobal.dictionaryFBtoGuid.Clear();
+        GameGlobal.dictionaryGoogleToGuid.Clear();
+        NetWorkData.facebookLogin = 0;
+        NetWorkData.googleLogin = 0;
+
+        Engine.RegisterScene("BootStrap", BootStrap);
+        Engine.RegisterScene("LogonPage", () => UILoader(SceneUI.LogonUI));
+        Engine.RegisterScene("Menu", () => new GameObject("MenuScene"));
+        Engine.RegisterScene("WorldScene", () => new GameObject("WorldScene"));
+        Engine.RegisterScene("Test_Qi", () => new GameObject("BattleScene"));
+        RegisterConfirmWindow();
+        LoadingCurtain();
     }
 
     #region the host's part
+
+    static void SetStatic(Type type, string field, object value)
+    {
+        type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
+    }
 
     static GameObject Child(GameObject parent, string name, float x = 0)
     {
@@ -23,6 +62,234 @@ public class StartTests
         go.transform.parent = parent.transform;
         go.transform.localPosition = new Vector3(x, 0, -1);
         return go;
+    }
+
+    static T Button<T>(GameObject parent, string name, float x) where T : Component
+    {
+        GameObject go = Child(parent, name, x);
+        go.AddComponent<TouchableObject>().rectangle.Size = new Vector2(80, 40);
+        return go.AddComponent<T>();
+    }
+
+    static NativeTextSprite Text(GameObject parent, string name)
+    {
+        return Child(parent, name).AddComponent<NativeTextSprite>();
+    }
+
+    /// <summary>
+    /// A finger down and up on the object's centre.
+    /// </summary>
+    static void Tap(Component button)
+    {
+        Camera camera = Camera2D.instance.camera;
+        float h = camera.orthographicSize * 2;
+        float w = h * Screen.width / Screen.height;
+        Vector3 p = button.transform.position;
+        Vector2 screen = new Vector2((p.x / w + 0.5f) * Screen.width, (p.y / h + 0.5f) * Screen.height);
+        Engine.SetTouches(new Touch(0, screen, TouchPhase.Began));
+        Engine.Frame();
+        Engine.SetTouches(new Touch(0, screen, TouchPhase.Ended));
+        Engine.Frame();
+    }
+
+    /// <summary>
+    /// Frames until the condition holds, at most the given seconds of game time.
+    /// </summary>
+    static void RunUntil(Func<bool> done, float seconds = 10)
+    {
+        for (float t = 0; t < seconds && !done(); t += Engine.frameTime)
+        {
+            Engine.Frame();
+        }
+        Assert.True(done());
+    }
+
+    /// <summary>
+    /// Scene 0 behind the package check: what ApplicationLifeTrace does once the check has passed,
+    /// and the scene's other objects.
+    /// </summary>
+    static void BootStrap()
+    {
+        FacebookManager.instance.Init();
+        PlayerPrefControler.LoadPrefs();
+        GameGlobal.GetFacebookIds();
+        GameGlobal.GetGoogleIds();
+        SceneController.Reset();
+        GameObject life = new GameObject("ApplicationLifeTrace");
+        UnityEngine.Object.DontDestroyOnLoad(life);
+        life.AddComponent<Countly>().Init("", "", "");
+        life.AddComponent<CountlyForZEO>().Init("", "", "");
+        life.AddComponent<BackController>();
+        GooglePlusManager.Init();
+
+        new GameObject("SoundManager").AddComponent<SoundManager>();
+        new GameObject("AdControl").AddComponent<AdControl>();
+        new GameObject("BootStrapControl").AddComponent<BootStrapControl>();
+    }
+
+    /// <summary>
+    /// The loading curtain's prefab, which LoadingView makes its instance from when first shown.
+    /// </summary>
+    static LoadingView LoadingCurtain()
+    {
+        GameObject go = new GameObject("LoadingView");
+        Engine.RegisterAsset("Local/CommonUI/LoadingObject", go);
+        go.AddComponent<TouchableObject>();
+        LoadingView view = go.AddComponent<LoadingView>();
+        view.top = Child(go, "Top");
+        view.bottom = Child(go, "Bottom");
+        view.loadingWrapper = Child(go, "LoadingWrapper");
+        view.loadingBar = Child(view.loadingWrapper, "LoadingBar").AddComponent<Sprite>();
+        view.smoke = Child(go, "Smoke").AddComponent<ParticleSystem>();
+        view.tips = Text(go, "Tips");
+        return view;
+    }
+
+    static void UILoader(SceneUI ui)
+    {
+        GameObject go = new GameObject("ScenceUILoader");
+        go.SetActive(false);
+        go.AddComponent<ScenceUILoader>().uiName = ui;
+        go.SetActive(true);
+    }
+
+    static void RegisterConfirmWindow()
+    {
+        GameObject root = new GameObject("ConfirmWindow");
+        Engine.RegisterAsset("Local/CommonUI/ConfirmWindow", root);
+        ConfirmWindow window = root.AddComponent<ConfirmWindow>();
+        window.words = Text(root, "Words");
+        window.okButton = Button<TouchableObject>(root, "Ok", -100);
+        window.cancelButton = Button<TouchableObject>(root, "Cancel", 100);
+    }
+
+    /// <summary>
+    /// The logon page's UI prefab: the sign-in choice, the name page and the class picker.
+    /// </summary>
+    void RegisterLogonUI()
+    {
+        _logonUI = new GameObject("LogonUI");
+        Engine.RegisterAsset("Local/Prefabs/UIPrefab/LogonUI", _logonUI);
+        GameObject choose = Child(_logonUI, "ChooseLogon");
+        Text(choose, "Text");
+        Button<BaseButton>(choose, "Facebook", -200);
+        Button<BaseButton>(choose, "Guest", 0);
+        Button<BaseButton>(choose, "GooglePlus", 200);
+
+        GameObject name = Child(_logonUI, "PutNamePage");
+        Child(name, "InputBar").AddComponent<UITextInput>();
+        Text(name.transform.Find("InputBar").gameObject, "text");
+        Button<TouchableObject>(name, "Sifter", -200);
+        Text(name, "Text");
+        Button<BaseButton>(name, "Next", 200);
+
+        GameObject hero = Child(_logonUI, "ChooseHeroType");
+        foreach (string image in new[] { "Icon", "Title" })
+        {
+            ImageSwitch icons = Child(hero, image).AddComponent<ImageSwitch>();
+            icons.gameObject.AddComponent<Sprite>();
+            icons.icons = new System.Collections.Generic.List<TextureRegion>();
+            for (int i = 0; i < 4; i++)
+            {
+                icons.icons.Add(ScriptableObject.CreateInstance<TextureRegion>());
+            }
+        }
+        foreach (string text in new[] { "Text", "Text1", "Text2", "Text3" })
+        {
+            Text(hero, text);
+        }
+        Button<BaseButton>(hero, "LeftArrow", -200);
+        Button<BaseButton>(hero, "RightArrow", 200);
+        Button<BaseButton>(hero, "StartButton", 0);
+
+        LogonPage page = _logonUI.AddComponent<LogonPage>();
+        page.chooseLogon = choose.AddComponent<ChooseLogon>();
+        page.putNamePage = name.AddComponent<PutNamePage>();
+        page.chooseHeroType = hero.AddComponent<ChooseHeroType>();
+    }
+
+    GameObject LogonPart(string name)
+    {
+        return GameObject.Find("LogonUI(Clone)").transform.Find(name).gameObject;
+    }
+
+    /// <summary>
+    /// The menu scene: its MenuManager with the buttons, the logon calendar and the parts they
+    /// use, and the common prefabs the menu loads.
+    /// </summary>
+    static void MenuScene()
+    {
+        Engine.RegisterAsset("Local/CommonUI/RedPoint", new GameObject("RedPoint"));
+        GameObject rewardWindow = new GameObject("RewardWindow");
+        Engine.RegisterAsset("Local/CommonUI/RewardWindow", rewardWindow);
+        Child(rewardWindow, "Mask").AddComponent<Mask>();
+        RewardWindowView reward = rewardWindow.AddComponent<RewardWindowView>();
+        reward.titleImages = new[] { ScriptableObject.CreateInstance<TextureRegion>(), ScriptableObject.CreateInstance<TextureRegion>(), ScriptableObject.CreateInstance<TextureRegion>() };
+        reward.titleText = Child(rewardWindow, "Title").AddComponent<Sprite>();
+        reward.bottomLight = Child(rewardWindow, "Light");
+        reward.bottomLight.AddComponent<ParticleSystem>();
+        reward.image = Child(rewardWindow, "Image").AddComponent<Sprite>();
+        reward.description = Text(rewardWindow, "Description");
+        reward.okButton = Button<TouchableObject>(rewardWindow, "Ok", 0);
+
+        GameObject go = new GameObject("MenuManager");
+        go.SetActive(false);
+        Button<TouchableObject>(go, "Share", 400);
+        MenuManager menu = go.AddComponent<MenuManager>();
+        menu.airField = Child(go, "AirField").AddComponent<Rectangle>();
+        menu.shop = Child(go, "Shop").AddComponent<Rectangle>();
+        menu.gacha = Child(go, "Gacha").AddComponent<Rectangle>();
+        menu.deviceCenter = Child(go, "DeviceCenter").AddComponent<Rectangle>();
+        menu.weaponCenter = Child(go, "WeaponCenter").AddComponent<Rectangle>();
+        GameObject dialog = Child(go, "WeaponDialog");
+        dialog.SetActive(false);
+        dialog.AddComponent<TouchableObject>();
+        menu.weaponDialog = dialog.AddComponent<GunDialogManager>();
+        menu.titleManager = Child(go, "TitleManager");
+        menu.menuButton = Button<BaseButton>(go, "MenuButton", 300);
+        menu.weaponButton = Button<BaseButton>(go, "WeaponButton", 200).touchableObject;
+        menu.armAnimation = Child(go, "Arm");
+        menu.giftButton = Button<TouchableObject>(go, "GiftButton", 100);
+        menu.titleButton = Button<TouchableObject>(go, "TitleButton", -100);
+        menu.friendsButton = Button<TouchableObject>(go, "FriendsButton", -200);
+        menu.friendsList = Button<UIContainer>(go, "FriendsList", -300);
+        menu.friendsWrapper = Child(go, "FriendsWrapper");
+        menu.prefabFriends = Prefab("Friend");
+
+        GameObject calendar = Child(go, "LogonReward");
+        Child(calendar, "Mask").AddComponent<Mask>();
+        LogonRewardView logon = calendar.AddComponent<LogonRewardView>();
+        logon.girl = Child(calendar, "Girl");
+        logon.selectedTex = ScriptableObject.CreateInstance<TextureRegion>();
+        logon.dayText = Text(calendar, "Day");
+        logon.colseButton = Button<TouchableObject>(calendar, "Close", 300);
+        logon.listWrapper = Button<UIContainer>(calendar, "List", 0);
+        GameObject day = Prefab("RewardItem");
+        day.AddComponent<Sprite>();
+        RewardItem item = day.AddComponent<RewardItem>();
+        item.bottomNormal = Child(day, "Normal");
+        item.bottomSpecial = Child(day, "Special");
+        item.image = Child(day, "Image").AddComponent<Sprite>();
+        item.number = Text(day, "Number");
+        item.day = Text(day, "Day");
+        item.bonusGetTag = Child(day, "Got");
+        item.bottomLight = Child(day, "Light");
+        logon.prefabRewards = day;
+        menu.logonReward = logon;
+        go.SetActive(true);
+    }
+
+    /// <summary>
+    /// A player the server knows, whose guid this device keeps: logged in once before.
+    /// </summary>
+    static int ReturningPlayer()
+    {
+        Directory.CreateDirectory(Device);
+        File.WriteAllText(Path.Combine(Device, "guid"), Guid.NewGuid().ToString());
+        NetworkCenter.Login(null, true, false, false);
+        Engine.Frame();
+        GameServer.Server.GetRecord(UserInformation.userID).tutorialStep = 5;
+        return UserInformation.userID;
     }
 
     /// <summary>
@@ -36,6 +303,70 @@ public class StartTests
     }
 
     #endregion
+
+    [Fact]
+    public void ReturningPlayerBootsIntoTheMenuWithTheServersData()
+    {
+        int userId = ReturningPlayer();
+        UserInformation.userID = 0;
+        UserInformation.coins = -1;
+
+        Application.LoadLevel("BootStrap");
+        RunUntil(() => LoadingView.currentScene == SceneType.Menu && GameObject.Find("MenuScene") != null);
+
+        Assert.Equal(userId, UserInformation.userID);
+        Assert.Equal(GameServer.Server.GetRecord(userId).coins, UserInformation.coins);
+        Assert.True(NetWorkData.BattleCompanionStrangers.Count >= 3);
+    }
+
+    [Fact]
+    public void LoadingViewChangesScenesBehindItsCurtainAndLoadLevelBackWalksBack()
+    {
+        SceneController.Reset();
+        new GameObject("SoundManager").AddComponent<SoundManager>();
+        new GameObject("AdControl").AddComponent<AdControl>();
+        float curtainAtLoad = float.NaN;
+        Engine.RegisterScene("Menu", () => curtainAtLoad = LoadingView.GetInstance().top.transform.position.y);
+
+        LoadingView.LoadLevelAsync(SceneType.Menu);
+        RunUntil(() => !LoadingView.isLoading);
+        LoadingView view = LoadingView.GetInstance();
+        Assert.Equal(4f, curtainAtLoad, 1);
+        Assert.Equal(300f, view.top.transform.position.y, 1);
+        Assert.False(view.gameObject.activeSelf);
+
+        LoadingView.LoadLevelAsync(SceneType.WorldScene);
+        RunUntil(() => !LoadingView.isLoading && GameObject.Find("WorldScene") != null);
+        LoadingView.LoadLevelAsync(SceneType.Gacha);
+        Engine.RegisterScene("Gacha", () => new GameObject("GachaScene"));
+        RunUntil(() => !LoadingView.isLoading && GameObject.Find("GachaScene") != null);
+
+        LoadingView.LoadLevelBack();
+        RunUntil(() => !LoadingView.isLoading && GameObject.Find("WorldScene") != null);
+        Assert.Equal(SceneType.WorldScene, SceneController.currentScene);
+        LoadingView.LoadLevelBack();
+        RunUntil(() => !LoadingView.isLoading && LoadingView.currentScene == SceneType.Menu);
+        Assert.Equal(SceneType.Menu, SceneController.currentScene);
+    }
+
+    [Fact]
+    public void BackKeyClosesTheTopWindowAndOnTheMenuAsksToQuit()
+    {
+        BootStrap();
+        bool cancelled = false;
+        ConfirmWindow.GetInstance().InitialWindow("Sure?", null, () => cancelled = true);
+        Engine.SetKeyDown(KeyCode.Escape);
+        Engine.Frame();
+        Assert.False(ConfirmWindow.isActive);
+        Assert.True(cancelled);
+
+        SetStatic(typeof(LoadingView), "_currentScene", SceneType.Menu);
+        Engine.SetKeyDown(KeyCode.Escape);
+        Engine.Frame();
+        Assert.True(ConfirmWindow.isActive);
+        Tap(ConfirmWindow.GetInstance().okButton);
+        Assert.True(Engine.quit);
+    }
 
     [Fact]
     public void MenuBuildingUpgradeFinishesAfterItsTimer()
@@ -89,5 +420,67 @@ public class StartTests
         Assert.NotNull(go.transform.Find("Junior(Clone)"));
         Assert.Null(go.transform.Find("UpdateDeviceJunior(Clone)"));
         Assert.False(go.transform.Find("TimeBar(Clone)").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void SettingsToggleSoundAndMusicAndKeepThemInPrefs()
+    {
+        PlayerPrefControler.LoadPrefs();
+        new GameObject("SoundManager").AddComponent<SoundManager>();
+        GameObject go = new GameObject("SettingWindow");
+        go.SetActive(false);
+        Text(go, "Title");
+        foreach (string name in new[] { "Close", "FacebookButton", "FacebookDisButton", "GoogleButton", "GoogleDisButton", "EmailButton", "RateButton" })
+        {
+            Button<BaseButton>(go, name, 300);
+        }
+        Button<TouchableObject>(go, "Like", 300);
+        Child(Button<BaseButton>(go, "SoundButton", -100).gameObject, "SoundStop");
+        Child(Button<BaseButton>(go, "MusicButton", 100).gameObject, "MusicStop");
+        Child(go, "Mask").AddComponent<Mask>().transform.localPosition = new Vector3(0, 0, 5);
+        SettingWindow window = go.AddComponent<SettingWindow>();
+        window.Show();
+        Engine.Run(0.5f);
+
+        Tap(go.transform.Find("SoundButton"));
+        Tap(go.transform.Find("MusicButton"));
+        Assert.True(SoundManager._isSoundClose);
+        Assert.True(MusicManager.GetInstance().audio.mute);
+        Assert.True(go.transform.Find("MusicButton/MusicStop").gameObject.activeSelf);
+
+        // Quitting saves the prefs (ApplicationLifeTrace.OnApplicationQuit); the next start reads them.
+        PlayerPrefControler.SavePrefs();
+        Assert.Equal(1, PlayerPrefs.GetInt("sound_close"));
+        Assert.Equal(1, PlayerPrefs.GetInt("music_close"));
+
+        Tap(go.transform.Find("MusicButton"));
+        Assert.False(MusicManager.GetInstance().audio.mute);
+        Assert.Equal(0, PlayerPrefControler.musicClose);
+    }
+
+    [Fact]
+    public void MainMenuRefreshesWarPointsAndShowsTheLogonCalendarOnceADay()
+    {
+        int userId = ReturningPlayer();
+        Engine.RegisterScene("Menu", MenuScene);
+        Application.LoadLevel("BootStrap");
+        RunUntil(() => LoadingView.currentScene == SceneType.Menu && !LoadingView.isLoading);
+        RunUntil(() => RewardWindowView.isActive);
+        Assert.True(UserInformation.hasGetBonus);
+        Assert.Equal(0f, GameObject.Find("LogonReward").transform.position.y, 1);
+        Tap(RewardWindowView.GetInstance().okButton);
+
+        // Battles elsewhere took war points; the menu shows the server's count when entered again,
+        // and the calendar does not come back the same day.
+        GameServer.PlayerRecord record = GameServer.Server.GetRecord(userId);
+        record.warPoint -= 5;
+        LoadingView.LoadLevelAsync(SceneType.WorldScene);
+        RunUntil(() => LoadingView.currentScene == SceneType.WorldScene && !LoadingView.isLoading);
+        LoadingView.LoadLevelAsync(SceneType.Menu);
+        RunUntil(() => LoadingView.currentScene == SceneType.Menu && !LoadingView.isLoading);
+        Engine.Run(2);
+        Assert.Equal(record.warPoint, UserInformation.warPoint);
+        Assert.False(RewardWindowView.isActive);
+        Assert.Equal(520f, GameObject.Find("LogonReward").transform.position.y, 1);
     }
 }
