@@ -9,9 +9,9 @@ public class TouchManager : MonoBehaviour
 {
     private static TouchManager _instance;
     private static readonly List<TouchableObject> _touchables = new List<TouchableObject>();
-    private static bool _multiTouch = false;
-    private static bool _allTouchAble = true;
-    private static bool _moveEventEnable = true;
+    private bool _multiTouch = false;
+    private bool _allTouchAble = true;
+    private bool _moveEventEnable = true;
 
     private readonly Dictionary<int, TouchWrapper> _wrappers = new Dictionary<int, TouchWrapper>();
     private readonly Dictionary<int, List<TouchableObject>> _targets = new Dictionary<int, List<TouchableObject>>();
@@ -21,7 +21,7 @@ public class TouchManager : MonoBehaviour
     /// </summary>
     public static void SetMultiTouch(bool enable)
     {
-        _multiTouch = enable;
+        GetInstance()._multiTouch = enable;
     }
 
     /// <summary>
@@ -29,15 +29,18 @@ public class TouchManager : MonoBehaviour
     /// </summary>
     public static void SetAllTouchAble(bool enable)
     {
-        _allTouchAble = enable;
+        GetInstance()._allTouchAble = enable;
     }
 
     public static void SetMoveEventEnable(bool enable)
     {
-        _moveEventEnable = enable;
+        GetInstance()._moveEventEnable = enable;
     }
 
-    public static void Register(TouchableObject touchable)
+    /// <summary>
+    /// The one manager, kept across scene loads; created on first use.
+    /// </summary>
+    private static TouchManager GetInstance()
     {
         if (_instance == null)
         {
@@ -45,6 +48,12 @@ public class TouchManager : MonoBehaviour
             DontDestroyOnLoad(go);
             _instance = go.AddComponent<TouchManager>();
         }
+        return _instance;
+    }
+
+    public static void Register(TouchableObject touchable)
+    {
+        GetInstance();
         if (!_touchables.Contains(touchable))
             _touchables.Add(touchable);
     }
