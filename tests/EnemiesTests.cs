@@ -43,7 +43,10 @@ public class EnemiesTests
         Child(waveTips.gameObject, "Text").AddComponent<NativeTextSprite>();
         Child(waveTips.gameObject, "RewardText");
         waveTips.prefabSlash = Child(waveTips.gameObject, "Slash");
-        Prefab("Local/GamingUI/RewardZombieTime").AddComponent<RewardZombieTime>();
+        GameObject rewardTime = Prefab("Local/GamingUI/RewardZombieTime");
+        rewardTime.AddComponent<RewardZombieTime>();
+        Child(Child(rewardTime, "ProgessBar"), "Progress").AddComponent<Sprite>();
+        Child(rewardTime, "Time").AddComponent<NumberCreater>();
         GameObject creater = new GameObject("ObstacleCreater");
         creater.SetActive(false);
         ObstacleCreater obstacleCreater = creater.AddComponent<ObstacleCreater>();
@@ -419,5 +422,29 @@ public class EnemiesTests
         Assert.Equal(PathNode.GetPathNode(0, 4), path.GetNode(9));
         // Two columns wide, the unit does not fit through the one-cell gap.
         Assert.Null(aStar.GetPathBetween(5, 0, 0, 3, 2, 1));
+    }
+
+    [Fact]
+    public void BonusWaveOfTheNewestSixthTaskComesAfterTheWavesAndTheBattleIsWonAfterIt()
+    {
+        // Task 101106 is the newest unlocked one, and its sixth task has a bonus wave.
+        MissionData.selectedType = TaskType.KeyMission;
+        MissionData.currentSeries = 1;
+        MissionData.currentChapter = 1;
+        MissionData.currentTask = 6;
+        RegisterLevel(101106, LevelType.Kill_Mission);
+        RegisterMap(101106, 0, new int[0], new Vector2(14, 14));
+        Engine.RegisterAsset("Data/WaveTimeData/WaveTipsTime", new TextAsset("task\n101106\t2\t4\t6\t8\t10\nend\n"));
+        BuildBattle(101106);
+        StartAndRun(0.1f);
+        RunKilling(2f);
+        Assert.True(GameFlag.hadRewardWave);
+        Assert.True(ZombieSystemManager.instance.duringRewardWave);
+        Assert.False(GameFlag.GameOverByNum());
+        Engine.Run(2f);
+        Assert.NotEmpty(ZombieSystemManager.instance.zombieList);
+        RunKilling(ZombieSpot.REWARD_WAVE_TIME);
+        MissionData.currentTask = 1;
+        Assert.True(GameFlag.GameOverByNum());
     }
 }
