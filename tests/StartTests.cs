@@ -39,6 +39,10 @@ public class StartTests
         GameGlobal.dictionaryGoogleToGuid.Clear();
         NetWorkData.facebookLogin = 0;
         NetWorkData.googleLogin = 0;
+        TextTips.isActive = NetWorkMask.isActive = RewardWindowView.isActive = ConfirmWindow.isActive = false;
+        GemsExchangeWindow.isActive = GemsWindowView.isActive = TipsWindow.isShow = AddPowerWindow.isActive = false;
+        BackController.hasWindowOpen = GameGlobal.isAnimationPlay = CloudAnimation.isActive = false;
+        GameGlobal.isBackEnable = true;
 
         Engine.RegisterScene("BootStrap", BootStrap);
         Engine.RegisterScene("LogonPage", () => UILoader(SceneUI.LogonUI));
