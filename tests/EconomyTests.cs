@@ -273,7 +273,7 @@ public class EconomyTests
     {
         LogIn(coins: 5000);
         SundryGoodsManager shop = BuildShop();
-        GoodsItem[] items = Array.ConvertAll(UnityEngine.Object.FindSceneObjectsOfType(typeof(GoodsItem)), o => (GoodsItem)o);
+        GoodsItem[] items = All<GoodsItem>();
         Assert.Equal(12, items.Length);
         List<int> shown = new List<int>();
         foreach (GoodsItem item in items)
@@ -293,24 +293,28 @@ public class EconomyTests
     }
 
     [Fact]
-    public void BuyingWhatThePlayerCannotAffordOpensTheExchangeOrTheGemWindow()
+    public void BuyingWhatThePlayerCannotAffordExchangesGemsForTheShortfallOrOpensTheGemWindow()
     {
-        LogIn(coins: 100, diamond: 0);
+        LogIn(coins: 100, diamond: 10);
         SundryGoodsManager shop = BuildShop();
-        GoodsItem[] items = Array.ConvertAll(UnityEngine.Object.FindSceneObjectsOfType(typeof(GoodsItem)), o => (GoodsItem)o);
+        GoodsItem[] items = All<GoodsItem>();
         Tap(Array.Find(items, i => i.goodsData.SubId == 1102));
         Tap(shop.buyButton);
         Assert.True(GemsExchangeWindow.isActive);
         // 700 coins short at 100 coins a gem.
         Assert.Equal("7", GemsExchangeWindow.GetInstance().gemsText.text);
-        Tap(GemsExchangeWindow.GetInstance().cancelButton);
+        Tap(GemsExchangeWindow.GetInstance().gemsButton);
+        Engine.Frame();
+        Assert.Contains(1102, UserInformation.gunList);
+        Assert.Equal(0, UserInformation.coins);
+        Assert.Equal(3, UserInformation.diamond);
 
         Tap(Array.Find(items, i => i.goodsData.CostType == CostType.Diamond));
         Tap(shop.buyButton);
         Tap(ConfirmWindow.GetInstance().okButton);
         Assert.True(GemsWindowView.isActive);
-        Assert.Equal(100, UserInformation.coins);
-        Assert.Single(UserInformation.gunList);
+        Assert.Equal(3, UserInformation.diamond);
+        Assert.Equal(2, UserInformation.gunList.Count);
     }
 
     [Fact]

@@ -94,6 +94,17 @@ namespace GameServer
         static readonly int[] BattleMaterials = new int[] { 4001, 4101, 4201, 4301 };
 
         /// <summary>
+        /// How many of a thing one gem buys when a price falls short (9001 coins, 9003 crystal,
+        /// 4GTT a normal material of tier TT): the rates the exchange window prices a shortfall at.
+        /// </summary>
+        static readonly Dictionary<int, double> ExchangeRates = new Dictionary<int, double>
+        {
+            { 9001, 100 }, { 9003, 0.5 },
+            { 4001, 5 }, { 4002, 3 }, { 4003, 1 }, { 4004, 0.5 }, { 4101, 4 }, { 4102, 2 }, { 4103, 0.8 }, { 4104, 0.3 },
+            { 4201, 2 }, { 4202, 1 }, { 4203, 0.5 }, { 4204, 0.2 }, { 4301, 2 }, { 4302, 1 }, { 4303, 0.5 }, { 4304, 0.2 },
+        };
+
+        /// <summary>
         /// Players offered as battle companions besides the user's friends; 9999 is everyone's friend.
         /// </summary>
         static readonly object[][] CompanionTable = new object[][]
@@ -255,7 +266,7 @@ namespace GameServer
                 reply.DeviceCostData[id] = Costs(4, 300 * (id - 2000), id - 2000);
                 reply.ReseachDevPrice[id] = 200 * (id - 2000);
             }
-            reply.ExchangeGems = new Dictionary<int, double>();
+            reply.ExchangeGems = new Dictionary<int, double>(ExchangeRates);
             reply.NickName = r.nickName;
             reply.DefaultImage = r.defaultImage;
             reply.Level = r.level;
@@ -516,30 +527,60 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Takes a price if the player has it; false (and nothing taken) otherwise.
+        /// Takes a price if the player has it, coins and crystal he lacks paid in gems at the
+        /// exchange rates; false (and nothing taken) otherwise.
         /// </summary>
         static bool TryPay(PlayerRecord r, CostType costType, int price)
         {
             switch (costType)
             {
                 case CostType.Coin:
-                    if (r.coins < price) return false;
-                    r.coins -= price;
-                    return true;
+                    return TryPayOrExchange(r, new int[] { 9001, price });
                 case CostType.Diamond:
                     if (r.diamond < price) return false;
                     r.diamond -= price;
                     return true;
                 case CostType.UpgradeStone:
-                    if (r.upgradeStones < price) return false;
-                    r.upgradeStones -= price;
-                    return true;
+                    return TryPayOrExchange(r, new int[] { 9003, price });
                 case CostType.FriendPoint:
                     if (r.friendPoints < price) return false;
                     r.friendPoints -= price;
                     return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// Takes the prices (id, amount); what the player lacks of them is paid in gems at the
+        /// exchange rates, as the exchange window offered it before the request was sent. False, and
+        /// nothing taken, when the gems do not cover the shortfall.
+        /// </summary>
+        static bool TryPayOrExchange(PlayerRecord r, params int[][] prices)
+        {
+            double gems = 0;
+            foreach (int[] price in prices)
+            {
+                gems += Math.Max(0, price[1] - Held(r, price[0])) / ExchangeRates[price[0]];
+            }
+            if (r.diamond < (int)Math.Ceiling(gems))
+                return false;
+            r.diamond -= (int)Math.Ceiling(gems);
+            foreach (int[] price in prices)
+            {
+                int taken = Math.Min(price[1], Held(r, price[0]));
+                if (price[0] == 9001)
+                    r.coins -= taken;
+                else if (price[0] == 9003)
+                    r.upgradeStones -= taken;
+                else
+                    r.normalMaterial[price[0]] = Amount(r.normalMaterial, price[0]) - taken;
+            }
+            return true;
+        }
+
+        static int Held(PlayerRecord r, int id)
+        {
+            return id == 9001 ? r.coins : id == 9003 ? r.upgradeStones : Amount(r.normalMaterial, id);
         }
 
         static ResponseResult Pay(PlayerRecord r, CostType costType, int price)
@@ -762,15 +803,14 @@ namespace GameServer
             List<int> grades;
             if (!r.devices.TryGetValue(deviceId, out grades))
                 grades = new List<int>();
-            int[][] materials = grades.Count < 3 ? ResearchMaterials(deviceId, grades.Count + 1) : null;
-            reply.Result = deviceId >= 2001 && deviceId <= 2029 && materials != null
+            List<int[]> prices = grades.Count < 3 ? ResearchMaterials(deviceId, grades.Count + 1) : null;
+            if (prices != null)
+                prices.Add(new int[] { 9001, 200 * (deviceId - 2000) });
+            reply.Result = deviceId >= 2001 && deviceId <= 2029 && prices != null
                 && (grades.Count > 0 || r.keyMaterial.Contains(deviceId + 1000))
-                && Array.TrueForAll(materials, m => Amount(r.normalMaterial, m[0]) >= m[1])
-                && TryPay(r, CostType.Coin, 200 * (deviceId - 2000));
+                && TryPayOrExchange(r, prices.ToArray());
             if (reply.Result)
             {
-                foreach (int[] m in materials)
-                    r.normalMaterial[m[0]] -= m[1];
                 grades.Add(0);
                 r.devices[deviceId] = grades;
             }
@@ -784,15 +824,15 @@ namespace GameServer
         /// The normal materials (id, amount) researching a grade takes, as the device's data lists
         /// them; null for a device or grade that has none.
         /// </summary>
-        static int[][] ResearchMaterials(int deviceId, int grade)
+        static List<int[]> ResearchMaterials(int deviceId, int grade)
         {
             string file = Path.Combine(UnityEngine.Application.streamingAssetsPath, "Data/Data/ObstacleData/DeviceData_" + deviceId + "_" + grade + ".json");
             if (!File.Exists(file))
                 return null;
             JsonData data = JsonMapper.ToObject(File.ReadAllText(file));
-            int[][] materials = new int[data["needMaterialID"].Count][];
-            for (int i = 0; i < materials.Length; i++)
-                materials[i] = new int[] { (int)data["needMaterialID"][i], (int)data["needMaterialAmount"][i] };
+            List<int[]> materials = new List<int[]>();
+            for (int i = 0; i < data["needMaterialID"].Count; i++)
+                materials.Add(new int[] { (int)data["needMaterialID"][i], (int)data["needMaterialAmount"][i] });
             return materials;
         }
 
@@ -805,11 +845,9 @@ namespace GameServer
             List<int> grades;
             int n = deviceId - 2000;
             reply.Result = r.devices.TryGetValue(deviceId, out grades) && grade >= 1 && grade <= grades.Count
-                && grades[grade - 1] < 5 && r.coins >= 300 * n * (grade + 1) && r.upgradeStones >= n * (grade + 1);
+                && grades[grade - 1] < 5 && TryPayOrExchange(r, new int[] { 9001, 300 * n * (grade + 1) }, new int[] { 9003, n * (grade + 1) });
             if (reply.Result)
             {
-                r.coins -= 300 * n * (grade + 1);
-                r.upgradeStones -= n * (grade + 1);
                 grades[grade - 1]++;
             }
             reply.Devices = r.devices;
@@ -827,10 +865,8 @@ namespace GameServer
                 return Result(r, false);
             ZWeaponData costs = GunCosts(r.gunList[index] % 100);
             byte level = (byte)r.gunsLevel[index];
-            if (r.coins < costs.Coins[level] || r.upgradeStones < costs.Crystal[level])
+            if (!TryPayOrExchange(r, new int[] { 9001, costs.Coins[level] }, new int[] { 9003, costs.Crystal[level] }))
                 return Result(r, false);
-            r.coins -= costs.Coins[level];
-            r.upgradeStones -= costs.Crystal[level];
             r.gunsLevel[index]++;
             return Result(r, true);
         }
