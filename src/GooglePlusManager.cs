@@ -67,7 +67,7 @@ public class GooglePlusManager
 		}
 		else
 		{
-			ConfirmWindow.GetInstance().InitialWindow("You鈥檝e changed your accounts. Logging in with a new account will create a new game data file. Do you want to continue and login?", 
+			ConfirmWindow.GetInstance().InitialWindow("You’ve changed your accounts. Logging in with a new account will create a new game data file. Do you want to continue and login?", 
 			()=>{
 				GameGlobal.Guid = Guid.NewGuid().ToString();
 				LogonWithGoogle();
