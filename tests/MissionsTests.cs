@@ -445,6 +445,21 @@ public class MissionsTests : IDisposable
     }
 
     [Fact]
+    public void BeforeTheTutorialEndsOnlyTheUnlockedStageCanBeEntered()
+    {
+        LogIn(r => r.taskIndex = 2);
+        GameObject banner = Prefab("Local/CommonUI/WarningText");
+        banner.AddComponent<TipsWordsView>().warningText = Child<NativeTextSprite>("Text", banner.transform);
+        MissionUIManager manager = StageMap();
+        TutorialsControler.SetStep(5);
+
+        Tap(-325, 0);
+        Engine.Run(0.5f);
+        Assert.False(manager.taskAndFriend.gameObject.activeSelf);
+        Assert.Contains("tutorial", ((TipsWordsView)UnityEngine.Object.FindObjectOfType(typeof(TipsWordsView))).warningText.text);
+    }
+
+    [Fact]
     public void StartingWithAHelperSendsGoBattleAndLoadsTheBattleOrOpensTheWarPointsWindowWhenShort()
     {
         LogIn();
