@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's asset and media types (headless engine stand-in): TextAsset, ScriptableObject,
-// Shader, Material, Texture/Texture2D, AudioClip, AudioSource, ParticleSystem, LineRenderer, Camera,
+// Shader, Texture/Texture2D, AudioClip, AudioSource, ParticleSystem, LineRenderer, Camera,
 // Screen, SystemInfo, GUILayout. No rendering and no sound: they hold their state.
 using System;
 using System.Text;
