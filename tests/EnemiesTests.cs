@@ -10,10 +10,6 @@ public class EnemiesTests
 {
     public EnemiesTests()
     {
-        // Unloading the last test's scene lets its objects unhook from the game's static events.
-        Engine.RegisterScene("Empty", () => { });
-        Application.LoadLevel("Empty");
-        Engine.Frame();
         Engine.Reset();
         GameFlag.Reset();
         MapData.instance = null;
