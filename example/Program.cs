@@ -14,6 +14,7 @@ public class Program
     public static void Main()
     {
         Log.showLog = true;
+        RegisterLoadingCurtain();
         Engine.RegisterScene(SceneType.BootStrap.ToString(), BuildBootStrap);
         RegisterUIScene(SceneType.LogonPage, SceneUI.LogonUI);
         RegisterUIScene(SceneType.Menu, SceneUI.MenuUI);
@@ -41,6 +42,7 @@ public class Program
         ApplicationLifeTrace trace = life.AddComponent<ApplicationLifeTrace>();
         SetField(trace, "_countly", life.AddComponent<Countly>());
         SetField(trace, "_eventCountly", life.AddComponent<CountlyForZEO>());
+        life.AddComponent<BackController>();
 
         GameObject vungle = Inactive("VungleControl");
         vungle.AddComponent<VungleControl>();
@@ -48,25 +50,24 @@ public class Program
         sound.AddComponent<SoundManager>();
         GameObject ad = Inactive("AdControl");
         ad.AddComponent<AdControl>();
-        GameObject back = Inactive("BackController");
-        back.AddComponent<BackController>();
-        GameObject loading = BuildLoadingView();
         GameObject boot = Inactive("BootStrapControl");
         boot.AddComponent<BootStrapControl>();
 
         // Awake runs in the order the scene lists its objects.
-        foreach (GameObject go in new[] { life, vungle, sound, ad, back, loading, boot })
+        foreach (GameObject go in new[] { life, vungle, sound, ad, boot })
         {
             go.SetActive(true);
         }
     }
 
     /// <summary>
-    /// The loading curtain: its two halves, the bar, the smoke and the tip line.
+    /// The loading curtain's prefab (its two halves, the bar, the smoke and the tip line), which
+    /// LoadingView makes its instance from when first shown.
     /// </summary>
-    static GameObject BuildLoadingView()
+    static void RegisterLoadingCurtain()
     {
-        GameObject go = Inactive("LoadingView");
+        GameObject go = new GameObject("LoadingView");
+        Engine.RegisterAsset("Local/CommonUI/LoadingObject", go);
         go.AddComponent<TouchableObject>();
         LoadingView view = go.AddComponent<LoadingView>();
         view.top = Child(go, "Top");
@@ -75,7 +76,6 @@ public class Program
         view.loadingBar = Child(view.loadingWrapper, "LoadingBar").AddComponent<Sprite>();
         view.smoke = Child(go, "Smoke").AddComponent<ParticleSystem>();
         view.tips = Child(go, "Tips").AddComponent<NativeTextSprite>();
-        return go;
     }
 
     /// <summary>
