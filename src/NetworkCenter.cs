@@ -61,6 +61,10 @@ public class NetworkCenter
     {
         HttpClient.CheckVersion(checkCount, (response) =>
         {
+            if (response != null)
+            {
+                AssetDownLoadControl.needUpdateForce = response.needUpdateForce;
+            }
             onDone(response);
         });
     }
@@ -72,7 +76,7 @@ public class NetworkCenter
     public static void Login(Action callBack, bool isGuest, bool isFacebook, bool showMask)
     {
         RequestLogon request = new RequestLogon();
-        request.Guid = PlayerPrefs.GetString("GUID");
+        request.Guid = GameGlobal.Guid;
         request.LogonType = (int)(isGuest ? LogonType.guset : isFacebook ? LogonType.facebook : LogonType.google);
         if (isFacebook)
         {
@@ -137,6 +141,10 @@ public class NetworkCenter
             UserInformation.gunsUID = info.GunsUID;
             UserInformation.gunsLevel = info.GunsLevel;
             UserInformation.gunsQuality = info.GunsQuality;
+            for (int i = 0; i < 4; i++)
+            {
+                GameGlobal.currentGunsUId[i] = i < info.EquipedGuns.Count ? info.EquipedGuns[i] : -1;
+            }
             UserInformation.deviceList = info.Devices;
             UserInformation.materialNormal = info.NormalMaterial;
             UserInformation.materialKey = info.KeyMaterial;
@@ -149,6 +157,8 @@ public class NetworkCenter
             UserInformation.carryTimes = info.CarryTimes;
             UserInformation.isPaidUser = info.IsPaidUser;
             UserInformation.hasFreeTickets = info.HasFreeTickets;
+            MissionData.initialMainMissionData(info.Mission);
+            TutorialsControler.SetStep(info.TutorialStep);
             Call(callBack);
         });
     }
@@ -168,8 +178,13 @@ public class NetworkCenter
             {
                 return;
             }
-            if (!isFacebook)
+            if (isFacebook)
             {
+                StorageManager.SaveFBID(accountId + "," + GameGlobal.Guid);
+            }
+            else
+            {
+                StorageManager.SaveGoogleID(accountId + "," + GameGlobal.Guid);
                 NetWorkData.googleLogin = 1;
             }
             Call(callBack);
@@ -206,7 +221,14 @@ public class NetworkCenter
             NetWorkData.BattleCompanionFriends = ToFriends(response.Friends);
             NetWorkData.BattleCompanionStrangers = ToFriends(response.Strangers);
             NetWorkData.RefreshCurrentCompanionFriends();
-            Call(callBack);
+            if (loadFacebookPictures && FacebookManager.instance != null)
+            {
+                FacebookManager.instance.GetPictures(callBack);
+            }
+            else
+            {
+                Call(callBack);
+            }
         });
     }
 

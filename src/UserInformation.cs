@@ -175,6 +175,7 @@ public class UserInformation
         gunsLevel.Add(gunLevel);
         gunsQuality.Add(quality);
         hasNewGun[GetGunCategory(id)] = true;
+        GameGlobal.newGunUId.Add(uid);
     }
 
     public static void DeleteGun(int uid)
@@ -210,10 +211,12 @@ public class UserInformation
     }
 
     /// <summary>
-    /// Whether the player owns a gun of the category (the callers ask when none is equipped there).
+    /// Whether nothing is equipped in the category though the player owns a gun of it.
     /// </summary>
     public static bool HasGunUnEquiped(GunCategory category)
     {
+        if (GameGlobal.currentGunsUId[(int)category] != -1)
+            return false;
         foreach (int id in gunList)
         {
             if (GetGunCategory(id) == (int)category)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using com.lantevan.battle;
 using com.lantevan.shop;
 using GameServer;
@@ -8,11 +9,22 @@ using Xunit;
 
 public class PlayerTests
 {
+    static readonly string Device = Path.Combine(Path.GetTempPath(), "player-tests-device");
+
     public PlayerTests()
     {
         Engine.Reset();
         UserInformation.ResetDelegate();
-        PlayerPrefs.SetString("GUID", Guid.NewGuid().ToString());
+        if (Directory.Exists(Device))
+        {
+            Directory.Delete(Device, true);
+        }
+        GameGlobal.dictionaryFBtoGuid.Clear();
+        foreach (string field in new[] { "GUID_PATH", "FACEBOOK_IDS_PATH", "GOOGLE_IDS_PATH" })
+        {
+            typeof(StorageManager).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, Device);
+        }
+        GameGlobal.Guid = Guid.NewGuid().ToString();
     }
 
     /// <summary>
@@ -46,6 +58,25 @@ public class PlayerTests
         Assert.Equal(new List<int> { 1101 }, UserInformation.gunList);
         Assert.Equal(record.gunsUID, UserInformation.gunsUID);
         Assert.Equal(0, UserInformation.GetTitleLevel(0));
+        Assert.Equal(record.gunsUID[0], GameGlobal.currentGunsUId[0]);
+        Assert.Equal(-1, GameGlobal.currentGunsUId[1]);
+        Assert.Equal(1, TutorialsControler.GetCurrentStep());
+        Assert.Equal(101101, MissionData.GetUnlockedLevelID());
+    }
+
+    [Fact]
+    public void BindAccountKeepsTheFacebookIdWithTheGuidForTheNextStart()
+    {
+        PlayerRecord record = LogInNewGuest();
+        string fbId = "fb" + record.userId;
+        bool bound = false;
+        NetworkCenter.BindAccount(fbId, true, () => bound = true);
+        Engine.Frame();
+        Assert.True(bound);
+        Assert.Equal(fbId, record.fbId);
+        Assert.Equal(20 + Server.BindGems, UserInformation.diamond);
+        GameGlobal.GetFacebookIds();
+        Assert.Equal(GameGlobal.Guid, GameGlobal.dictionaryFBtoGuid[fbId]);
     }
 
     [Fact]
