@@ -10,7 +10,7 @@ using Xunit;
 /// The shop, gems, tickets, gacha, weapon dialog, device centre, war points, power check and
 /// rewards, driven through the screens' scripts as their scenes hold them.
 /// </summary>
-public class EconomyTests
+public class EconomyTests : IDisposable
 {
     private PlayerRecord _record;
 
@@ -60,6 +60,23 @@ public class EconomyTests
                 w.gemsItems.Add(item);
             }
         });
+    }
+
+    /// <summary>
+    /// The windows a test leaves open keep their static flags past the engine's reset; they are
+    /// cleared here so that the next test's back key finds none open.
+    /// </summary>
+    public void Dispose()
+    {
+        RewardWindowView.isActive = false;
+        ConfirmWindow.isActive = false;
+        GemsWindowView.isActive = false;
+        GemsExchangeWindow.isActive = false;
+        AddPowerWindow.isActive = false;
+        BackController.hasWindowOpen = false;
+        GameGlobal.isAnimationPlay = false;
+        // The device centre's research leaves the guide's hand up, which holds the back key.
+        GameGlobal.isBackEnable = true;
     }
 
     private static AssetBundle Bundle(string name)
