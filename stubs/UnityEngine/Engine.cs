@@ -28,7 +28,7 @@ namespace UnityEngine
         private static readonly List<KeyValuePair<Object, float>> _destroys = new List<KeyValuePair<Object, float>>();
         private static readonly Dictionary<string, Action> _scenes = new Dictionary<string, Action>();
         internal static readonly Dictionary<string, Object> _assets = new Dictionary<string, Object>();
-        private static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string, int), MethodInfo> _methods = new Dictionary<(Type, string, int), MethodInfo>();
         private static string _pendingScene;
         private static AsyncOperation _pendingOperation;
         private static Touch[] _nextTouches;
@@ -114,10 +114,10 @@ namespace UnityEngine
                     b.CallMessage("Start");
                 }
             }
-            CallLive("Update");
+            CallLive(false);
             RunInvokes();
             RunCoroutines();
-            CallLive("LateUpdate");
+            CallLive(true);
 
             foreach (KeyValuePair<Object, float> d in _destroys.ToArray())
             {
@@ -217,16 +217,22 @@ namespace UnityEngine
 
         internal static void AddBehaviour(MonoBehaviour b)
         {
+            b._update = FindMethod(b.GetType(), "Update", 0);
+            b._lateUpdate = FindMethod(b.GetType(), "LateUpdate", 0);
             _behaviours.Add(b);
         }
 
-        private static void CallLive(string message)
+        /// <summary>
+        /// Update (or LateUpdate) of every live, started script.
+        /// </summary>
+        private static void CallLive(bool late)
         {
             foreach (MonoBehaviour b in _behaviours.ToArray())
             {
-                if (b._live && b._started && !b._destroyed)
+                MethodInfo m = late ? b._lateUpdate : b._update;
+                if (m != null && b._live && b._started && !b._destroyed)
                 {
-                    b.CallMessage(message);
+                    b.Call(m, null);
                 }
             }
         }
@@ -236,7 +242,7 @@ namespace UnityEngine
         /// </summary>
         internal static MethodInfo FindMethod(Type type, string name, int parameterCount)
         {
-            string key = type.FullName + ":" + name + ":" + parameterCount;
+            (Type, string, int) key = (type, name, parameterCount);
             MethodInfo found;
             if (_methods.TryGetValue(key, out found))
             {

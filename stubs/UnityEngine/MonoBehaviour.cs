@@ -14,6 +14,8 @@ namespace UnityEngine
         internal bool _awoken;
         internal bool _live;
         internal bool _started;
+        internal MethodInfo _update;
+        internal MethodInfo _lateUpdate;
 
         /// <summary>
         /// Runs Awake once the object is active, then OnEnable/OnDisable as it goes live or not.
@@ -81,7 +83,7 @@ namespace UnityEngine
             return false;
         }
 
-        private void Call(MethodInfo m, object[] args)
+        internal void Call(MethodInfo m, object[] args)
         {
             object result = null;
             try
