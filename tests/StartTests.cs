@@ -487,4 +487,74 @@ public class StartTests
         Assert.False(RewardWindowView.isActive);
         Assert.Equal(520f, GameObject.Find("LogonReward").transform.position.y, 1);
     }
+
+    [Fact]
+    public void NewGuestNamesHimselfPicksAnImageAndReachesTheFirstBattle()
+    {
+        RegisterLogonUI();
+        Application.LoadLevel("BootStrap");
+        RunUntil(() => GameObject.Find("LogonUI(Clone)") != null);
+        Assert.Equal(SceneType.LogonPage, LoadingView.currentScene);
+
+        Tap(LogonPart("ChooseLogon").transform.Find("Guest"));
+        GameObject namePage = LogonPart("PutNamePage");
+        Assert.True(namePage.activeSelf);
+        UITextInput input = namePage.transform.Find("InputBar").GetComponent<UITextInput>();
+        BaseButton next = namePage.transform.Find("Next").GetComponent<BaseButton>();
+
+        // An empty name, then one with a character outside [A-Za-z0-9 .], are refused.
+        input.text = "  ";
+        Tap(next);
+        Assert.True(ConfirmWindow.isActive);
+        ConfirmWindow.GetInstance().Hide();
+        input.text = "Zed!";
+        Tap(next);
+        Assert.True(ConfirmWindow.isActive);
+        ConfirmWindow.GetInstance().Hide();
+        Assert.True(namePage.activeSelf);
+
+        input.text = "Zed 2.0";
+        Tap(next);
+        GameObject heroPage = LogonPart("ChooseHeroType");
+        Assert.False(namePage.activeSelf);
+        Assert.True(heroPage.activeSelf);
+        Tap(heroPage.transform.Find("RightArrow"));
+        Tap(heroPage.transform.Find("RightArrow"));
+        Tap(heroPage.transform.Find("StartButton"));
+
+        RunUntil(() => GameObject.Find("BattleScene") != null);
+        Assert.Equal(SceneType.Test_Qi, LoadingView.currentScene);
+        Assert.Equal("Zed 2.0", GameServer.Server.GetRecord(UserInformation.userID).nickName);
+        Assert.Equal(2, UserInformation.defaultImageIndex);
+        Assert.True(StorageManager.HadGuidLocal());
+    }
+
+    [Fact]
+    public void FacebookAndGoogleSignInBindTheAccountAndALaterStartFindsIt()
+    {
+        RegisterLogonUI();
+        Application.LoadLevel("BootStrap");
+        RunUntil(() => GameObject.Find("LogonUI(Clone)") != null);
+        Tap(LogonPart("ChooseLogon").transform.Find("Facebook"));
+        RunUntil(() => GameObject.Find("BattleScene") != null);
+        int userId = UserInformation.userID;
+        Assert.Equal(FB.UserId, GameServer.Server.GetRecord(userId).fbId);
+        Assert.Equal(1, NetWorkData.facebookLogin);
+
+        GooglePlusManager.Logon(null);
+        RunUntil(() => NetWorkData.googleLogin == 1);
+        Assert.Equal(PlusPlugin.playerID, GameServer.Server.GetRecord(userId).googleId);
+
+        // A later start: the same device, a new process.
+        GameGlobal.dictionaryFBtoGuid.Clear();
+        NetWorkData.facebookLogin = 0;
+        UserInformation.userID = 0;
+        SetStatic(typeof(LoadingView), "_currentScene", SceneType.BootStrap);
+        Application.LoadLevel("BootStrap");
+        RunUntil(() => LoadingView.currentScene != SceneType.BootStrap && !LoadingView.isLoading);
+        Assert.Equal(userId, UserInformation.userID);
+        Assert.True(GameGlobal.dictionaryFBtoGuid.ContainsKey(FB.UserId));
+        Assert.True(GameGlobal.dictionaryGoogleToGuid.ContainsKey(PlusPlugin.playerID));
+    }
+
 }
