@@ -98,6 +98,11 @@ public class MissionsTests : IDisposable
     [Fact]
     public void ActivityBonusesSetTheirMultipliersAndEndedOnesGoBackToOne()
     {
+        LogIn();
+        NetworkCenter.GetEventData();
+        Engine.Frame();
+        Assert.Equal(1, NoticeAndActivityData.freeGachaCount);
+
         NoticeAndActivityData.activityList = new List<Activity> { Bonus(5, 0.5), Bonus(14, 2), Bonus(1, 3) };
         NoticeAndActivityData.SetActivityData();
         Assert.Equal(0.5f, NoticeAndActivityData.wpCostPercent);
