@@ -15,7 +15,7 @@ public class StartTests
     /// <summary>
     /// The device's external storage, where StorageManager keeps the guid and the bound ids.
     /// </summary>
-    static readonly string Device = Path.Combine(Path.GetTempPath(), "start-tests-device");
+    static readonly string Device = Path.Combine(AppContext.BaseDirectory, "sdcard");
 
     GameObject _logonUI;
 
@@ -557,4 +557,21 @@ public class StartTests
         Assert.True(GameGlobal.dictionaryGoogleToGuid.ContainsKey(PlusPlugin.playerID));
     }
 
+
+    [Fact]
+    public void FacebookSignInAsAnotherUserThanTheDeviceKnowsStartsANewGameFileOnlyWhenAccepted()
+    {
+        PlayerPrefs.SetString("facebookid", "20000");
+        RegisterLogonUI();
+        Application.LoadLevel("BootStrap");
+        RunUntil(() => GameObject.Find("LogonUI(Clone)") != null);
+        string guid = GameGlobal.Guid;
+        Tap(LogonPart("ChooseLogon").transform.Find("Facebook"));
+        Assert.True(ConfirmWindow.isActive);
+
+        Tap(ConfirmWindow.GetInstance().okButton);
+        RunUntil(() => GameObject.Find("BattleScene") != null);
+        Assert.NotEqual(guid, GameGlobal.Guid);
+        Assert.Equal(FB.UserId, GameServer.Server.GetRecord(UserInformation.userID).fbId);
+    }
 }
