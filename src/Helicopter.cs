@@ -53,8 +53,8 @@ public class Helicopter : BaseMonoBehaviour
     }
 
     /// <summary>
-    /// Picks a random zombie only when no target is held; the same target is kept until the
-    /// reference reads as null.
+    /// Picks a random zombie only when no target is held; the same target is kept until it has
+    /// left the zombie list (dead zombies go back to the factory's pool, inactive, not null).
     /// </summary>
     bool GetTargetZombie()
     {
@@ -62,7 +62,7 @@ public class Helicopter : BaseMonoBehaviour
         {
             return false;
         }
-        if (_beAttack == null)
+        if (_beAttack == null || !zombieList.Contains(_beAttack))
         {
             int index = Random.Range(0, zombieList.Count);
             _beAttack = zombieList[index];

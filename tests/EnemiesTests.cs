@@ -443,4 +443,37 @@ public class EnemiesTests
         MissionData.currentTask = 1;
         Assert.True(GameFlag.GameOverByNum());
     }
+
+    [Fact]
+    public void HelicopterFiresAtAnotherZombieOnceItsTargetIsDead()
+    {
+        BuildBattle(101101);
+        StartAndRun(13.2f);
+        GameObject bullet = Prefab("Local/Prefabs/DeviceBullet");
+        bullet.AddComponent<Sprite>();
+        bullet.AddComponent<BulletOfBattery>();
+        GameObject go = new GameObject("Helicopter");
+        go.SetActive(false);
+        Helicopter helicopter = go.AddComponent<Helicopter>();
+        helicopter.bulletCreater = Child(go, "Gun").AddComponent<BulletCreater>();
+        helicopter.bulletCreater.prefabBullet = bullet;
+        helicopter.head = Child(go, "Head");
+        helicopter.firingAnimation = Child(go, "Fire");
+        go.SetActive(true);
+        helicopter.StartCoroutine(helicopter.CoroutineOnAppear(new Vector2(300, 0), 30));
+        Engine.Run(1.1f);
+        List<Zombie> zombies = ZombieSystemManager.instance.zombieList;
+        // Degrees between where the head points and the way to the zombie.
+        System.Func<Zombie, float> off = z =>
+        {
+            Vector3 up = helicopter.head.transform.up;
+            Vector2 way = z.Position - helicopter.Position;
+            return Mathf.Abs(Mathf.Atan2(up.x * way.y - up.y * way.x, up.x * way.x + up.y * way.y)) * Mathf.Rad2Deg;
+        };
+        zombies.Sort((a, b) => off(a).CompareTo(off(b)));
+        Assert.True(off(zombies[0]) < 3);
+        zombies[0].Hurt(zombies[0].life, BeAttackType.Normal, HurtSource.Others);
+        Engine.Frame();
+        Assert.Contains(zombies, z => off(z) < 3);
+    }
 }
