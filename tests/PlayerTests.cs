@@ -7,9 +7,12 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-public class PlayerTests
+public class PlayerTests : IDisposable
 {
-    static readonly string Device = Path.Combine(Path.GetTempPath(), "player-tests-device");
+    /// <summary>
+    /// The device's id folder, one per test process (other checkouts may run their tests meanwhile).
+    /// </summary>
+    static readonly string Device = Path.Combine(Path.GetTempPath(), "player-tests-device-" + Environment.ProcessId);
 
     public PlayerTests()
     {
@@ -25,6 +28,14 @@ public class PlayerTests
             typeof(StorageManager).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, Device);
         }
         GameGlobal.Guid = Guid.NewGuid().ToString();
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(Device))
+        {
+            Directory.Delete(Device, true);
+        }
     }
 
     /// <summary>
