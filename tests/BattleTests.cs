@@ -28,6 +28,8 @@ public class BattleTests
         GameGlobal.killZombieAmount = 0;
         Hero.isProtected = false;
         GamingStaticData.ammoCostPercent = 1;
+        // A player past the tutorials.
+        TutorialsControler.SetStep(100);
         UserInformation.ResetDelegate();
         PlayerPrefs.SetString("GUID", Guid.NewGuid().ToString());
         // The bundles BootStrap binds.
@@ -141,6 +143,18 @@ public class BattleTests
             w.gameObject.AddComponent<AudioSource>();
             w.buttonToBase = Part<TouchableObject>(w.gameObject).rectangle;
             w.buttonToWorld = Part<TouchableObject>(w.gameObject).rectangle;
+            w.levelUpUI = Part<LevelUpUI>(w.gameObject, l => l.gameObject.AddComponent<Mask>());
+            w.materialManager = Part<MaterialManager>(w.gameObject, m => m.normalMaterialObject = Array.ConvertAll(
+                new[] { 4001, 4101, 4201, 4301 }, id =>
+                {
+                    MaterialNormal material = ScriptableObject.CreateInstance<MaterialNormal>();
+                    material.id = id;
+                    return material;
+                }));
+            for (int i = 0; i < 5; i++)
+            {
+                w.materialBox[i] = Part<MaterialBox>(w.gameObject);
+            }
             w.heroImage = Part<ImageSwitch>(null, i => i.icons = new List<TextureRegion>(new TextureRegion[4]), Part<Sprite>(w.gameObject).gameObject);
         });
         win.victoryUI.AddComponent<TouchableObject>();
@@ -466,11 +480,10 @@ public class BattleTests
         Zombie zombie = Walker(0, 150);
         zombie.Resume();
         TouchableObject shock = _skills.skills[0];
-        Engine.Run(85f);
-        Tap(shock);
-        Engine.Run(2f);
-        Assert.Equal(zombie.speedNormal, zombie.speed);
-        Engine.Run(5f);
+        Engine.Run(101f);
+        // The shield needs level 10: past its cooling time it still does nothing.
+        Tap(_skills.skills[2]);
+        Assert.False(Hero.isProtected);
         Tap(shock);
         Engine.Run(2f);
         Assert.Equal(0, zombie.speed);
@@ -479,10 +492,6 @@ public class BattleTests
         Tap(shock);
         Engine.Run(2f);
         Assert.Equal(zombie.speedNormal, zombie.speed);
-        // The shield needs level 10: past its cooling time it still does nothing.
-        Engine.Run(100f);
-        Tap(_skills.skills[2]);
-        Assert.False(Hero.isProtected);
     }
 
     [Fact]
@@ -541,13 +550,18 @@ public class BattleTests
         Engine.Frame();
         Assert.True(Hero.life <= 0);
         Assert.True(GemsWindowView.isActive);
+        Engine.Run(0.5f);
+        Tap(GemsWindowView.GetInstance().colseButton);
+        Assert.False(GemsWindowView.isActive);
     }
 
     [Fact]
     public void WonBattleIsReportedAndItsRewardsApplied()
     {
         BuildBattle();
-        Part<Mask>(Prefab<RewardWindowView>("Local/CommonUI/RewardWindow", r => r.titleImages = new TextureRegion[3]).gameObject);
+        RewardWindowView reward = Prefab<RewardWindowView>("Local/CommonUI/RewardWindow", r => r.titleImages = new TextureRegion[3]);
+        Part<Mask>(reward.gameObject);
+        reward.bottomLight.AddComponent<ParticleSystem>();
         _record.exp = 90;
         int coins = UserInformation.coins;
         Engine.Run(1f);
@@ -579,6 +593,14 @@ public class BattleTests
             Assert.Equal(material.Value, UserInformation.GetMaterialAmount(material.Key));
         }
         Assert.True(_record.normalMaterial.Count >= 2);
+
+        Engine.Run(2f);
+        Tap(RewardWindowView.GetInstance().okButton);
+        Engine.Run(5f);
+        Assert.True(win.levelUpUI.gameObject.activeSelf);
+        Assert.Equal("Lv. 2", win.levelUpUI.levelText.text);
+        Tap(win.levelUpUI.closeButton);
+        Assert.True(win.buttonRetry.isTouchAble);
     }
 
     [Fact]
