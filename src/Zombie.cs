@@ -93,6 +93,10 @@ public class Zombie : BaseMonoBehaviour
         _isPaused = false;
         _isDead = false;
         transform.localScale = new Vector3(1, 1, 1);
+        for (int i = 0; i < sprites.Count; i++)
+        {
+            sprites[i].meshWrapper.Color = Color.white;
+        }
     }
 
     /// <summary>
