@@ -134,7 +134,7 @@ public class StartTests
     /// <summary>
     /// The loading curtain's prefab, which LoadingView makes its instance from when first shown.
     /// </summary>
-    static LoadingView LoadingCurtain()
+    static void LoadingCurtain()
     {
         GameObject go = new GameObject("LoadingView");
         Engine.RegisterAsset("Local/CommonUI/LoadingObject", go);
@@ -146,7 +146,6 @@ public class StartTests
         view.loadingBar = Child(view.loadingWrapper, "LoadingBar").AddComponent<Sprite>();
         view.smoke = Child(go, "Smoke").AddComponent<ParticleSystem>();
         view.tips = Text(go, "Tips");
-        return view;
     }
 
     static void UILoader(SceneUI ui)
@@ -341,8 +340,8 @@ public class StartTests
 
         LoadingView.LoadLevelAsync(SceneType.WorldScene);
         RunUntil(() => !LoadingView.isLoading && GameObject.Find("WorldScene") != null);
-        LoadingView.LoadLevelAsync(SceneType.Gacha);
         Engine.RegisterScene("Gacha", () => new GameObject("GachaScene"));
+        LoadingView.LoadLevelAsync(SceneType.Gacha);
         RunUntil(() => !LoadingView.isLoading && GameObject.Find("GachaScene") != null);
 
         LoadingView.LoadLevelBack();
@@ -559,7 +558,7 @@ public class StartTests
 
 
     [Fact]
-    public void FacebookSignInAsAnotherUserThanTheDeviceKnowsStartsANewGameFileOnlyWhenAccepted()
+    public void FacebookSignInAsAnotherUserThanTheDeviceKnowsStartsANewGameFileWhenAccepted()
     {
         PlayerPrefs.SetString("facebookid", "20000");
         RegisterLogonUI();
