@@ -214,7 +214,7 @@ public class MenuManager : MonoBehaviour
         });
         // This adds the RedPointView that the click handler above later fetches with GetComponent.
         if (UserInformation.hasNewTitle)
-            titleButton.gameObject.AddComponent<RedPointView>().Show(true);
+            titleButton.gameObject.AddComponent<RedPointView>().Show();
         else
             titleButton.gameObject.AddComponent<RedPointView>().Hide();
     }
@@ -240,7 +240,7 @@ public class MenuManager : MonoBehaviour
         for (int i = 0; i < 4; i++)
         {
             if (UserInformation.hasNewGun[i] || UserInformation.HasGunUnEquiped((GunCategory)i))
-                _red.Show(true);
+                _red.Show();
         }
         weaponButton.SetClickEvent(() =>
         {
