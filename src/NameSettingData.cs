@@ -29,15 +29,16 @@ public class NameSettingData
     }
 
     /// <summary>
-    /// The texts of a device (id 2001 on): its name comes from its own data; the game ships no
-    /// further device texts, so the others are empty.
+    /// The texts of a device (id 2001 on), from its own data; the game ships no key material
+    /// texts, so those are empty.
     /// </summary>
     public static DeviceStringData GetDeviceData(int id)
     {
         DeviceStringData data = new DeviceStringData();
         ScriptableObstacle device = StaticData.GetDeviceData(id, 1);
         data.deviceName = device != null ? device.deviceName : string.Empty;
-        data.deviceDes = data.obtainCondition = string.Empty;
+        data.deviceDes = device != null ? device.description : string.Empty;
+        data.obtainCondition = device != null ? device.obtainCondition : string.Empty;
         data.keyMaterialName = data.keyMaterialDescription = string.Empty;
         return data;
     }
