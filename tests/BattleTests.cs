@@ -50,7 +50,7 @@ public class BattleTests
     /// Logs a new player in, gives the record the guns of the other categories, equips one gun per
     /// slot as the weapon screen does, and goes to mission 101101.
     /// </summary>
-    private void LogIn(int level, int diamond)
+    private void LogIn(int level, int diamond, int device)
     {
         NetworkCenter.Login(null, true, false, true);
         Engine.Frame();
@@ -60,6 +60,10 @@ public class BattleTests
         _record.AddGun(1401, 0);
         _record.level = level;
         _record.diamond = diamond;
+        if (device > 0)
+        {
+            _record.devices[device] = new List<int> { 0 };
+        }
         NetworkCenter.InitialGameData(null, false);
         // The menu's daily task window fetches the day's tasks.
         NetworkCenter.GetTaskList(null);
@@ -78,9 +82,9 @@ public class BattleTests
     /// touch manager, the battle screen with its pause, win and loss windows, the device layer and
     /// the zombie spawner; then starts it with the fight button.
     /// </summary>
-    private void BuildBattle(int level = 1, float firstWave = 0, int diamond = 20, ZombieEvilMapEditor map = null)
+    private void BuildBattle(int level = 1, float firstWave = 0, int diamond = 20, ZombieEvilMapEditor map = null, int device = 0)
     {
-        LogIn(level, diamond);
+        LogIn(level, diamond, device);
         if (map == null)
         {
             RegisterMap(firstWave);
@@ -172,7 +176,11 @@ public class BattleTests
         ObstacleCreater creater = Part<ObstacleCreater>(root, o =>
         {
             o.gameObject.AddComponent<TouchableObject>();
-            o.devices = Part<ButtonOnShowDevices>(root);
+            o.devices = Part<ButtonOnShowDevices>(root, d =>
+            {
+                d.obstacleCreater = o;
+                d.deviceButtons = new TouchableObject[1];
+            });
             o.obstacleWrapper = Part<ObstacleWraper>(root, w => w.obstacleCreater = o);
             o.cellBg = Part<CellBottomCreater>(root, c =>
             {
@@ -601,6 +609,41 @@ public class BattleTests
         Assert.Equal("Lv. 2", win.levelUpUI.levelText.text);
         Tap(win.levelUpUI.closeButton);
         Assert.True(win.buttonRetry.isTouchAble);
+    }
+
+    [Fact]
+    public void ADeviceIsPlacedOnFreeCellsForItsCostAndRefusedOnTakenCellsOrWithoutPoints()
+    {
+        ZombieEvilMapEditor map = RegisterMap(1000);
+        AddDevice<MachineStop>(map, 7, 17, 0, 0);
+        Obstacle device = Prefab<Obstacle>("Local/Devices/AvailableDevice/prefab_2001_1", o => o.obstacleData =
+            (ScriptableObstacle)DataAssetManager.Load(StaticData.deviceDataPath + "DeviceData_2001_1", typeof(ScriptableObstacle)));
+        Prefab<TipsWordsView>("Local/CommonUI/WarningText");
+        BuildBattle(1, 1000, 20, map, 2001);
+        ObstacleCreater creater = (ObstacleCreater)UnityEngine.Object.FindObjectOfType(typeof(ObstacleCreater));
+        ObstacleWraper wrapper = creater.obstacleWrapper;
+        int points = ObstacleCreater.refulePoint;
+        int count = MapData.instance.obstacles.Count;
+
+        // The new device comes to the map's centre; a step onto the device on its right is refused.
+        Tap(creater.devices.deviceButtons[0]);
+        Tap(creater.cellBg.arrows[3].touchableObject);
+        Assert.Equal(Vector2.zero, wrapper.Position);
+        Assert.Equal("You can't place a device here! ", TipsWordsView.GetInstance().warningText.text);
+        Tap(creater.cellBg.arrows[2].touchableObject);
+        Assert.Equal(new Vector2(-28, 0), wrapper.Position);
+        Tap(wrapper.okButton);
+        Assert.Equal(count + 1, MapData.instance.obstacles.Count);
+        Assert.NotEqual(0, MapData.instance.cells[7, 13]);
+        Assert.True(device.cost > 0);
+        Assert.Equal(points - device.cost, ObstacleCreater.refulePoint);
+
+        // Without the points for its cost, nothing is placed.
+        ObstacleCreater.refulePoint = device.cost - 1;
+        Tap(creater.devices.deviceButtons[0]);
+        Tap(wrapper.okButton);
+        Assert.Equal(count + 1, MapData.instance.obstacles.Count);
+        Assert.Equal(device.cost - 1, ObstacleCreater.refulePoint);
     }
 
     [Fact]
