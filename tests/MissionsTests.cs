@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using com.lantevan.logon;
 using UnityEngine;
 using Xunit;
+using static ScriptParts;
 
 /// <summary>
 /// The mission screens: world map, stages, helpers, daily tasks, activities, titles, friends,
@@ -149,14 +150,6 @@ public class MissionsTests : IDisposable
     }
 
     // ---------- scene builders ----------
-
-    private static Touch At(float x, float y, TouchPhase phase)
-    {
-        Camera camera = Camera2D.instance.camera;
-        float h = camera.orthographicSize * 2;
-        float w = h * Screen.width / Screen.height;
-        return new Touch(0, new Vector2((x / w + 0.5f) * Screen.width, (y / h + 0.5f) * Screen.height), phase);
-    }
 
     private static void Tap(float x, float y)
     {

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static ScriptParts;
 
 /// <summary>
 /// The game's 2D layer: touch dispatch, sprite animation, iTween and the scroll lists.
@@ -10,17 +11,6 @@ public class TwoDTests
     public TwoDTests()
     {
         Engine.Reset();
-    }
-
-    /// <summary>
-    /// A touch at a point of the 2D space, in the screen pixels the engine takes.
-    /// </summary>
-    private static Touch At(float x, float y, TouchPhase phase)
-    {
-        Camera camera = Camera2D.instance.camera;
-        float h = camera.orthographicSize * 2;
-        float w = h * Screen.width / Screen.height;
-        return new Touch(0, new Vector2((x / w + 0.5f) * Screen.width, (y / h + 0.5f) * Screen.height), phase);
     }
 
     private static void Drag(float fromX, float toX, int steps)
