@@ -91,6 +91,7 @@ public class NetworkCenter
         {
             ResponseLogon response = (ResponseLogon)message;
             UserInformation.userID = response.UserId;
+            GameGlobal.FeedbackId = response.UserId;
             _client.setUserID((uint)response.UserId);
             Call(callBack);
         }, null);

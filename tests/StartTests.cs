@@ -426,17 +426,19 @@ public class StartTests
     }
 
     [Fact]
-    public void SettingsToggleSoundAndMusicAndKeepThemInPrefs()
+    public void SettingsToggleSoundAndMusicAndKeepThemInPrefsAndMailTheUserId()
     {
+        int userId = ReturningPlayer();
         PlayerPrefControler.LoadPrefs();
         new GameObject("SoundManager").AddComponent<SoundManager>();
         GameObject go = new GameObject("SettingWindow");
         go.SetActive(false);
         Text(go, "Title");
-        foreach (string name in new[] { "Close", "FacebookButton", "FacebookDisButton", "GoogleButton", "GoogleDisButton", "EmailButton", "RateButton" })
+        foreach (string name in new[] { "Close", "FacebookButton", "FacebookDisButton", "GoogleButton", "GoogleDisButton", "RateButton" })
         {
             Button<BaseButton>(go, name, 300);
         }
+        Button<BaseButton>(go, "EmailButton", 0);
         Button<TouchableObject>(go, "Like", 300);
         Child(Button<BaseButton>(go, "SoundButton", -100).gameObject, "SoundStop");
         Child(Button<BaseButton>(go, "MusicButton", 100).gameObject, "MusicStop");
@@ -459,6 +461,16 @@ public class StartTests
         Tap(go.transform.Find("MusicButton"));
         Assert.False(MusicManager.GetInstance().audio.mute);
         Assert.Equal(0, PlayerPrefControler.musicClose);
+
+        // The feedback mail carries the logged-on player's id in the game's own encoding.
+        byte[] id = new byte[4];
+        IDEncrypt.IDEncrypt.toByteArray(id, 0, userId, 4);
+        StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
+        Tap(go.transform.Find("EmailButton"));
+        Console.SetOut(console);
+        Assert.Contains("User ID: " + IDEncrypt.ZBase32Encoder.Encode(id) + "\n", log.ToString());
     }
 
     [Fact]
