@@ -516,9 +516,7 @@ public class EconomyTests : IDisposable
         _record.warPoint = 1;
         Tap(window.transform.Find("ShowVideo"));
         Assert.Contains("Vungle.Show", AdSdkCalls.calls);
-        // The ad SDK's part: the video ends.
-        ((Action)typeof(VunglePlugin).GetField("onAndroidVungleAdEnd", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))();
-        Engine.Frame();
+        Engine.Run(0.2f);
         Assert.Equal(UserInformation.fullWP, UserInformation.warPoint);
         Assert.Equal(_record.warPoint, UserInformation.warPoint);
         Assert.Equal(20 - ConstantData.fullWPNeedGems, UserInformation.diamond);

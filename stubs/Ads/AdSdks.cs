@@ -1,5 +1,5 @@
 // Stand-ins for the ad SDKs (AppLovin, Chartboost, Vungle, FTGameAdLoader, Lantevan.BannerAd,
-// AdxController): they record the calls they get and show nothing.
+// AdxController): they record the calls they get and show nothing; a Vungle video ends on the next frame.
 using System;
 using System.Collections.Generic;
 
@@ -43,16 +43,28 @@ namespace Chartboost
 public static class VunglePlugin
 {
     /// <summary>
-    /// Raised when a video ad ends; no ad is shown here, so it is never raised.
+    /// Raised when a video ad ends.
     /// </summary>
     public static event Action onAndroidVungleAdEnd;
+
+    internal static void AdEnd()
+    {
+        if (onAndroidVungleAdEnd != null)
+        {
+            onAndroidVungleAdEnd();
+        }
+    }
 }
 
 public static class VungleController
 {
+    /// <summary>
+    /// Plays no ad: the ad ends on the next frame, as a finished one would.
+    /// </summary>
     public static void Show()
     {
         AdSdkCalls.calls.Add("Vungle.Show");
+        GameServer.GameClient.Later(VunglePlugin.AdEnd);
     }
 }
 
