@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The parts of the random player names (Resources/Data/NameSetting/RandomNames: first name, last
-/// name) and the texts of each device.
+/// name), the texts of each device and of its key material (KeyMaterials: id, name, description).
 /// </summary>
 public class NameSettingData
 {
@@ -29,8 +29,8 @@ public class NameSettingData
     }
 
     /// <summary>
-    /// The texts of a device (id 2001 on), from its own data; the game ships no key material
-    /// texts, so those are empty.
+    /// The texts of a device (id 2001 on), from its own data, and of its key material, from the
+    /// KeyMaterials row of the device's keyMaterialID.
     /// </summary>
     public static DeviceStringData GetDeviceData(int id)
     {
@@ -40,6 +40,14 @@ public class NameSettingData
         data.deviceDes = device != null ? device.description : string.Empty;
         data.obtainCondition = device != null ? device.obtainCondition : string.Empty;
         data.keyMaterialName = data.keyMaterialDescription = string.Empty;
+        foreach (string[] row in ReadRows("Data/NameSetting/KeyMaterials"))
+        {
+            if (device != null && row[0] == device.keyMaterialID.ToString())
+            {
+                data.keyMaterialName = row[1];
+                data.keyMaterialDescription = row[2];
+            }
+        }
         return data;
     }
 

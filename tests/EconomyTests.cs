@@ -209,6 +209,9 @@ public class EconomyTests : IDisposable
         Assert.Contains(1102, UserInformation.gunList);
         Assert.Equal(5000 - gun.goodsData.Price, UserInformation.coins);
         Assert.True(gun.soldOutTag.activeSelf);
+
+        Tap(Array.Find(items, i => i.goodsData.SubId == 3001));
+        Assert.Equal("Rampart Key Material", shop.goodsName.text);
     }
 
     [Fact]
