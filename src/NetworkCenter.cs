@@ -246,6 +246,18 @@ public class NetworkCenter
     }
 
     /// <summary>
+    /// Makes the player a friend of the user; the next companion list shows him among the friends.
+    /// </summary>
+    public static void AddFriend(int friendId)
+    {
+        RequestFriendOperation request = new RequestFriendOperation();
+        request.UserId = UserInformation.userID;
+        request.Operation = FriendOperation.AddFriend;
+        request.FriendId = friendId;
+        Send<ResponseResult>(ServiceIDs.Friend, request, null);
+    }
+
+    /// <summary>
     /// Loads the running activities and notice pages and applies the activities' bonuses.
     /// </summary>
     public static void GetEventData()

@@ -18,6 +18,7 @@ namespace GameServer
         public string googleId;
         public List<string> fbFriends = new List<string>();
         public List<int> invitedFriends = new List<int>();
+        public List<int> friends = new List<int>();
         public string nickName = "Player";
         public int defaultImage;
 

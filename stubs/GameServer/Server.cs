@@ -158,6 +158,10 @@ namespace GameServer
                     r.fbFriends = q.FbIDs ?? new List<string>();
                     return Result(r, true);
                 case RequestBattleCompanion q: return Companions(r);
+                case RequestFriendOperation q:
+                    if (q.Operation == FriendOperation.AddFriend)
+                        r.friends.Add(q.FriendId);
+                    return Result(r, true);
                 case RequestEventData q: return EventData();
                 case RequestMissionData q:
                     ResponseMissionData mission = new ResponseMissionData();
@@ -353,7 +357,7 @@ namespace GameServer
             reply.Strangers = new List<FriendInfo>();
             foreach (object[] row in CompanionTable)
             {
-                FriendInfo info = Companion((int)row[0], (string)row[1], (int)row[2], (int)row[3], 0, null, (bool)row[4]);
+                FriendInfo info = Companion((int)row[0], (string)row[1], (int)row[2], (int)row[3], 0, null, (bool)row[4] || r.friends.Contains((int)row[0]));
                 info.IsInv = r.invitedFriends.Contains(info.UserId);
                 (info.IsFriend ? reply.Friends : reply.Strangers).Add(info);
             }
