@@ -24,18 +24,13 @@ public class AddFriendView : UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// Both buttons close the window and then run the same callback, so the caller can't tell
-	/// accept from close.
+	/// Close only closes the window; the add button closes it and then runs the callback.
 	/// </summary>
 	private void Awake()
 	{
 		closeButton.SetClickEvent(delegate
         {
             base.gameObject.SetActive(false);
-            if (_eventOnOk != null)
-            {
-                _eventOnOk();
-            }
         });
 		addFriendButton.SetClickEvent(delegate
         {

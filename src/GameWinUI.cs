@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Drives the victory flow: it reports the win, animates the coin, experience and material rewards,
-/// then unlocks navigation and tutorials.
+/// then unlocks navigation and tutorials, and offers a helper who is not yet a friend as one.
 /// </summary>
 public class GameWinUI : BaseMonoBehaviour
 {
@@ -417,6 +417,14 @@ public class GameWinUI : BaseMonoBehaviour
         buttonToBase.touchableObject.isTouchAble = true;
         buttonToWorld.touchableObject.isTouchAble = true;
         buttonRetry.isTouchAble = true;
+        // A helper who is not yet a friend is offered as one; adding him asks the server.
+        if (NetWorkData.carryFriend != null && !NetWorkData.carryFriend.IsFriend)
+        {
+            StartCoroutine(friendWindow.ShowAddWindow(() =>
+                {
+                    NetworkCenter.AddFriend(NetWorkData.carryFriend.UserId);
+                }));
+        }
         ShowWinTutorial();
     }
 

@@ -27,6 +27,7 @@ public class BattleTests
         GameFlag.Reset();
         MapData.instance = null;
         GameGlobal.killZombieAmount = 0;
+        NetWorkData.carryFriend = null;
         Hero.isProtected = false;
         GamingStaticData.ammoCostPercent = 1;
         // A player past the tutorials.
@@ -161,6 +162,9 @@ public class BattleTests
                 w.materialBox[i] = Part<MaterialBox>(w.gameObject);
             }
             w.heroImage = Part<ImageSwitch>(null, i => i.icons = new List<TextureRegion>(new TextureRegion[4]), Part<Sprite>(w.gameObject).gameObject);
+            w.friendWindow = Part<AddFriendView>(w.gameObject, f => f.titleImage = Part<ImageSwitch>(null,
+                i => i.icons = new List<TextureRegion>(new TextureRegion[5]), Part<Sprite>(w.gameObject).gameObject));
+            w.friendWindow.gameObject.SetActive(false);
         });
         win.victoryUI.AddComponent<TouchableObject>();
         win.gameObject.SetActive(false);
@@ -513,6 +517,46 @@ public class BattleTests
         Assert.Equal("Lv. 2", win.levelUpUI.levelText.text);
         Tap(win.levelUpUI.closeButton);
         Assert.True(win.buttonRetry.isTouchAble);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void WonBattleWithAStrangerAsHelperOffersHimAsAFriendAndOnlyAddMakesHimOne(bool add)
+    {
+        BuildBattle();
+        // The helper chosen for the battle: a stranger of the companion list.
+        NetworkCenter.GetBattleCompanionFriends();
+        Engine.Frame();
+        NetWorkData.carryFriend = NetWorkData.BattleCompanionStrangers[0].info;
+        int helper = NetWorkData.carryFriend.UserId;
+        int friends = NetWorkData.BattleCompanionFriends.Count;
+        // Mission 101101 was cleared before: no first-clear reward comes.
+        _record.taskIndex = 2;
+        Engine.Run(1f);
+        Zombie zombie = ZombieSystemManager.instance.zombieList[0];
+        Engine.SetTouches(At(0, 100, TouchPhase.Began));
+        Engine.Frame();
+        while (ZombieSystemManager.instance.zombieList.Count > 0 && Time.time < 60)
+        {
+            Engine.SetTouches(At(zombie.Position.x, zombie.Position.y, TouchPhase.Moved));
+            Engine.Frame();
+        }
+        Engine.Run(3f);
+        AddFriendView window = _ui.gameWinUI.friendWindow;
+        Tap(_ui.gameWinUI.victoryUI.GetComponent<TouchableObject>());
+        Engine.Frame();
+        Assert.False(window.gameObject.activeSelf);
+        Engine.Run(5f);
+        Assert.True(_ui.gameWinUI.buttonRetry.isTouchAble);
+        Assert.True(window.gameObject.activeSelf);
+
+        Tap(add ? window.addFriendButton : window.closeButton);
+        Assert.False(window.gameObject.activeSelf);
+        NetworkCenter.GetBattleCompanionFriends();
+        Engine.Frame();
+        Assert.Equal(add, NetWorkData.BattleCompanionFriends.Exists(f => f.info.UserId == helper && f.info.IsFriend));
+        Assert.Equal(friends + (add ? 1 : 0), NetWorkData.BattleCompanionFriends.Count);
     }
 
     [Fact]
