@@ -91,6 +91,25 @@ public class PlayerTests : IDisposable
     }
 
     [Fact]
+    public void FacebookSignInOnANewDeviceReachesTheBoundAccount()
+    {
+        PlayerRecord record = LogInNewGuest();
+        FB.Login();
+        NetworkCenter.BindAccount(FB.UserId, true, null);
+        Engine.Frame();
+
+        // A new device: its own guid, no bound ids kept.
+        Directory.Delete(Device, true);
+        GameGlobal.Guid = Guid.NewGuid().ToString();
+        NetworkCenter.Login(null, false, true, false);
+        Engine.Frame();
+        NetworkCenter.InitialGameData(null, false);
+        Engine.Frame();
+        Assert.Equal(record.userId, UserInformation.userID);
+        Assert.Equal(20 + Server.BindGems, UserInformation.diamond);
+    }
+
+    [Fact]
     public void BuyingTakesThePriceAndGivesTheGunAndAPurchaseTheyCannotAffordChangesNothing()
     {
         PlayerRecord record = LogInNewGuest();

@@ -217,18 +217,23 @@ namespace GameServer
             return property == null ? 0 : (int)property.GetValue(request);
         }
 
+        /// <summary>
+        /// The account the Facebook or Google+ id is bound to (the newest, if several), else the guid's,
+        /// else a new one; the device's guid then points at it.
+        /// </summary>
         static ResponseLogon Logon(RequestLogon q)
         {
-            PlayerRecord r;
-            if (q.Guid == null || !_byGuid.TryGetValue(q.Guid, out r))
+            PlayerRecord r = new List<PlayerRecord>(_byUserId.Values).FindLast(p =>
+                q.FbId != null && p.fbId == q.FbId || q.GoogleId != null && p.googleId == q.GoogleId);
+            if (r == null && (q.Guid == null || !_byGuid.TryGetValue(q.Guid, out r)))
             {
                 r = new PlayerRecord(10001 + _byUserId.Count, q.Guid, Now);
                 FillShop(r);
                 FillGacha(r);
                 DrawTasks(r);
-                _byGuid[q.Guid ?? string.Empty] = r;
                 _byUserId[r.userId] = r;
             }
+            _byGuid[q.Guid ?? string.Empty] = r;
             ResponseLogon reply = new ResponseLogon();
             reply.UserId = r.userId;
             return reply;
