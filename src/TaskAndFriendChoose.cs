@@ -38,7 +38,7 @@ public class TaskAndFriendChoose : MonoBehaviour
         {
             SoundManager.GetInstance().Play("button", 1);
             // Energy that falls short opens the refill window rather than the power check.
-            if (UserInformation.warPoint >= GameGlobal.selectedTask.costWP)
+            if (UserInformation.warPoint >= Mathf.CeilToInt(GameGlobal.selectedTask.costWP * NoticeAndActivityData.wpCostPercent))
             {
 
                 CheckPower();

@@ -32,6 +32,7 @@ public class MissionsTests : IDisposable
         GameGlobal.partnerId = -1;
         NetWorkData.carryFriend = null;
         TutorialsControler.SetStep(100);
+        GameServer.Server.activities.RemoveAll(a => a.Type == 5);
     }
 
     /// <summary>
@@ -458,9 +459,10 @@ public class MissionsTests : IDisposable
     }
 
     [Fact]
-    public void StartingWithAHelperSendsGoBattleAndLoadsTheBattleOrOpensTheWarPointsWindowWhenShort()
+    public void StartingWithAHelperAtAWarPointDiscountTakesTheShownCostAndLoadsTheBattle()
     {
-        LogIn();
+        LogIn(r => r.warPoint = 3);
+        GameServer.Server.activities.Add(Bonus(5, 0.5));
         bool battle = false;
         Engine.RegisterScene("Test_Qi", () => battle = true);
         new GameObject("AdControl").AddComponent<AdControl>();
@@ -475,11 +477,12 @@ public class MissionsTests : IDisposable
         loading.bottom = Node("Bottom", curtain.transform);
         LoadingView.isLoading = false;
         GameServer.PlayerRecord record = GameServer.Server.GetRecord(UserInformation.userID);
-        int warPoints = record.warPoint;
         MissionUIManager manager = StageMap();
+        NetworkCenter.GetEventData();
         TaskAndFriendChoose panel = manager.taskAndFriend;
         Tap(-325, 0);
         Engine.Run(0.5f);
+        Assert.Equal("Need: 3", panel.wpCost.text);
 
         Assert.Equal(3, new HashSet<int> { panel.friendChooseView.GetFriendItem(0).friendInfo.UserId,
             panel.friendChooseView.GetFriendItem(1).friendInfo.UserId, panel.friendChooseView.GetFriendItem(2).friendInfo.UserId }.Count);
@@ -490,8 +493,8 @@ public class MissionsTests : IDisposable
 
         Tap(panel.accept.transform.position.x, panel.accept.transform.position.y);
         Engine.Run(3);
-        Assert.Equal(warPoints - 5, record.warPoint);
-        Assert.Equal(record.warPoint, UserInformation.warPoint);
+        Assert.Equal(0, record.warPoint);
+        Assert.Equal(0, UserInformation.warPoint);
         Assert.Equal(10, UserInformation.friendPoints);
         Assert.True(battle);
     }

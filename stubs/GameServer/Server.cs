@@ -116,6 +116,12 @@ namespace GameServer
             new object[] { 9004, "Ada", 15, 3, false },
         };
 
+        /// <summary>
+        /// The running activities every player's event data lists: type 1 the free gacha draws, type 5
+        /// the percent of its war-point cost a battle takes.
+        /// </summary>
+        public static List<Activity> activities = new List<Activity> { new Activity { Type = 1, Value = 1 } };
+
         static Dictionary<string, PlayerRecord> _byGuid = new Dictionary<string, PlayerRecord>();
         static Dictionary<int, PlayerRecord> _byUserId = new Dictionary<int, PlayerRecord>();
         static Random _random = new Random(7);
@@ -396,11 +402,7 @@ namespace GameServer
         static ResponseEventData EventData()
         {
             ResponseEventData reply = new ResponseEventData();
-            reply.ActivityList = new List<Activity>();
-            Activity freeGacha = new Activity();
-            freeGacha.Type = 1;
-            freeGacha.Value = 1;
-            reply.ActivityList.Add(freeGacha);
+            reply.ActivityList = activities;
             reply.BaseUrl = "http://localhost/zeo";
             reply.NoticesUrl = "/Notices.htm";
             reply.HelpUrl = "/Help.htm";
@@ -445,13 +447,16 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A task costs 4 war points plus its chapter (the hundreds digit of its id).
+        /// A stage costs its war points times the running activity's percent, rounded up, as the
+        /// client shows it; a stage the game does not ship is refused.
         /// </summary>
         static ResponseGoBattle GoBattle(PlayerRecord r, RequestGoBattle q)
         {
-            int cost = 4 + q.TaskId % 1000 / 100;
+            JsonData stage = Stage(q.TaskId);
+            Activity discount = activities.FindLast(a => a.Type == 5);
+            int cost = stage == null ? 0 : (int)Math.Ceiling((int)stage["costWP"] * (discount == null ? 1f : (float)discount.Value));
             ResponseGoBattle reply = new ResponseGoBattle();
-            reply.Result = r.warPoint >= cost;
+            reply.Result = stage != null && r.warPoint >= cost;
             if (reply.Result)
             {
                 r.warPoint -= cost;
@@ -523,6 +528,15 @@ namespace GameServer
             reply.CurrRefulePoint = r.RefulePoint;
             reply.TaskStatus = r.dailyTasks;
             return reply;
+        }
+
+        /// <summary>
+        /// The stage's data as the game ships it (Data/ScripableLevel/Level_ and its id), or null.
+        /// </summary>
+        static JsonData Stage(int taskId)
+        {
+            string file = Path.Combine(UnityEngine.Application.streamingAssetsPath, "Data/Data/ScripableLevel/Level_" + taskId + ".json");
+            return File.Exists(file) ? JsonMapper.ToObject(File.ReadAllText(file)) : null;
         }
 
         static int Amount(Dictionary<int, int> materials, int id)
