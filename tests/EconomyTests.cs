@@ -86,11 +86,14 @@ public class EconomyTests : IDisposable
     }
 
     /// <summary>
-    /// Logs a new player in and loads the game data, as the start does.
+    /// Logs a new player in and loads the game data, as the start does, after the day's first load
+    /// (which credits the logon bonus).
     /// </summary>
     private void LogIn(int level = 10, int coins = 1000, int diamond = 20, Action<PlayerRecord> setup = null)
     {
         NetworkCenter.Login(null, true, false, true);
+        Engine.Frame();
+        NetworkCenter.InitialGameData(null, false);
         Engine.Frame();
         _record = Server.GetRecord(UserInformation.userID);
         _record.level = level;

@@ -465,17 +465,22 @@ public class StartTests
     public void MainMenuRefreshesWarPointsAndShowsTheLogonCalendarOnceADay()
     {
         int userId = ReturningPlayer();
+        GameServer.PlayerRecord record = GameServer.Server.GetRecord(userId);
+        // The day's first load credits day 1's bonus of the calendar, coins.
+        int coins = record.coins + GamingStaticData.logonBonus[1].amount;
         Engine.RegisterScene("Menu", MenuScene);
         Application.LoadLevel("BootStrap");
         RunUntil(() => LoadingView.currentScene == SceneType.Menu && !LoadingView.isLoading);
         RunUntil(() => RewardWindowView.isActive);
         Assert.True(UserInformation.hasGetBonus);
         Assert.Equal(0f, GameObject.Find("LogonReward").transform.position.y, 1);
+        Assert.Equal(1, UserInformation.logonDay);
+        Assert.Equal(coins, record.coins);
+        Assert.Equal(coins, UserInformation.coins);
         Tap(RewardWindowView.GetInstance().okButton);
 
         // Battles elsewhere took war points; the menu shows the server's count when entered again,
         // and the calendar does not come back the same day.
-        GameServer.PlayerRecord record = GameServer.Server.GetRecord(userId);
         record.warPoint -= 5;
         LoadingView.LoadLevelAsync(SceneType.WorldScene);
         RunUntil(() => LoadingView.currentScene == SceneType.WorldScene && !LoadingView.isLoading);
@@ -485,6 +490,15 @@ public class StartTests
         Assert.Equal(record.warPoint, UserInformation.warPoint);
         Assert.False(RewardWindowView.isActive);
         Assert.Equal(520f, GameObject.Find("LogonReward").transform.position.y, 1);
+
+        // Nor on a later start the same day, which credits nothing.
+        SetStatic(typeof(LoadingView), "_currentScene", SceneType.BootStrap);
+        Application.LoadLevel("BootStrap");
+        RunUntil(() => LoadingView.currentScene == SceneType.Menu && !LoadingView.isLoading);
+        Engine.Run(2);
+        Assert.False(RewardWindowView.isActive);
+        Assert.Equal(520f, GameObject.Find("LogonReward").transform.position.y, 1);
+        Assert.Equal(coins, record.coins);
     }
 
     [Fact]

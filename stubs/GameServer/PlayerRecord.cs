@@ -53,8 +53,11 @@ namespace GameServer
         public int taskIndex = 1;
         public int tutorialStep = 1;
 
-        public int logonDay = 1;
-        public bool hasGetBonus;
+        public int logonDay;
+        /// <summary>
+        /// The server day of the last data load.
+        /// </summary>
+        public int logonDate = -1;
         public int shareTimes = 3;
         public bool bindRewarded;
         public bool upgradeRewarded;

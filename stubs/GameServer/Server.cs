@@ -253,9 +253,22 @@ namespace GameServer
             return reply;
         }
 
+        /// <summary>
+        /// The first load of a server day (86400 seconds) moves the logon calendar a day on and credits
+        /// that day's bonus of logon level 0; later loads that day say it was got.
+        /// </summary>
         static ResponseUserInit Init(PlayerRecord r)
         {
             ResponseUserInit reply = new ResponseUserInit();
+            int today = (int)(Now / 86400);
+            reply.HasGetBonus = r.logonDate == today;
+            if (!reply.HasGetBonus)
+            {
+                r.logonDate = today;
+                r.logonDay = r.logonDay % 30 + 1;
+                LogonBonusData bonus = GamingStaticData.logonBonus[r.logonDay];
+                Give(r, ShopData.GetCommodityTypeById(bonus.bonusId), bonus.bonusId, bonus.amount);
+            }
             reply.ReviveGems = ReviveGems;
             reply.RefreshShopGems = RefreshShopGems;
             reply.RefreshTaskGems = RefreshTaskGems;
@@ -302,7 +315,6 @@ namespace GameServer
             reply.TutorialStep = r.tutorialStep;
             reply.LogonDay = r.logonDay;
             reply.LogonLevel = 0;
-            reply.HasGetBonus = r.hasGetBonus;
             reply.ShareTimes = r.shareTimes;
             reply.CarryTimes = 0;
             reply.IsPaidUser = false;
