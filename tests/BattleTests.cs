@@ -495,10 +495,13 @@ public class BattleTests
         GameGlobal.GiftBoxAdd(2);
         Tap(win.victoryUI.GetComponent<TouchableObject>());
         Engine.Frame();
-        Assert.Equal(coins + 100 + GameGlobal.zombieGiftCoin, UserInformation.coins);
+        // The stage's own rewards: its coins, its experience (90 + 10 reaches level 2) and its gems.
+        Assert.Equal(coins + GameGlobal.selectedTask.coins + GameGlobal.zombieGiftCoin, UserInformation.coins);
         Assert.Equal(_record.coins, UserInformation.coins);
         Assert.Equal(2, UserInformation.level);
+        Assert.Equal(90 + GameGlobal.selectedTask.expAmount - 100, UserInformation.experience);
         Assert.Equal(_record.exp, UserInformation.experience);
+        Assert.Equal(20 + GameGlobal.selectedTask.diamonds, _record.diamond);
         Assert.Equal(_record.diamond, UserInformation.diamond);
         foreach (KeyValuePair<int, int> material in _record.normalMaterial)
         {

@@ -444,6 +444,27 @@ public class MissionsTests : IDisposable
     }
 
     [Fact]
+    public void WinningTheLastShippedStageRewardsItOnceUnlocksNothingFurtherAndItCanStillBePicked()
+    {
+        LogIn();
+        List<com.lantevan.battle.ResponseWinBattle> wins = new List<com.lantevan.battle.ResponseWinBattle>();
+        for (int i = 0; i < 2; i++)
+        {
+            NetworkCenter.RequestWinBattle(101101, 0, 0, 0, 0, true, wins.Add);
+            Engine.Frame();
+        }
+        Assert.Equal(9002, wins[0].TaskRewardId);
+        Assert.Equal(0, wins[1].TaskRewardId);
+
+        MissionUIManager manager = StageMap();
+        Assert.Equal(101101, MissionData.GetUnlockedLevelID());
+        Tap(-325, 0);
+        Engine.Run(0.5f);
+        Assert.True(manager.taskAndFriend.gameObject.activeSelf);
+        Assert.Equal(101101, GameGlobal.currentTaskID);
+    }
+
+    [Fact]
     public void BeforeTheTutorialEndsOnlyTheUnlockedStageCanBeEntered()
     {
         LogIn(r => r.taskIndex = 2);

@@ -51,6 +51,10 @@ namespace GameServer
         public int series = 1;
         public int chapter = 1;
         public int taskIndex = 1;
+        /// <summary>
+        /// The last stage won for the first time.
+        /// </summary>
+        public int clearedTask;
         public int tutorialStep = 1;
 
         public int logonDay;

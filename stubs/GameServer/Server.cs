@@ -141,7 +141,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The reply to a request, or null for a one-way message or an unknown user.
+        /// The reply to a request, or null for a one-way message, an unknown user or stage.
         /// </summary>
         public static TBase Handle(TBase request)
         {
@@ -486,14 +486,18 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A win gives 30 experience, 100 coins plus those picked up, a stone per two boxes and a
-        /// material per box; the first win of the highest unlocked task opens the next and gives 5 gems.
+        /// A win gives the stage's experience, its coins plus those picked up, a stone per two boxes
+        /// and a material per box; the first win of the highest unlocked stage gives the stage's gems
+        /// and opens the next, if the game ships it. No reply for a stage the game does not ship.
         /// </summary>
         static ResponseWinBattle WinBattle(PlayerRecord r, RequestWinBattle q)
         {
+            JsonData stage = Stage(q.TaskId);
+            if (stage == null)
+                return null;
             ResponseWinBattle reply = new ResponseWinBattle();
-            reply.GainExp = 30;
-            reply.GainCoins = 100 + Math.Max(0, q.Coins);
+            reply.GainExp = (int)stage["expAmount"];
+            reply.GainCoins = (int)stage["coins"] + Math.Max(0, q.Coins);
             reply.CoinsAmount = 0;
             reply.UpgradeStone = Math.Max(0, q.Boxes) / 2;
             reply.GainMaterialList = new List<GainMaterial>();
@@ -509,19 +513,27 @@ namespace GameServer
             r.upgradeStones += reply.UpgradeStone;
             reply.TaskRewardId = 0;
             reply.RewardAmount = 0;
-            if (q.TaskId == 100000 + r.series * 1000 + r.chapter * 100 + r.taskIndex)
+            if (q.TaskId == 100000 + r.series * 1000 + r.chapter * 100 + r.taskIndex && q.TaskId != r.clearedTask)
             {
                 reply.TaskRewardId = 9002;
-                reply.RewardAmount = 5;
-                r.diamond += 5;
-                if (++r.taskIndex > 6)
+                reply.RewardAmount = (int)stage["diamonds"];
+                r.diamond += reply.RewardAmount;
+                r.clearedTask = q.TaskId;
+                int series = r.series, chapter = r.chapter, taskIndex = r.taskIndex;
+                if (++taskIndex > 6)
                 {
-                    r.taskIndex = 1;
-                    if (++r.chapter > 7)
+                    taskIndex = 1;
+                    if (++chapter > 7)
                     {
-                        r.chapter = 1;
-                        r.series++;
+                        chapter = 1;
+                        series++;
                     }
+                }
+                if (Stage(100000 + series * 1000 + chapter * 100 + taskIndex) != null)
+                {
+                    r.series = series;
+                    r.chapter = chapter;
+                    r.taskIndex = taskIndex;
                 }
             }
             reply.GunUuid = 0;
