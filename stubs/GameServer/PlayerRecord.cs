@@ -52,10 +52,17 @@ namespace GameServer
         public int series = 1;
         public int chapter = 1;
         public int taskIndex = 1;
+        /// <summary>
+        /// The last stage won for the first time.
+        /// </summary>
+        public int clearedTask;
         public int tutorialStep = 1;
 
-        public int logonDay = 1;
-        public bool hasGetBonus;
+        public int logonDay;
+        /// <summary>
+        /// The server day of the last data load.
+        /// </summary>
+        public int logonDate = -1;
         public int shareTimes = 3;
         public bool bindRewarded;
         public bool upgradeRewarded;

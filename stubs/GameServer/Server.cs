@@ -116,6 +116,12 @@ namespace GameServer
             new object[] { 9004, "Ada", 15, 3, false },
         };
 
+        /// <summary>
+        /// The running activities every player's event data lists: type 1 the free gacha draws, type 5
+        /// the percent of its war-point cost a battle takes.
+        /// </summary>
+        public static List<Activity> activities = new List<Activity> { new Activity { Type = 1, Value = 1 } };
+
         static Dictionary<string, PlayerRecord> _byGuid = new Dictionary<string, PlayerRecord>();
         static Dictionary<int, PlayerRecord> _byUserId = new Dictionary<int, PlayerRecord>();
         static Random _random = new Random(7);
@@ -135,7 +141,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The reply to a request, or null for a one-way message or an unknown user.
+        /// The reply to a request, or null for a one-way message, an unknown user or stage.
         /// </summary>
         public static TBase Handle(TBase request)
         {
@@ -221,18 +227,23 @@ namespace GameServer
             return property == null ? 0 : (int)property.GetValue(request);
         }
 
+        /// <summary>
+        /// The account the Facebook or Google+ id is bound to (the newest, if several), else the guid's,
+        /// else a new one; the device's guid then points at it.
+        /// </summary>
         static ResponseLogon Logon(RequestLogon q)
         {
-            PlayerRecord r;
-            if (q.Guid == null || !_byGuid.TryGetValue(q.Guid, out r))
+            PlayerRecord r = new List<PlayerRecord>(_byUserId.Values).FindLast(p =>
+                q.FbId != null && p.fbId == q.FbId || q.GoogleId != null && p.googleId == q.GoogleId);
+            if (r == null && (q.Guid == null || !_byGuid.TryGetValue(q.Guid, out r)))
             {
                 r = new PlayerRecord(10001 + _byUserId.Count, q.Guid, Now);
                 FillShop(r);
                 FillGacha(r);
                 DrawTasks(r);
-                _byGuid[q.Guid ?? string.Empty] = r;
                 _byUserId[r.userId] = r;
             }
+            _byGuid[q.Guid ?? string.Empty] = r;
             ResponseLogon reply = new ResponseLogon();
             reply.UserId = r.userId;
             return reply;
@@ -246,9 +257,22 @@ namespace GameServer
             return reply;
         }
 
+        /// <summary>
+        /// The first load of a server day (86400 seconds) moves the logon calendar a day on and credits
+        /// that day's bonus of logon level 0; later loads that day say it was got.
+        /// </summary>
         static ResponseUserInit Init(PlayerRecord r)
         {
             ResponseUserInit reply = new ResponseUserInit();
+            int today = (int)(Now / 86400);
+            reply.HasGetBonus = r.logonDate == today;
+            if (!reply.HasGetBonus)
+            {
+                r.logonDate = today;
+                r.logonDay = r.logonDay % 30 + 1;
+                LogonBonusData bonus = GamingStaticData.logonBonus[r.logonDay];
+                Give(r, ShopData.GetCommodityTypeById(bonus.bonusId), bonus.bonusId, bonus.amount);
+            }
             reply.ReviveGems = ReviveGems;
             reply.RefreshShopGems = RefreshShopGems;
             reply.RefreshTaskGems = RefreshTaskGems;
@@ -295,7 +319,6 @@ namespace GameServer
             reply.TutorialStep = r.tutorialStep;
             reply.LogonDay = r.logonDay;
             reply.LogonLevel = 0;
-            reply.HasGetBonus = r.hasGetBonus;
             reply.ShareTimes = r.shareTimes;
             reply.CarryTimes = 0;
             reply.IsPaidUser = false;
@@ -395,11 +418,7 @@ namespace GameServer
         static ResponseEventData EventData()
         {
             ResponseEventData reply = new ResponseEventData();
-            reply.ActivityList = new List<Activity>();
-            Activity freeGacha = new Activity();
-            freeGacha.Type = 1;
-            freeGacha.Value = 1;
-            reply.ActivityList.Add(freeGacha);
+            reply.ActivityList = activities;
             reply.BaseUrl = "http://localhost/zeo";
             reply.NoticesUrl = "/Notices.htm";
             reply.HelpUrl = "/Help.htm";
@@ -444,13 +463,16 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A task costs 4 war points plus its chapter (the hundreds digit of its id).
+        /// A stage costs its war points times the running activity's percent, rounded up, as the
+        /// client shows it; a stage the game does not ship is refused.
         /// </summary>
         static ResponseGoBattle GoBattle(PlayerRecord r, RequestGoBattle q)
         {
-            int cost = 4 + q.TaskId % 1000 / 100;
+            JsonData stage = Stage(q.TaskId);
+            Activity discount = activities.FindLast(a => a.Type == 5);
+            int cost = stage == null ? 0 : (int)Math.Ceiling((int)stage["costWP"] * (discount == null ? 1f : (float)discount.Value));
             ResponseGoBattle reply = new ResponseGoBattle();
-            reply.Result = r.warPoint >= cost;
+            reply.Result = stage != null && r.warPoint >= cost;
             if (reply.Result)
             {
                 r.warPoint -= cost;
@@ -468,14 +490,18 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A win gives 30 experience, 100 coins plus those picked up, a stone per two boxes and a
-        /// material per box; the first win of the highest unlocked task opens the next and gives 5 gems.
+        /// A win gives the stage's experience, its coins plus those picked up, a stone per two boxes
+        /// and a material per box; the first win of the highest unlocked stage gives the stage's gems
+        /// and opens the next, if the game ships it. No reply for a stage the game does not ship.
         /// </summary>
         static ResponseWinBattle WinBattle(PlayerRecord r, RequestWinBattle q)
         {
+            JsonData stage = Stage(q.TaskId);
+            if (stage == null)
+                return null;
             ResponseWinBattle reply = new ResponseWinBattle();
-            reply.GainExp = 30;
-            reply.GainCoins = 100 + Math.Max(0, q.Coins);
+            reply.GainExp = (int)stage["expAmount"];
+            reply.GainCoins = (int)stage["coins"] + Math.Max(0, q.Coins);
             reply.CoinsAmount = 0;
             reply.UpgradeStone = Math.Max(0, q.Boxes) / 2;
             reply.GainMaterialList = new List<GainMaterial>();
@@ -491,19 +517,27 @@ namespace GameServer
             r.upgradeStones += reply.UpgradeStone;
             reply.TaskRewardId = 0;
             reply.RewardAmount = 0;
-            if (q.TaskId == 100000 + r.series * 1000 + r.chapter * 100 + r.taskIndex)
+            if (q.TaskId == 100000 + r.series * 1000 + r.chapter * 100 + r.taskIndex && q.TaskId != r.clearedTask)
             {
                 reply.TaskRewardId = 9002;
-                reply.RewardAmount = 5;
-                r.diamond += 5;
-                if (++r.taskIndex > 6)
+                reply.RewardAmount = (int)stage["diamonds"];
+                r.diamond += reply.RewardAmount;
+                r.clearedTask = q.TaskId;
+                int series = r.series, chapter = r.chapter, taskIndex = r.taskIndex;
+                if (++taskIndex > 6)
                 {
-                    r.taskIndex = 1;
-                    if (++r.chapter > 7)
+                    taskIndex = 1;
+                    if (++chapter > 7)
                     {
-                        r.chapter = 1;
-                        r.series++;
+                        chapter = 1;
+                        series++;
                     }
+                }
+                if (Stage(100000 + series * 1000 + chapter * 100 + taskIndex) != null)
+                {
+                    r.series = series;
+                    r.chapter = chapter;
+                    r.taskIndex = taskIndex;
                 }
             }
             reply.GunUuid = 0;
@@ -522,6 +556,15 @@ namespace GameServer
             reply.CurrRefulePoint = r.RefulePoint;
             reply.TaskStatus = r.dailyTasks;
             return reply;
+        }
+
+        /// <summary>
+        /// The stage's data as the game ships it (Data/ScripableLevel/Level_ and its id), or null.
+        /// </summary>
+        static JsonData Stage(int taskId)
+        {
+            string file = Path.Combine(UnityEngine.Application.streamingAssetsPath, "Data/Data/ScripableLevel/Level_" + taskId + ".json");
+            return File.Exists(file) ? JsonMapper.ToObject(File.ReadAllText(file)) : null;
         }
 
         static int Amount(Dictionary<int, int> materials, int id)
