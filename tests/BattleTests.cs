@@ -535,7 +535,7 @@ public class BattleTests
         int helper = NetWorkData.carryFriend.UserId;
         int friends = NetWorkData.BattleCompanionFriends.Count;
         // Mission 101101 was cleared before: no first-clear reward comes.
-        _record.taskIndex = 2;
+        _record.clearedTask = 101101;
         Engine.Run(1f);
         Zombie zombie = ZombieSystemManager.instance.zombieList[0];
         Engine.SetTouches(At(0, 100, TouchPhase.Began));
