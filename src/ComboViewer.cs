@@ -48,7 +48,7 @@ public class ComboViewer : MonoBehaviour
 		// Awake sets the instance, so a ComboViewer placed in the scene takes over from the one
 		// GetInstance would create.
 		_instance = this;
-		GamingUIControler.delegateOnCombo += CaculateCombo;
+		GamingUIControler.delegateOnCombo += ShowCombo;
 		_comboBottomSprite = comboBottom.GetComponent<Sprite>();
 		transform.position = new Vector3(0, 0, -90);
 		// The viewer starts hidden; ShowCombo turns it on for each kill.
@@ -74,8 +74,8 @@ public class ComboViewer : MonoBehaviour
 		}
 		else
 		{
-			// The reward shown uses the incoming gun's index, not the gun that built the run.
-			StartCoroutine(ComboEndAnimation((int)type));
+			// The reward shown is that of the gun that built the run.
+			StartCoroutine(ComboEndAnimation((int)_comboType));
 			_comboCount = 1;
 		}
 		_lastComboTime = Time.time;
@@ -113,23 +113,22 @@ public class ComboViewer : MonoBehaviour
 				comboText[i].SetActive(i == index);
 			}
 			comboReward.transform.localScale = new Vector3(1, 1, 1);
+			int rewardCoinsAmount =getCoinReward(_comboCount);
+			comboAmount.ShowValue(_comboCount);
+			// The count resets before the animation, so a kill with another gun, or any kill during
+			// it, starts a new run.
+			_comboCount = 0;
 			yield return StartCoroutine(AnimationForCoroutine.StarFlashIn(comboText[index], 3, 0.1f));
 			
 			coinsAdd.transform.localPosition = new Vector3(10, -30, -40);
-			int rewardCoinsAmount =getCoinReward(_comboCount);
 			coinsAdd.GetComponent<NativeTextSprite>().text = "+"+ rewardCoinsAmount.ToString();
 			
-			
-			comboAmount.ShowValue(_comboCount);
 			
 			SoundManager.GetInstance().Play("combo_kill", 1);
 			BackgroundController.ShakeSmall();
 			iTween.MoveTo(coinsAdd.gameObject, iTween.Hash("position", new Vector3(213, 225, -100), "time", 1f, "easetype", iTween.EaseType.easeInOutCirc, "delay", 0.2f));
 			
 			
-			// The count resets before the wait, so kills during the 1.2 s animation start a new
-			// run.
-			_comboCount = 0;
 			yield return new WaitForSeconds(1.2f);
 			GameGlobal.GiftCoinAdd(rewardCoinsAmount);
 			comboReward.SetActive(false);
@@ -178,6 +177,6 @@ public class ComboViewer : MonoBehaviour
 	
 	private void OnDestroy()
 	{
-		GamingUIControler.delegateOnCombo -= CaculateCombo;
+		GamingUIControler.delegateOnCombo -= ShowCombo;
 	}
 }

@@ -27,6 +27,7 @@ public class BattleTests
         GameFlag.Reset();
         MapData.instance = null;
         GameGlobal.killZombieAmount = 0;
+        NoticeAndActivityData.materialRatePercent = 1;
         Hero.isProtected = false;
         GamingStaticData.ammoCostPercent = 1;
         // A player past the tutorials.
@@ -196,6 +197,13 @@ public class BattleTests
         creater.downAnimation.AddComponent<SpriteAnimation>();
         creater.obstacleWrapper.gameObject.SetActive(false);
         Part<ZombieCreater>(root);
+        ComboViewer combo = Part<ComboViewer>(root, c =>
+        {
+            c.comboText = new GameObject[4];
+            c.comboSound = new AudioClip[4];
+        });
+        combo.gameObject.AddComponent<AudioSource>();
+        combo.comboReward.SetActive(false);
         root.SetActive(true);
         Engine.Run(0.2f);
         Tap(_ui.fightButton);
@@ -513,6 +521,38 @@ public class BattleTests
         Assert.Equal("Lv. 2", win.levelUpUI.levelText.text);
         Tap(win.levelUpUI.closeButton);
         Assert.True(win.buttonRetry.isTouchAble);
+    }
+
+    [Fact]
+    public void AComboOfKillsWithOneGunPaysItsCoinsWhenItEnds()
+    {
+        BuildBattle(1, 1000);
+        // An activity that raises the box rate to certain, so the walkers drop no coins.
+        NoticeAndActivityData.materialRatePercent = 50;
+        Kill(GunCategory.MachineGun, 6);
+        Engine.Run(ComboViewer.comboDeltaTime + 2f);
+        Assert.Equal(6, GameGlobal.zombieGiftCoin);
+
+        // A kill with another gun ends the run, which pays with its own gun's text.
+        Kill(GunCategory.FlameGun, 5);
+        Kill(GunCategory.MachineGun, 1);
+        Engine.Run(2f);
+        Assert.Equal(6 + 5, GameGlobal.zombieGiftCoin);
+        Assert.True(ComboViewer.GetInstance().comboText[(int)GunCategory.FlameGun].activeSelf);
+        Assert.False(ComboViewer.GetInstance().comboText[(int)GunCategory.MachineGun].activeSelf);
+    }
+
+    /// <summary>
+    /// Takes up the gun by its icon and kills walkers with it, one after the other.
+    /// </summary>
+    private void Kill(GunCategory category, int count)
+    {
+        Tap(_hero.gunsIcon[(int)category].touchableObject);
+        for (int i = 0; i < count; i++)
+        {
+            Zombie zombie = Walker(0, 100);
+            zombie.Hurt(zombie.life, BeAttackType.Normal, HurtSource.Gun);
+        }
     }
 
     [Fact]
