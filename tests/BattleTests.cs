@@ -230,18 +230,14 @@ public class BattleTests
     }
 
     /// <summary>
-    /// A device of the player on the level map prefab at a cell, with its script and data (range,
-    /// damage and speciality), and the effect prefabs a device loads.
+    /// A device of the player on the level map prefab at a cell, with its script and its shipped
+    /// data (first grade), and the effect prefabs a device loads.
     /// </summary>
-    private static T AddDevice<T>(ZombieEvilMapEditor editor, int row, int column, float damage, float speciality) where T : Component
+    private static T AddDevice<T>(ZombieEvilMapEditor editor, int row, int column, int id) where T : Component
     {
         Obstacle device = Part<Obstacle>(editor.gameObject, o =>
         {
-            o.obstacleData = ScriptableObject.CreateInstance<ScriptableObstacle>();
-            o.obstacleData.campType = CampType.friend;
-            o.obstacleData.attackRegion = 60;
-            o.obstacleData.damage = damage;
-            o.obstacleData.speciality = speciality;
+            o.obstacleData = (ScriptableObstacle)DataAssetManager.Load(StaticData.deviceDataPath + "DeviceData_" + id + "_1", typeof(ScriptableObstacle));
             o.gameObject.AddComponent<TouchableObject>();
         });
         device.Position = MapData.IJToXY(row, column) + new Vector2(1, 1);
@@ -559,7 +555,7 @@ public class BattleTests
     public void ADeviceIsPlacedOnFreeCellsForItsCostAndRefusedOnTakenCellsOrWithoutPoints()
     {
         ZombieEvilMapEditor map = RegisterMap(1000);
-        AddDevice<MachineStop>(map, 7, 17, 0, 0);
+        AddDevice<MachineStop>(map, 7, 17, 2010);
         Obstacle device = Prefab<Obstacle>("Local/Devices/AvailableDevice/prefab_2001_1", o => o.obstacleData =
             (ScriptableObstacle)DataAssetManager.Load(StaticData.deviceDataPath + "DeviceData_2001_1", typeof(ScriptableObstacle)));
         Prefab<TipsWordsView>("Local/CommonUI/WarningText");
@@ -594,15 +590,16 @@ public class BattleTests
     public void SlowingStoppingAndMineDevicesActOnZombiesInRange()
     {
         ZombieEvilMapEditor map = RegisterMap(1000);
-        AddDevice<MachineSlow>(map, 9, 5, 0, 50).water.AddComponent<SpriteAnimation>();
-        AddDevice<MachineStop>(map, 9, 15, 2, 0);
-        AddDevice<MineAttack>(map, 9, 25, 40, 0).explosionRadius = 30;
+        AddDevice<MachineSlow>(map, 9, 5, 2008).water.AddComponent<SpriteAnimation>();
+        AddDevice<MachineStop>(map, 9, 15, 2010);
+        AddDevice<MineAttack>(map, 9, 25, 2006).explosionRadius = 30;
         BuildBattle(1, 1000, 20, map);
         List<Obstacle> devices = new List<Obstacle>(MapData.instance.obstacles);
-        Zombie slowed = Walker(devices[0].Position.x, devices[0].Position.y + 40);
-        Zombie stopped = Walker(devices[1].Position.x, devices[1].Position.y + 40);
-        Zombie mined = Walker(devices[2].Position.x, devices[2].Position.y + 50);
-        Zombie away = Walker(devices[2].Position.x, devices[2].Position.y + 100);
+        // Each walker stands where the zombies that attack a device stand, about 80 above it.
+        Zombie slowed = Walker(devices[0].Position.x, devices[0].Position.y + 80);
+        Zombie stopped = Walker(devices[1].Position.x, devices[1].Position.y + 80);
+        Zombie mined = Walker(devices[2].Position.x, devices[2].Position.y + 80);
+        Zombie away = Walker(devices[2].Position.x, devices[2].Position.y + 150);
         foreach (Zombie z in new[] { slowed, stopped, mined, away })
         {
             z.Resume();
@@ -610,14 +607,17 @@ public class BattleTests
         float life = mined.life;
         // The walker comes within the mine's range, then on it.
         Engine.Run(0.2f);
-        mined.Position += new Vector2(0, -30);
+        mined.Position = devices[2].Position + new Vector2(0, 20);
         Engine.Run(0.3f);
         Assert.Equal(slowed.speedNormal / 2, slowed.speed, 3);
         Assert.Equal(0, stopped.speed);
-        Assert.Equal(life - 40, mined.life);
+        Assert.Equal(life - devices[2].damage, mined.life);
         Assert.Equal(life, away.life);
         Assert.DoesNotContain(devices[2], MapData.instance.obstacles);
+        // The trap holds it for its 3 s.
         Engine.Run(2f);
+        Assert.Equal(0, stopped.speed);
+        Engine.Run(1f);
         Assert.Equal(stopped.speedNormal, stopped.speed);
     }
 }
