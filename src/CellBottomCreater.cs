@@ -90,7 +90,7 @@ public class CellBottomCreater : BaseMonoBehaviour
 		// The grid is parented to the wrapper so it moves with the device.
 		transform.parent = obstacleWrapper.transform;
 	}
-	bool CheckCells()
+	public bool CheckCells()
 	{
 		// Check IsPlaceAvailable...
 		if (!_wapper.CheckIsPlaceAvailable())

@@ -94,10 +94,13 @@ public class MapData
 
     /// <summary>
     /// Marks the device's sizeI by sizeJ footprint, centred on the cell under its bottom point,
-    /// the same cells ObstacleCreater.CheckCellsAvailable checks.
+    /// the same cells ObstacleCreater.CheckCellsAvailable checks; that cell is kept as its i, j.
     /// </summary>
     public void AddObstacle(Obstacle obstacle, CellStatus status)
     {
+        Vector2 ij = XYToIJ(obstacle.Position + obstacle.bottomOffset);
+        obstacle.i = (int)ij.x;
+        obstacle.j = (int)ij.y;
         SetCells(obstacle, (int)status);
         if (!obstacles.Contains(obstacle))
         {
@@ -106,7 +109,8 @@ public class MapData
     }
 
     /// <summary>
-    /// Frees the device's cells and takes it off the map.
+    /// Frees the cells the device took when added (it may have moved since) and takes it off the
+    /// map.
     /// </summary>
     public void DestoryObstacle(Obstacle obstacle)
     {
@@ -116,15 +120,12 @@ public class MapData
 
     private void SetCells(Obstacle obstacle, int value)
     {
-        Vector2 ij = XYToIJ(obstacle.Position + obstacle.bottomOffset);
-        obstacle.i = (int)ij.x;
-        obstacle.j = (int)ij.y;
         for (int i = 0; i < obstacle.sizeI; i++)
         {
             for (int j = 0; j < obstacle.sizeJ; j++)
             {
-                int row = (int)ij.x + i - obstacle.sizeI / 2;
-                int column = (int)ij.y + j - obstacle.sizeJ / 2;
+                int row = obstacle.i + i - obstacle.sizeI / 2;
+                int column = obstacle.j + j - obstacle.sizeJ / 2;
                 if (row >= 0 && column >= 0 && row < ROWS && column < COLUMNS)
                 {
                     cells[row, column] = value;

@@ -25,9 +25,10 @@ public class ObstacleWraper : BaseMonoBehaviour
 
     void Awake()
     {
+        // A device on taken cells is refused, as the arrows refuse a step onto them.
         okButton.SetClickEvent(() =>
         {
-            ObstacleCreater.addCommand = true;
+            ObstacleCreater.addCommand = obstacleCreater.cellBg.CheckCells();
         });
         deleteButton.SetClickEvent(() =>
         {

@@ -552,10 +552,10 @@ public class BattleTests
     }
 
     [Fact]
-    public void ADeviceIsPlacedOnFreeCellsForItsCostAndRefusedOnTakenCellsOrWithoutPoints()
+    public void ADeviceIsPlacedOnFreeCellsForItsCostRefusedOnTakenCellsOrWithoutPointsAndFreesThemWhenDestroyed()
     {
         ZombieEvilMapEditor map = RegisterMap(1000);
-        AddDevice<MachineStop>(map, 7, 17, 2010);
+        AddDevice<MachineStop>(map, 7, 16, 2010);
         Obstacle device = Prefab<Obstacle>("Local/Devices/AvailableDevice/prefab_2001_1", o => o.obstacleData =
             (ScriptableObstacle)DataAssetManager.Load(StaticData.deviceDataPath + "DeviceData_2001_1", typeof(ScriptableObstacle)));
         Prefab<TipsWordsView>("Local/CommonUI/WarningText");
@@ -564,26 +564,43 @@ public class BattleTests
         ObstacleWraper wrapper = creater.obstacleWrapper;
         int points = ObstacleCreater.refulePoint;
         int count = MapData.instance.obstacles.Count;
+        int[,] cells = (int[,])MapData.instance.cells.Clone();
 
-        // The new device comes to the map's centre; a step onto the device on its right is refused.
+        // The new device comes to the map's centre, whose right column the device on the map
+        // takes: OK and a step right are refused, for nothing.
         Tap(creater.devices.deviceButtons[0]);
+        Tap(wrapper.okButton);
+        Assert.Equal("You can't place a device here! ", TipsWordsView.GetInstance().warningText.text);
         Tap(creater.cellBg.arrows[3].touchableObject);
         Assert.Equal(Vector2.zero, wrapper.Position);
-        Assert.Equal("You can't place a device here! ", TipsWordsView.GetInstance().warningText.text);
+        Assert.Equal(count, MapData.instance.obstacles.Count);
+        Assert.Equal(points, ObstacleCreater.refulePoint);
+
+        // A step left frees it; without the points for its cost, nothing is placed.
         Tap(creater.cellBg.arrows[2].touchableObject);
         Assert.Equal(new Vector2(-28, 0), wrapper.Position);
+        ObstacleCreater.refulePoint = device.cost - 1;
+        Tap(wrapper.okButton);
+        Assert.Equal(count, MapData.instance.obstacles.Count);
+        Assert.Equal(device.cost - 1, ObstacleCreater.refulePoint);
+
+        // With them, it is placed for its cost two steps lower, where its drop from 10 above
+        // starts in the next row; destroyed, it frees the cells it took.
+        ObstacleCreater.refulePoint = points;
+        Tap(creater.devices.deviceButtons[0]);
+        foreach (int arrow in new[] { 2, 1, 1 })
+        {
+            Tap(creater.cellBg.arrows[arrow].touchableObject);
+        }
         Tap(wrapper.okButton);
         Assert.Equal(count + 1, MapData.instance.obstacles.Count);
-        Assert.NotEqual(0, MapData.instance.cells[7, 13]);
         Assert.True(device.cost > 0);
         Assert.Equal(points - device.cost, ObstacleCreater.refulePoint);
-
-        // Without the points for its cost, nothing is placed.
-        ObstacleCreater.refulePoint = device.cost - 1;
-        Tap(creater.devices.deviceButtons[0]);
-        Tap(wrapper.okButton);
-        Assert.Equal(count + 1, MapData.instance.obstacles.Count);
-        Assert.Equal(device.cost - 1, ObstacleCreater.refulePoint);
+        Engine.Run(1f);
+        Obstacle placed = MapData.instance.obstacles[count];
+        placed.GetHurt(placed.life);
+        Assert.Equal(count, MapData.instance.obstacles.Count);
+        Assert.Equal(cells, MapData.instance.cells);
     }
 
     [Fact]
