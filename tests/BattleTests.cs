@@ -525,15 +525,16 @@ public class BattleTests
         BuildBattle(1, 1000);
         // An activity that raises the box rate to certain, so the walkers drop no coins.
         NoticeAndActivityData.materialRatePercent = 50;
+        int coins = GameGlobal.zombieGiftCoin;
         Kill(GunCategory.MachineGun, 6);
         Engine.Run(ComboViewer.comboDeltaTime + 2f);
-        Assert.Equal(6, GameGlobal.zombieGiftCoin);
+        Assert.Equal(coins + 6, GameGlobal.zombieGiftCoin);
 
-        // A kill with another gun ends the run, which pays with its own gun's text.
+        // A kill with another gun ends the run, which pays its own count with its own gun's text.
         Kill(GunCategory.FlameGun, 5);
         Kill(GunCategory.MachineGun, 1);
         Engine.Run(2f);
-        Assert.Equal(6 + 5, GameGlobal.zombieGiftCoin);
+        Assert.Equal(coins + 6 + 5, GameGlobal.zombieGiftCoin);
         Assert.True(ComboViewer.GetInstance().comboText[(int)GunCategory.FlameGun].activeSelf);
         Assert.False(ComboViewer.GetInstance().comboText[(int)GunCategory.MachineGun].activeSelf);
     }
