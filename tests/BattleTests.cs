@@ -27,9 +27,9 @@ public class BattleTests
         GameFlag.Reset();
         MapData.instance = null;
         GameGlobal.killZombieAmount = 0;
-        NoticeAndActivityData.materialRatePercent = 1;
         Hero.isProtected = false;
         GamingStaticData.ammoCostPercent = 1;
+        NoticeAndActivityData.materialRatePercent = 1;
         // A player past the tutorials.
         TutorialsControler.SetStep(100);
         UserInformation.ResetDelegate();
@@ -520,39 +520,6 @@ public class BattleTests
     }
 
     [Fact]
-    public void AComboOfKillsWithOneGunPaysItsCoinsWhenItEnds()
-    {
-        BuildBattle(1, 1000);
-        // An activity that raises the box rate to certain, so the walkers drop no coins.
-        NoticeAndActivityData.materialRatePercent = 50;
-        int coins = GameGlobal.zombieGiftCoin;
-        Kill(GunCategory.MachineGun, 6);
-        Engine.Run(ComboViewer.comboDeltaTime + 2f);
-        Assert.Equal(coins + 6, GameGlobal.zombieGiftCoin);
-
-        // A kill with another gun ends the run, which pays its own count with its own gun's text.
-        Kill(GunCategory.FlameGun, 5);
-        Kill(GunCategory.MachineGun, 1);
-        Engine.Run(2f);
-        Assert.Equal(coins + 6 + 5, GameGlobal.zombieGiftCoin);
-        Assert.True(ComboViewer.GetInstance().comboText[(int)GunCategory.FlameGun].activeSelf);
-        Assert.False(ComboViewer.GetInstance().comboText[(int)GunCategory.MachineGun].activeSelf);
-    }
-
-    /// <summary>
-    /// Takes up the gun by its icon and kills walkers with it, one after the other.
-    /// </summary>
-    private void Kill(GunCategory category, int count)
-    {
-        Tap(_hero.gunsIcon[(int)category].touchableObject);
-        for (int i = 0; i < count; i++)
-        {
-            Zombie zombie = Walker(0, 100);
-            zombie.Hurt(zombie.life, BeAttackType.Normal, HurtSource.Gun);
-        }
-    }
-
-    [Fact]
     public void ADeviceIsPlacedOnFreeCellsForItsCostRefusedOnTakenCellsOrWithoutPointsAndFreesThemWhenDestroyed()
     {
         ZombieEvilMapEditor map = RegisterMap(1000);
@@ -637,5 +604,38 @@ public class BattleTests
         Assert.Equal(0, stopped.speed);
         Engine.Run(1f);
         Assert.Equal(stopped.speedNormal, stopped.speed);
+    }
+
+    [Fact]
+    public void AComboOfKillsWithOneGunPaysItsCoinsWhenItEnds()
+    {
+        BuildBattle(1, 1000);
+        // An activity that raises the box rate to certain, so the walkers drop no coins.
+        NoticeAndActivityData.materialRatePercent = 50;
+        int coins = GameGlobal.zombieGiftCoin;
+        Kill(GunCategory.MachineGun, 6);
+        Engine.Run(ComboViewer.comboDeltaTime + 2f);
+        Assert.Equal(coins + 6, GameGlobal.zombieGiftCoin);
+
+        // A kill with another gun ends the run, which pays its own count with its own gun's text.
+        Kill(GunCategory.FlameGun, 5);
+        Kill(GunCategory.MachineGun, 1);
+        Engine.Run(2f);
+        Assert.Equal(coins + 6 + 5, GameGlobal.zombieGiftCoin);
+        Assert.True(ComboViewer.GetInstance().comboText[(int)GunCategory.FlameGun].activeSelf);
+        Assert.False(ComboViewer.GetInstance().comboText[(int)GunCategory.MachineGun].activeSelf);
+    }
+
+    /// <summary>
+    /// Takes up the gun by its icon and kills walkers with it, one after the other.
+    /// </summary>
+    private void Kill(GunCategory category, int count)
+    {
+        Tap(_hero.gunsIcon[(int)category].touchableObject);
+        for (int i = 0; i < count; i++)
+        {
+            Zombie zombie = Walker(0, 100);
+            zombie.Hurt(zombie.life, BeAttackType.Normal, HurtSource.Gun);
+        }
     }
 }
