@@ -30,6 +30,7 @@ public class BattleTests
         NetWorkData.carryFriend = null;
         Hero.isProtected = false;
         GamingStaticData.ammoCostPercent = 1;
+        NoticeAndActivityData.materialRatePercent = 1;
         // A player past the tutorials.
         TutorialsControler.SetStep(100);
         UserInformation.ResetDelegate();
@@ -200,6 +201,13 @@ public class BattleTests
         creater.downAnimation.AddComponent<SpriteAnimation>();
         creater.obstacleWrapper.gameObject.SetActive(false);
         Part<ZombieCreater>(root);
+        ComboViewer combo = Part<ComboViewer>(root, c =>
+        {
+            c.comboText = new GameObject[4];
+            c.comboSound = new AudioClip[4];
+        });
+        combo.gameObject.AddComponent<AudioSource>();
+        combo.comboReward.SetActive(false);
         root.SetActive(true);
         Engine.Run(0.2f);
         Tap(_ui.fightButton);
@@ -226,18 +234,14 @@ public class BattleTests
     }
 
     /// <summary>
-    /// A device of the player on the level map prefab at a cell, with its script and data (range,
-    /// damage and speciality), and the effect prefabs a device loads.
+    /// A device of the player on the level map prefab at a cell, with its script and its shipped
+    /// data (first grade), and the effect prefabs a device loads.
     /// </summary>
-    private static T AddDevice<T>(ZombieEvilMapEditor editor, int row, int column, float damage, float speciality) where T : Component
+    private static T AddDevice<T>(ZombieEvilMapEditor editor, int row, int column, int id) where T : Component
     {
         Obstacle device = Part<Obstacle>(editor.gameObject, o =>
         {
-            o.obstacleData = ScriptableObject.CreateInstance<ScriptableObstacle>();
-            o.obstacleData.campType = CampType.friend;
-            o.obstacleData.attackRegion = 60;
-            o.obstacleData.damage = damage;
-            o.obstacleData.speciality = speciality;
+            o.obstacleData = (ScriptableObstacle)DataAssetManager.Load(StaticData.deviceDataPath + "DeviceData_" + id + "_1", typeof(ScriptableObstacle));
             o.gameObject.AddComponent<TouchableObject>();
         });
         device.Position = MapData.IJToXY(row, column) + new Vector2(1, 1);
@@ -563,10 +567,10 @@ public class BattleTests
     }
 
     [Fact]
-    public void ADeviceIsPlacedOnFreeCellsForItsCostAndRefusedOnTakenCellsOrWithoutPoints()
+    public void ADeviceIsPlacedOnFreeCellsForItsCostRefusedOnTakenCellsOrWithoutPointsAndFreesThemWhenDestroyed()
     {
         ZombieEvilMapEditor map = RegisterMap(1000);
-        AddDevice<MachineStop>(map, 7, 17, 0, 0);
+        AddDevice<MachineStop>(map, 7, 16, 2010);
         Obstacle device = Prefab<Obstacle>("Local/Devices/AvailableDevice/prefab_2001_1", o => o.obstacleData =
             (ScriptableObstacle)DataAssetManager.Load(StaticData.deviceDataPath + "DeviceData_2001_1", typeof(ScriptableObstacle)));
         Prefab<TipsWordsView>("Local/CommonUI/WarningText");
@@ -575,41 +579,59 @@ public class BattleTests
         ObstacleWraper wrapper = creater.obstacleWrapper;
         int points = ObstacleCreater.refulePoint;
         int count = MapData.instance.obstacles.Count;
+        int[,] cells = (int[,])MapData.instance.cells.Clone();
 
-        // The new device comes to the map's centre; a step onto the device on its right is refused.
+        // The new device comes to the map's centre, whose right column the device on the map
+        // takes: OK and a step right are refused, for nothing.
         Tap(creater.devices.deviceButtons[0]);
+        Tap(wrapper.okButton);
+        Assert.Equal("You can't place a device here! ", TipsWordsView.GetInstance().warningText.text);
         Tap(creater.cellBg.arrows[3].touchableObject);
         Assert.Equal(Vector2.zero, wrapper.Position);
-        Assert.Equal("You can't place a device here! ", TipsWordsView.GetInstance().warningText.text);
+        Assert.Equal(count, MapData.instance.obstacles.Count);
+        Assert.Equal(points, ObstacleCreater.refulePoint);
+
+        // A step left frees it; without the points for its cost, nothing is placed.
         Tap(creater.cellBg.arrows[2].touchableObject);
         Assert.Equal(new Vector2(-28, 0), wrapper.Position);
+        ObstacleCreater.refulePoint = device.cost - 1;
+        Tap(wrapper.okButton);
+        Assert.Equal(count, MapData.instance.obstacles.Count);
+        Assert.Equal(device.cost - 1, ObstacleCreater.refulePoint);
+
+        // With them, it is placed for its cost two steps lower, where its drop from 10 above
+        // starts in the next row; destroyed, it frees the cells it took.
+        ObstacleCreater.refulePoint = points;
+        Tap(creater.devices.deviceButtons[0]);
+        foreach (int arrow in new[] { 2, 1, 1 })
+        {
+            Tap(creater.cellBg.arrows[arrow].touchableObject);
+        }
         Tap(wrapper.okButton);
         Assert.Equal(count + 1, MapData.instance.obstacles.Count);
-        Assert.NotEqual(0, MapData.instance.cells[7, 13]);
         Assert.True(device.cost > 0);
         Assert.Equal(points - device.cost, ObstacleCreater.refulePoint);
-
-        // Without the points for its cost, nothing is placed.
-        ObstacleCreater.refulePoint = device.cost - 1;
-        Tap(creater.devices.deviceButtons[0]);
-        Tap(wrapper.okButton);
-        Assert.Equal(count + 1, MapData.instance.obstacles.Count);
-        Assert.Equal(device.cost - 1, ObstacleCreater.refulePoint);
+        Engine.Run(1f);
+        Obstacle placed = MapData.instance.obstacles[count];
+        placed.GetHurt(placed.life);
+        Assert.Equal(count, MapData.instance.obstacles.Count);
+        Assert.Equal(cells, MapData.instance.cells);
     }
 
     [Fact]
     public void SlowingStoppingAndMineDevicesActOnZombiesInRange()
     {
         ZombieEvilMapEditor map = RegisterMap(1000);
-        AddDevice<MachineSlow>(map, 9, 5, 0, 50).water.AddComponent<SpriteAnimation>();
-        AddDevice<MachineStop>(map, 9, 15, 2, 0);
-        AddDevice<MineAttack>(map, 9, 25, 40, 0).explosionRadius = 30;
+        AddDevice<MachineSlow>(map, 9, 5, 2008).water.AddComponent<SpriteAnimation>();
+        AddDevice<MachineStop>(map, 9, 15, 2010);
+        AddDevice<MineAttack>(map, 9, 25, 2006).explosionRadius = 30;
         BuildBattle(1, 1000, 20, map);
         List<Obstacle> devices = new List<Obstacle>(MapData.instance.obstacles);
-        Zombie slowed = Walker(devices[0].Position.x, devices[0].Position.y + 40);
-        Zombie stopped = Walker(devices[1].Position.x, devices[1].Position.y + 40);
-        Zombie mined = Walker(devices[2].Position.x, devices[2].Position.y + 50);
-        Zombie away = Walker(devices[2].Position.x, devices[2].Position.y + 100);
+        // Each walker stands where the zombies that attack a device stand, about 80 above it.
+        Zombie slowed = Walker(devices[0].Position.x, devices[0].Position.y + 80);
+        Zombie stopped = Walker(devices[1].Position.x, devices[1].Position.y + 80);
+        Zombie mined = Walker(devices[2].Position.x, devices[2].Position.y + 80);
+        Zombie away = Walker(devices[2].Position.x, devices[2].Position.y + 150);
         foreach (Zombie z in new[] { slowed, stopped, mined, away })
         {
             z.Resume();
@@ -617,14 +639,50 @@ public class BattleTests
         float life = mined.life;
         // The walker comes within the mine's range, then on it.
         Engine.Run(0.2f);
-        mined.Position += new Vector2(0, -30);
+        mined.Position = devices[2].Position + new Vector2(0, 20);
         Engine.Run(0.3f);
         Assert.Equal(slowed.speedNormal / 2, slowed.speed, 3);
         Assert.Equal(0, stopped.speed);
-        Assert.Equal(life - 40, mined.life);
+        Assert.Equal(life - devices[2].damage, mined.life);
         Assert.Equal(life, away.life);
         Assert.DoesNotContain(devices[2], MapData.instance.obstacles);
+        // The trap holds it for its 3 s.
         Engine.Run(2f);
+        Assert.Equal(0, stopped.speed);
+        Engine.Run(1f);
         Assert.Equal(stopped.speedNormal, stopped.speed);
+    }
+
+    [Fact]
+    public void AComboOfKillsWithOneGunPaysItsCoinsWhenItEnds()
+    {
+        BuildBattle(1, 1000);
+        // An activity that raises the box rate to certain, so the walkers drop no coins.
+        NoticeAndActivityData.materialRatePercent = 50;
+        int coins = GameGlobal.zombieGiftCoin;
+        Kill(GunCategory.MachineGun, 6);
+        Engine.Run(ComboViewer.comboDeltaTime + 2f);
+        Assert.Equal(coins + 6, GameGlobal.zombieGiftCoin);
+
+        // A kill with another gun ends the run, which pays its own count with its own gun's text.
+        Kill(GunCategory.FlameGun, 5);
+        Kill(GunCategory.MachineGun, 1);
+        Engine.Run(2f);
+        Assert.Equal(coins + 6 + 5, GameGlobal.zombieGiftCoin);
+        Assert.True(ComboViewer.GetInstance().comboText[(int)GunCategory.FlameGun].activeSelf);
+        Assert.False(ComboViewer.GetInstance().comboText[(int)GunCategory.MachineGun].activeSelf);
+    }
+
+    /// <summary>
+    /// Takes up the gun by its icon and kills walkers with it, one after the other.
+    /// </summary>
+    private void Kill(GunCategory category, int count)
+    {
+        Tap(_hero.gunsIcon[(int)category].touchableObject);
+        for (int i = 0; i < count; i++)
+        {
+            Zombie zombie = Walker(0, 100);
+            zombie.Hurt(zombie.life, BeAttackType.Normal, HurtSource.Gun);
+        }
     }
 }
