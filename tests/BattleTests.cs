@@ -26,6 +26,7 @@ public class BattleTests
         Engine.Reset();
         GameFlag.Reset();
         MapData.instance = null;
+        MapData.scale = 1;
         GameGlobal.killZombieAmount = 0;
         NetWorkData.carryFriend = null;
         Hero.isProtected = false;

@@ -21,6 +21,7 @@ public class EnemiesTests
         NoticeAndActivityData.coinsRatePercent = 1;
         Hero.life = 1000;
         Hero.isProtected = false;
+        MapData.scale = 1;
         DataAssetManager.Bind(new WWW("file://" + Application.streamingAssetsPath + "/Data").assetBundle);
     }
 
@@ -101,7 +102,8 @@ public class EnemiesTests
 
     /// <summary>
     /// A 2x2 device of the player with the given life on the map prefab, its cells centred on
-    /// (row, column), and the effect prefabs a device loads.
+    /// (row, column), and the effect prefabs a device loads. It stands mid-cell, so the battle's
+    /// taller map scale still reads it on that cell.
     /// </summary>
     private static void AddDevice(ZombieEvilMapEditor editor, int row, int column, int life)
     {
@@ -109,7 +111,7 @@ public class EnemiesTests
         obstacle.obstacleData = ScriptableObject.CreateInstance<ScriptableObstacle>();
         obstacle.obstacleData.fullLife = life;
         obstacle.obstacleData.campType = CampType.friend;
-        obstacle.Position = MapData.IJToXY(row, column) + new Vector2(1, 1);
+        obstacle.Position = MapData.IJToXY(row, column) + new Vector2(1, MapData.size.y / 2);
         editor.obstacleList.Add(obstacle);
         Prefab("Local/Prefabs/DeviceBlood").AddComponent<Sprite>();
         DeviceFireControler fire = Prefab("Local/Prefabs/DeviceBeAttackedAnimation").AddComponent<DeviceFireControler>();
