@@ -563,7 +563,15 @@ namespace GameServer
         /// </summary>
         static JsonData Stage(int taskId)
         {
-            string file = Path.Combine(UnityEngine.Application.streamingAssetsPath, "Data/Data/ScripableLevel/Level_" + taskId + ".json");
+            return GameData("ScripableLevel/Level_" + taskId);
+        }
+
+        /// <summary>
+        /// A file of the game's data bundle (StreamingAssets/Data/Data/, path and .json), or null.
+        /// </summary>
+        static JsonData GameData(string path)
+        {
+            string file = Path.Combine(UnityEngine.Application.streamingAssetsPath, "Data/Data/" + path + ".json");
             return File.Exists(file) ? JsonMapper.ToObject(File.ReadAllText(file)) : null;
         }
 
@@ -873,10 +881,9 @@ namespace GameServer
         /// </summary>
         static List<int[]> ResearchMaterials(int deviceId, int grade)
         {
-            string file = Path.Combine(UnityEngine.Application.streamingAssetsPath, "Data/Data/ObstacleData/DeviceData_" + deviceId + "_" + grade + ".json");
-            if (!File.Exists(file))
+            JsonData data = GameData("ObstacleData/DeviceData_" + deviceId + "_" + grade);
+            if (data == null)
                 return null;
-            JsonData data = JsonMapper.ToObject(File.ReadAllText(file));
             List<int[]> materials = new List<int[]>();
             for (int i = 0; i < data["needMaterialID"].Count; i++)
                 materials.Add(new int[] { (int)data["needMaterialID"][i], (int)data["needMaterialAmount"][i] });
