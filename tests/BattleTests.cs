@@ -655,6 +655,23 @@ public class BattleTests
     }
 
     [Fact]
+    public void ADecoyBesideTheWalkersPathDrawsTheWalker()
+    {
+        ZombieEvilMapEditor map = RegisterMap(0);
+        AddDevice<MachineAttrack>(map, 9, 19, 2009);
+        BuildBattle(1, 0, 20, map);
+        Obstacle decoy = MapData.instance.obstacles[0];
+        // The walker comes down column 15, four columns from the decoy.
+        Engine.Run(1f);
+        ZombieAttack attack = ZombieSystemManager.instance.zombieList[0].GetComponent<ZombieAttack>();
+        while (attack.targetObstacle == null && Time.time < 30)
+        {
+            Engine.Frame();
+        }
+        Assert.Same(decoy, attack.targetObstacle);
+    }
+
+    [Fact]
     public void AComboOfKillsWithOneGunPaysItsCoinsWhenItEnds()
     {
         BuildBattle(1, 1000);
