@@ -10,7 +10,7 @@ public class RetryButton : BaseMonoBehaviour
 		this.touchableObject.SetClickEvent (()=> {
 			ConfirmWindow.GetInstance().InitialWindow("You will lose War Points. Are you sure?", ()=>{
 				// When War Points are short, the top-up window opens instead of a new battle.
-				if(UserInformation.warPoint < GameGlobal.selectedTask.costWP)
+				if(UserInformation.warPoint < Mathf.CeilToInt(GameGlobal.selectedTask.costWP * NoticeAndActivityData.wpCostPercent))
 				{
 					AddPowerWindow.GetInstance().Show();
 				}

@@ -518,6 +518,20 @@ public class MissionsTests : IDisposable
         Assert.Equal(0, UserInformation.warPoint);
         Assert.Equal(10, UserInformation.friendPoints);
         Assert.True(battle);
+
+        // Retry, confirmed, with just the shown cost left starts the battle again.
+        battle = false;
+        record.warPoint = UserInformation.warPoint = 3;
+        ConfirmWindowPrefab();
+        GameObject retry = Node("Retry");
+        Button("Button", retry.transform, 300, 180).gameObject.AddComponent<RetryButton>();
+        retry.SetActive(true);
+        Tap(300, 180);
+        Engine.Run(0.5f);
+        Tap(-60, -60);
+        Engine.Run(3);
+        Assert.Equal(0, record.warPoint);
+        Assert.True(battle);
     }
 
     /// <summary>
