@@ -511,6 +511,7 @@ public class BattleTests
         Assert.Equal(90 + GameGlobal.selectedTask.expAmount - 100, UserInformation.experience);
         Assert.Equal(_record.exp, UserInformation.experience);
         Assert.Equal(20 + GameGlobal.selectedTask.diamonds, _record.diamond);
+        Assert.True(_record.diamond > 20);
         Assert.Equal(_record.diamond, UserInformation.diamond);
         foreach (KeyValuePair<int, int> material in _record.normalMaterial)
         {
