@@ -35,12 +35,11 @@ public class NumberCreater : MonoBehaviour {
 	}
 
 	public void ShowValue (int number) {
+		// Skips redraw when the value is unchanged; the first call always draws, even a value equal
+		// to the inspector's defaltValue.
 		if (_digits == null) {
 			InitialNumbers();
-		}
-		// Skips redraw when the value is unchanged; because defaltValue starts as the inspector
-		// value, showing that same value first leaves every digit hidden.
-		if (defaltValue == number) {
+		} else if (defaltValue == number) {
 			return;
 		}
 
