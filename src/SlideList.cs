@@ -42,11 +42,9 @@ public class SlideList : MonoBehaviour {
 			}
 			
 			if(directionY) {
-				// The vertical delta is applied to x and checked against y bounds, so the y test
-				// only sees a changed value if x and y share the position.
-				target.transform.position += new Vector3(wrapper.deltaPosition.y, 0 , 0);
+				target.transform.position += new Vector3(0, wrapper.deltaPosition.y, 0);
 				if(target.transform.position.y > _max.y || target.transform.position.y < _min.y) {
-					target.transform.position -= new Vector3(wrapper.deltaPosition.y, 0 , 0);
+					target.transform.position -= new Vector3(0, wrapper.deltaPosition.y, 0);
 				}
 			}
 		});
