@@ -43,7 +43,7 @@ public class Timer
 				_curTime++;
 				_timeCount = 0;	
 			}
-			if (_curTime > _triggerTime)
+			if (_curTime >= _triggerTime)
 			{
 				_tricking = false;
 				
