@@ -137,8 +137,8 @@ public class UILandscapeListFocusedController : BaseMonoBehaviour {
         
         // A sign flip means this frame's step would pass the target. For example, 3 left at 200
         // per second with 0.02 s gives a step of 4, so the list moves the exact remainder and
-        // stops.
-        if((_reboundDistance-Time.deltaTime*_movingV)*_reboundDistance < 0){
+        // stops. Nothing left (the item already on the focus point) stops at once.
+        if((_reboundDistance-Time.deltaTime*_movingV)*_reboundDistance <= 0){
             list.MoveChildren(_reboundDistance);
             _status = Status.Focused;
         }
