@@ -42,15 +42,20 @@ public class ConfirmWindow : BaseMonoBehaviour {
 		cancelButton.SetClickEvent(()=>{
 			Hide ();
 			DoCancelEvent();
-			ResetCallBack();
 		});
 	}
 	
+	/// <summary>
+	/// Like OK, the callbacks are cleared before the cancel callback runs, so it may open this
+	/// window again with new handlers.
+	/// </summary>
 	public void DoCancelEvent()
 	{
-		if(_eventOnCancel!=null)
+		Action callback = _eventOnCancel;
+		ResetCallBack();
+		if(callback!=null)
 		{
-			_eventOnCancel();
+			callback();
 		}
 	}
 	
