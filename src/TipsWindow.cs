@@ -65,12 +65,13 @@ public class TipsWindow : BaseMonoBehaviour
         AnimationForCoroutine.GetPlusString(_instance.tips, 240 / textScale);
 	    smallTips.gameObject.SetActive(false);
         okButton.gameObject.SetActive(needButton);
-        SoundManager.GetInstance().Play("sound_tips");
 
 
+        // A new showing replaces the hide timer of one still on screen.
+        StopCoroutine("SelfHide");
         if (needHide)
         {
-            StartCoroutine(SelfHide());
+            StartCoroutine("SelfHide");
         }
 	    
 
