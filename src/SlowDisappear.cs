@@ -36,8 +36,8 @@ public class SlowDisappear : MonoBehaviour
 		sprite.meshWrapper.Color = new Color (sprite.meshWrapper.Color.r, sprite.meshWrapper.Color.g, sprite.meshWrapper.Color.b, _alpha);
 		yield return new WaitForSeconds (waitTime);
 		while (_alpha > 0) {			
-			sprite.meshWrapper.Color = new Color (sprite.meshWrapper.Color.r, sprite.meshWrapper.Color.g, sprite.meshWrapper.Color.b, _alpha);
 			_alpha -= 0.1f;
+			sprite.meshWrapper.Color = new Color (sprite.meshWrapper.Color.r, sprite.meshWrapper.Color.g, sprite.meshWrapper.Color.b, _alpha);
 			yield return new WaitForSeconds (deltaTime);
 		}
 		if (delegateEndOfDead != null) {
@@ -48,8 +48,10 @@ public class SlowDisappear : MonoBehaviour
 	public void StartDisappearAction (bool fromUpToDown = true)
 	{
 		_fromUpToDown = fromUpToDown;
-		// Resets the fade from the public alpha so each call starts fully from that value.
+		// Resets the fade from the public alpha so each call starts fully from that value, in place
+		// of a fade still running.
 		_alpha = alpha;
+		StopCoroutine ("DisappearAction");
 		StartCoroutine ("DisappearAction");
 	}
 }
