@@ -31,14 +31,13 @@ public class RedPointView : BaseMonoBehaviour
     }
 
     /// <summary>
-    /// A true state always uses the top corner; a bottom placement has to call Show(false)
-    /// directly.
+    /// A true state shows the dot in the corner the isUp field names.
     /// </summary>
     public void SetState(bool state)
     {
         if(state)
         {
-            Show(true);
+            Show(isUp);
         }
         else
         {
@@ -47,7 +46,7 @@ public class RedPointView : BaseMonoBehaviour
     }
 
     /// <summary>
-    /// The parameter shadows the isUp field, so the field never affects placement.
+    /// The parameter shadows the isUp field; SetState passes the field.
     /// </summary>
     public void Show(bool isUp = true)
     {
