@@ -26,6 +26,19 @@ public class TwoDTests
         Engine.Frame();
     }
 
+    /// <summary>
+    /// One finger down at the first point, moved through the middle ones and up at the last.
+    /// </summary>
+    private static void Stroke(params Vector2[] points)
+    {
+        for (int i = 0; i < points.Length; i++)
+        {
+            TouchPhase phase = i == 0 ? TouchPhase.Began : i == points.Length - 1 ? TouchPhase.Ended : TouchPhase.Moved;
+            Engine.SetTouches(At(points[i].x, points[i].y, phase));
+            Engine.Frame();
+        }
+    }
+
     private static void Tap(float x, float y)
     {
         Engine.SetTouches(At(x, y, TouchPhase.Began));
@@ -211,5 +224,88 @@ public class TwoDTests
         Engine.Run(0.5f);
         Assert.Equal(1, focused);
         Assert.Equal(0f, list.container[1].transform.localPosition.x, 2);
+    }
+
+    [Fact]
+    public void FocusedListReleasedWithAnItemOnTheCentreStaysThere()
+    {
+        UILandscapeList list = List(5, 0);
+        list.gameObject.AddComponent<UILandscapeListFocusedController>();
+
+        Stroke(new Vector2(0, 0), new Vector2(20, 0), new Vector2(0, 0), new Vector2(0, 0));
+        Engine.Run(1f);
+        Assert.Equal(0f, list.container[0].transform.localPosition.x, 2);
+    }
+
+    [Fact]
+    public void VerticalSlideListMovesItsTargetUpWithinItsBounds()
+    {
+        SlideList slide = Part<SlideList>(null, s => { s.isFixed = false; s.target = new GameObject("Map"); });
+        slide.GetComponent<TouchableObject>().rectangle.Size = new Vector2(854, 480);
+        slide.SetBounds(new Vector2(0, -100), new Vector2(0, 100));
+
+        Stroke(new Vector2(0, 0), new Vector2(0, 50), new Vector2(0, 50));
+        Assert.Equal(0f, slide.target.transform.position.x, 2);
+        Assert.Equal(50f, slide.target.transform.position.y, 2);
+        // A move past the top bound is undone.
+        Stroke(new Vector2(0, 0), new Vector2(0, 80), new Vector2(0, 80));
+        Assert.Equal(50f, slide.target.transform.position.y, 2);
+    }
+
+    [Fact]
+    public void NumberShowsAFirstValueEqualToItsDefault()
+    {
+        NumberCreater number = Part<NumberCreater>(null);
+        number.ShowValue(0);
+        Assert.Single(number.GetComponentsInChildren<Sprite>());
+    }
+
+    [Fact]
+    public void TimerTicksOnReachingAWholeSecondTrigger()
+    {
+        Timer timer = new Timer(0, 2);
+        int ticks = 0;
+        timer.tick += () => ticks++;
+        timer.Start();
+        for (int i = 0; i < 90; i++)
+        {
+            Engine.Frame();
+            timer.Update();
+        }
+        Assert.Equal(1, ticks);
+    }
+
+    [Fact]
+    public void ConfirmCancelThatAsksAgainKeepsTheNewButtons()
+    {
+        Prefab<SoundManager>("Local/CommonUI/SoundManager");
+        ConfirmWindow prefab = Prefab<ConfirmWindow>("Local/CommonUI/ConfirmWindow");
+        prefab.okButton.transform.localPosition = new Vector3(-100, 0, -1);
+        prefab.okButton.rectangle.Size = new Vector2(80, 40);
+        prefab.cancelButton.transform.localPosition = new Vector3(100, 0, -1);
+        prefab.cancelButton.rectangle.Size = new Vector2(80, 40);
+        int oks = 0;
+
+        ConfirmWindow.GetInstance().InitialWindow("Leave?", null, () => ConfirmWindow.GetInstance().InitialWindow("Sure?", () => oks++));
+        Engine.Run(0.6f);
+        Tap(100, 0);
+        Engine.Run(0.6f);
+        Tap(-100, 0);
+        Assert.Equal(1, oks);
+    }
+
+    [Fact]
+    public void TipsShownAgainStaysItsOwnTwoSeconds()
+    {
+        Prefab<TipsWindow>("Local/CommonUI/TipsWindow");
+        Prefab<SoundManager>("Local/CommonUI/SoundManager");
+
+        TipsWindow.GetInstance().Show("First", Vector2.zero, false);
+        Engine.Run(1.5f);
+        TipsWindow.GetInstance().Show("Second", Vector2.zero, false);
+        Engine.Run(1f);
+        Assert.True(TipsWindow.GetInstance().gameObject.activeSelf);
+        Engine.Run(1.5f);
+        Assert.False(TipsWindow.GetInstance().gameObject.activeSelf);
     }
 }
