@@ -144,13 +144,15 @@ public class DeviceZombie : BaseMonoBehaviour
 			dead.transform.parent=transform.parent.transform;
 			dead.transform.position=this.gameObject.transform.position+new Vector3(0f,0f,0.1f);		
 			// When the death animation ends it stops and fades, and the fade end hands the effect
-			// back to DeviceZombieControl.
+			// back to DeviceZombieControl. The callbacks keep this effect, as a reused zombie may
+			// die again and set the field before it has faded.
+			GameObject thisDead = dead;
 			dead.GetComponent<SpriteAnimation>().delegateSequenceEnd=(name)=>{
-				dead.GetComponent<SpriteAnimation>().Stop();	
-				dead.GetComponent<SlowDisappear>().StartDisappearAction(true);
+				thisDead.GetComponent<SpriteAnimation>().Stop();	
+				thisDead.GetComponent<SlowDisappear>().StartDisappearAction(true);
 			};
 			dead.GetComponent<SlowDisappear>().delegateEndOfDead=()=>{
-					DeviceZombieControl.instance.DestroyDead (dead);
+					DeviceZombieControl.instance.DestroyDead (thisDead);
 			};
 
 			// Removal from the dictionary list needs deviceType to be a key already present there.
