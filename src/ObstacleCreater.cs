@@ -57,7 +57,7 @@ public class ObstacleCreater : BaseMonoBehaviour
         {
             // A Researcher title adds its base bonus plus its per-level bonus times (level - 1),
             // so level 1 gets only the base.
-            refulePoint += (int)(ConstantData.titlePassiveData[(int)TitleType.Researcher,0] + ConstantData.titlePassiveData[(int)TitleType.Researcher,1]*(GameGlobal.helpTitleLevel-1));
+            refulePoint += (int)(ConstantData.titlePassiveData[(int)TitleType.Researcher,0] + ConstantData.titlePassiveData[(int)TitleType.Researcher,1]*(GameGlobal.usingTitleLevel-1));
         }
 
         // The same bonus is added again when the helper's title is Researcher, so both can stack.
