@@ -142,16 +142,21 @@ public class ScriptableLevel : ScriptableObject
 	}
 
 	/// <summary>
-	/// For a y digit of 1 this steps back a hundred and sets the last digit to 6, so 100301 gives
-	/// 100206; any other id just drops by one.
+	/// For a y digit of 1 this steps back a hundred and sets the last digit to 6, so 101301 gives
+	/// 101206, and an x digit of 1 too goes to the previous map's x 7, so 102101 gives 101706;
+	/// the first map's first level comes back unchanged. Any other id just drops by one.
 	/// </summary>
 	public int GetPreviousLevelID()
 	{
 		int ID = id;
 		int y = id % 10;
 		int x = id % 1000 / 100;
-		int map = id % 100000 / 10000;
-		if(y == 1)
+		int map = id % 100000 / 1000;
+		if(y == 1 && x == 1)
+		{
+			ID = map > 1 ? ID - 1000 + 600 + 5 : id;
+		}
+		else if(y == 1)
 		{
 			ID = ID + 5 - 100;
 		}
