@@ -60,9 +60,9 @@ public class WaveTipsControl : MonoBehaviour
 			for (int i = 0 ; i< time.Count ; i ++)
 			{
 				// Each wait counts from the previous banner. For example, wave times 30 and 50
-				// give waits of 28 and then 18, so banners appear at 28 and 46 seconds.
+				// give waits of 28 and then 20, so banners appear at 28 and 48 seconds.
 				yield return new WaitForSeconds(time[i]-lastTime-2);
-				lastTime = time[i];
+				lastTime = time[i]-2;
 				_waveTips.Show("warning");
 				count ++;
 			}
