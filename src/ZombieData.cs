@@ -101,8 +101,8 @@ public class ZombieData  {
                 zombieProperty.index = int.Parse(zombieDate[2]);
                 zombieProperty.life = int.Parse(zombieDate[3]);
                 zombieProperty.damage = int.Parse(zombieDate[4]);
-                zombieProperty.speed = float.Parse(zombieDate[5]);
-                zombieProperty.frameRate = float.Parse(zombieDate[6]);
+                zombieProperty.speed = float.Parse(zombieDate[5], System.Globalization.CultureInfo.InvariantCulture);
+                zombieProperty.frameRate = float.Parse(zombieDate[6], System.Globalization.CultureInfo.InvariantCulture);
                 zombieProperty.armorType = int.Parse(zombieDate[7]);
                 _zombieData.Add(zombieProperty);
                 // The key joins three columns with no separator, e.g. "1","05","2" -> "1052".
