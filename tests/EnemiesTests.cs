@@ -478,4 +478,87 @@ public class EnemiesTests
         Engine.Frame();
         Assert.Contains(zombies, z => off(z) < 3);
     }
+
+    [Fact]
+    public void WaveBannersShowTwoSecondsBeforeEachWave()
+    {
+        // Waves of task 101101 come at 10, 30, 50 s: a banner at 8 s, the next at 28 s.
+        BuildBattle(101101);
+        StartAndRun(8.2f);
+        Assert.NotNull(Object.FindObjectOfType(typeof(WaveTips)));
+        Engine.Run(18.8f);
+        Assert.Null(Object.FindObjectOfType(typeof(WaveTips)));
+        Engine.Run(1.2f);
+        Assert.NotNull(Object.FindObjectOfType(typeof(WaveTips)));
+    }
+
+    [Fact]
+    public void ResearcherTitleAddsRefuelPointsByThePlayersOwnTitleLevel()
+    {
+        int points = UserInformation.refulePoint;
+        UserInformation.refulePoint = 100;
+        GameGlobal.usingTitle = TitleType.Researcher;
+        GameGlobal.usingTitleLevel = 3;
+        GameGlobal.helpTitle = TitleType.None;
+        GameGlobal.helpTitleLevel = 1;
+        BuildBattle(101101);
+        GameGlobal.usingTitle = TitleType.None;
+        GameGlobal.usingTitleLevel = 1;
+        UserInformation.refulePoint = points;
+        // The base 10 and 1 for each level above the first.
+        Assert.Equal(112, ObstacleCreater.refulePoint);
+        Assert.Equal(112, ObstacleCreater.fullRefulePoint);
+    }
+
+    [Fact]
+    public void StatsTableReadsDecimalsWhateverTheDevicesLocale()
+    {
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            ZombieData.init(false);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+        Assert.Equal(0.3f, ZombieData.zombiePorperties["10110011"].speed);
+        Assert.Equal(10f, ZombieData.zombiePorperties["10110011"].frameRate);
+    }
+
+    [Fact]
+    public void PreviousLevelOfAMapsFirstLevelIsThePreviousMapsLast()
+    {
+        ScriptableLevel level = ScriptableObject.CreateInstance<ScriptableLevel>();
+        level.id = 102101;
+        Assert.Equal(101706, level.GetPreviousLevelID());
+        level.id = 102301;
+        Assert.Equal(102206, level.GetPreviousLevelID());
+        level.id = 102305;
+        Assert.Equal(102304, level.GetPreviousLevelID());
+    }
+
+    [Fact]
+    public void DeviceUnitDyingAgainBeforeItsDeathEffectFadesReturnsBothEffects()
+    {
+        Prefab("Local/CommonUI/SoundManager").AddComponent<SoundManager>();
+        GameObject go = new GameObject("DeviceZombie");
+        go.SetActive(false);
+        go.transform.parent = new GameObject("Units").transform;
+        DeviceZombie unit = go.AddComponent<DeviceZombie>();
+        unit.blood = Child(go, "Blood");
+        Child(unit.blood, "Blood1").AddComponent<Sprite>().gameObject.AddComponent<SlowDisappear>();
+        unit.deviceType = "Device";
+        DeviceZombieControl.instance.deviceZombieListDictionary["Device"] = new List<DeviceZombie> { unit };
+        go.SetActive(true);
+        unit.Hurt(200);
+        // Taken again for the next wave and killed while the first death effect still shows.
+        go.SetActive(true);
+        unit.Init();
+        unit.Hurt(200);
+        Assert.NotNull(Object.FindObjectOfType(typeof(SlowDisappear)));
+        Engine.Run(3f);
+        Assert.Null(Object.FindObjectOfType(typeof(SlowDisappear)));
+    }
 }
