@@ -193,7 +193,7 @@ public class Boss0 : BaseMonoBehaviour
                 case STATUS_BACK:
                     return back.Position;
                 case STATUS_DEAD:
-                    return back.Position;
+                    return dead.Position;
                 default:
                     return Vector2.zero;
             }
@@ -292,9 +292,10 @@ public class Boss0 : BaseMonoBehaviour
     /// </summary>
     public void GetHurt(float hurt, BeAttackType type)
     {
-        // Damage is applied while life is zero or above. Death needs life to go strictly below
-        // zero, so a hit that lands exactly on 0 leaves the boss alive until the next hit.
-        if (_life >= 0)
+        // Damage is applied while life is zero or above and the boss is not dead. Death needs life
+        // to go strictly below zero, so a hit that lands exactly on 0 leaves the boss alive until
+        // the next hit.
+        if (_life >= 0 && _status != STATUS_DEAD)
         {
             _life -= hurt;
 			beAttack.SetBeAttack(type);
