@@ -39,16 +39,16 @@ public class MachineDialog : CommonDialog
 		// The stages run in order with delays: the arms unfold to about -45 and -80 degrees, then
 		// open fully, then wobble arm1 between +2 and -2 degrees before it settles.
 		iTween.ValueTo (gameObject, iTween.Hash ("from", 0, "to", 1,
-		                                        "time", 0.2f, "delay", 0.1f, "essetype", iTween.EaseType.easeInCubic,
+		                                        "time", 0.2f, "delay", 0.1f, "easetype", iTween.EaseType.easeInCubic,
 		                                        "onupdate", "OnAppearAnimationOne"));
 		iTween.ValueTo (gameObject, iTween.Hash ("from", 0, "to", 1,
-		                                        "time", 0.2f, "delay", 0.3f, "essetype", iTween.EaseType.easeOutBack,
+		                                        "time", 0.2f, "delay", 0.3f, "easetype", iTween.EaseType.easeOutBack,
 		                                        "onupdate", "OnAppearAnimationTwo"));
 		iTween.ValueTo (gameObject, iTween.Hash ("from", 1, "to", -1f,
-		                                        "time", 0.1f, "delay", 0.5f, "essetype", iTween.EaseType.easeOutBack,
+		                                        "time", 0.1f, "delay", 0.5f, "easetype", iTween.EaseType.easeOutBack,
 		                                        "onupdate", "OnAppearAnimationTree"));
 		iTween.ValueTo (gameObject, iTween.Hash ("from", -1f, "to", 0,
-		                                        "time", 0.1f, "delay", 0.6f, "essetype", iTween.EaseType.easeOutBack,
+		                                        "time", 0.1f, "delay", 0.6f, "easetype", iTween.EaseType.easeOutBack,
 		                                        "onupdate", "OnAppearAnimationTree"));
 
 	}
@@ -59,7 +59,7 @@ public class MachineDialog : CommonDialog
 			_mask.FadeOutAnimation ();
 		// The arms fold back from 0 to -90 over 0.5s, and the object is then turned off.
 		iTween.ValueTo (gameObject, iTween.Hash ("from", 1, "to", 0,
-		                                        "time", 0.5f, "essetype", iTween.EaseType.easeOutQuad, "onupdate", "OnDisappearAnimation",
+		                                        "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "OnDisappearAnimation",
 		                                        "oncomplete", "OnDisappearAnimationEnd"));
 	}
 
