@@ -163,6 +163,7 @@ public class Obstacle : BaseMonoBehaviour
                     Instantiate(
                         PrefabAssetManager.Load("Local/Prefabs/SkillOfDevice", typeof(GameObject), false) as GameObject,
                         transform.position + new Vector3(0, 0, 1), transform.rotation) as GameObject;
+                strengthenAnimation.transform.parent = transform;
             }
             _buffOn = true;
             // The cooldown is halved for the buff and divided by 0.5 afterwards, which restores it
@@ -513,10 +514,11 @@ public class Obstacle : BaseMonoBehaviour
             {
                 for (int i = 0; i < sizeI; i++)
                 {
-                    // Cells are cleared only when the bottom point lies inside these map bounds.
-                    if (bottomPosition.x > -427 && bottomPosition.y > -240 && bottomPosition.y < 240)
+                    // Only the footprint's cells that lie inside the editor's grid are cleared.
+                    int row = (int)bottomPosition.x + i - sizeI / 2, col = (int)bottomPosition.y + j - sizeJ / 2;
+                    if (row >= 0 && row < mapEditor.cells.Length && col >= 0 && col < mapEditor.cells[row].Length)
                     {
-                        mapEditor.cells[(int)bottomPosition.x + i - sizeI / 2][(int)bottomPosition.y + j - sizeJ / 2] = 0;
+                        mapEditor.cells[row][col] = 0;
                     }
                 }
             }
