@@ -347,7 +347,7 @@ public class ZombieAppear
             node.y = 0;
             
         }
-        if(!AStar.isWalkNode(ZombieSystemManager.instance.map.cells[(int)node.x, (int)node.y]))
+        if(!AStar.isWalkNode(ZombieSystemManager.instance.map.cells[Mathf.Min((int)node.x, 14), (int)node.y]))
         {//障碍物处不让复活
             return;
         }
