@@ -176,7 +176,11 @@ public class Obstacle : BaseMonoBehaviour
             yield return
                 new WaitForSeconds(ConstantData.titleInitiativeData[2, 0] +
                                    ConstantData.titleInitiativeData[2, 1] * (GameGlobal.helpTitleLevel - 1));
-            strengthenAnimation.SetActive(false);
+            // The effect is gone with its device when that was destroyed during the buff.
+            if (strengthenAnimation != null)
+            {
+                strengthenAnimation.SetActive(false);
+            }
             _buffOn = false;
             coolingTime = coolingTime / 0.5f;
         }
