@@ -897,7 +897,7 @@ public class ZombieAppear
 
             spriteAnimation.Play(endSequenceName, SpriteAnimation.PlayMode.Repeat);
             ZombieAttack zombieAttack = zombie.GetComponent<ZombieAttack>();
-            spriteAnimation.delegateSequenceMiddle += ((int index) =>
+            spriteAnimation.delegateSequenceMiddle = ((int index) =>
             {
                 // The bottle leaves on frame 3 of any Attack sequence. It is placed at z 100 below
                 // the thrower, and the shards at z 10 below the bottle.
