@@ -112,10 +112,14 @@ public class AssetBundleManager
             onProgress(1);
         }
 
-        // Add throws if the same URL is loaded twice at once, since both calls pass the Contains
-        // check before either one finishes.
-        _assetMap.Add(url, www.assetBundle);
-        onDone(www.assetBundle);
+        // A failed download is not cached, so a later load tries again. When the same URL is loaded
+        // twice at once, both calls pass the Contains check; the first bundle to arrive is kept and
+        // given to both.
+        if (string.IsNullOrEmpty(www.error) && !Contains(url))
+        {
+            _assetMap.Add(url, www.assetBundle);
+        }
+        onDone(Contains(url) ? _assetMap[url] : www.assetBundle);
     }
 
     #endregion

@@ -47,7 +47,7 @@ public class ConstantData {
         deviceCostData = info.DeviceCostData;
         gunCostData = info.GunCostData;
 		Log.Error ("info.guncostdata:  " + (info.GunCostData == null));
-		Log.Error ("info.guncostdata:  " + info.GunCostData.Count);
+		Log.Error ("info.guncostdata:  " + (info.GunCostData == null ? 0 : info.GunCostData.Count));
         deviceResearchPrice = info.ReseachDevPrice;
         // Once the server supplies a non-empty map, the local table in InitialDiamondExchange is
         // never built.

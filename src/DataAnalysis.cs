@@ -150,7 +150,7 @@ public class DataAnalysis
         seg.Add("userLevel", UserInformation.level.ToString());
         seg.Add("gems", UserInformation.diamond.ToString());
         seg.Add("passedMission", MissionData.GetUnlockedLevelID().ToString());
-        seg.Add("coins", UserInformation.level.ToString());
+        seg.Add("coins", UserInformation.coins.ToString());
         seg.Add("crystals", UserInformation.upgradeStones.ToString());
         evt.Segmentation = seg;
         evt.Count = 1;

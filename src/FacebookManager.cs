@@ -109,11 +109,12 @@ public class FacebookManager : MonoBehaviour
 	
 	/// <summary>
 	/// Starts the login flow and a 30-second watchdog; if FB.Init has not completed by then, a late
-	/// OnInitComplete is ignored.
+	/// OnInitComplete is ignored until the player tries again.
 	/// </summary>
 	public void FBInit()
 	{
 		_logonStartTime = Time.time;
+		_logonTimeout = false;
 		FB.Init(OnInitComplete, OnHideUnity);
 		
 		StartCoroutine("facebookLogonTimeoutCheck");
@@ -378,7 +379,8 @@ public class FacebookManager : MonoBehaviour
 	{
 		Debug.LogError("facebook callback:  " + result.Text);
 		var resp = LitJson.JsonMapper.ToObject(result.Text );
-		LitJson.JsonData resp1 = resp["data"];
+		// An error reply has no "data": it reads as no friends, so the login goes on.
+		LitJson.JsonData resp1 = ((IDictionary)resp).Contains("data") ? resp["data"] : LitJson.JsonMapper.ToObject("[]");
 		// The friend list is rebuilt from scratch each time; the three lists stay parallel, with
 		// entry i of each describing the same friend.
 		NetWorkData.UpdateFBFriends = new RequestUpdateFBFriends();
@@ -487,7 +489,8 @@ public class FacebookManager : MonoBehaviour
 					
 					NetWorkData.BattleCompanionFriends[i].facebookImage = textRegion;
 				}
-				else
+				// An uncached gif is not loaded at all; the friend keeps the default image.
+				else if(File.Exists(filePath))
 				{
 					string tempUrl = "file://" + filePath;
 					picture = new WWW(tempUrl);
@@ -516,6 +519,9 @@ public class FacebookManager : MonoBehaviour
 	private void GetNameCallback(FBResult result)
 	{
 		LitJson.JsonData resp = LitJson.JsonMapper.ToObject(result.Text );
+		// An error reply has no "name"; the name is then left as it was.
+		if (!((IDictionary)resp).Contains("name"))
+			return;
 		Debug.LogError("facebook name:  " + resp["name"].ToString());
 		NetWorkData.FBName = resp["name"].ToString();
 	}
@@ -570,9 +576,9 @@ public class FacebookManager : MonoBehaviour
 	private void ShareCallBack(FBResult response = null)
 	{
 		Debug.Log("share facebook" + response.Text);
-		// Success is detected by the response text containing "id" (the posted story id); anything
-		// else ends the revive attempt without reviving.
-		if(response.Text.Contains("id"))//success
+		// Success is detected by the response text carrying an "id" or "post_id" key (the posted
+		// story id); anything else ends the revive attempt without reviving.
+		if(response.Text.Contains("\"id\"") || response.Text.Contains("\"post_id\""))//success
 		{
             DataAnalysis.ShareRevive();
             

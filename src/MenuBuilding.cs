@@ -266,6 +266,7 @@ public class MenuBuilding : MonoBehaviour
             else
             {
                 SetDarkness(1f);
+                SetTouch(true);
                 HideUpgradeBtn();
             }
         }

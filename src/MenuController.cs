@@ -132,7 +132,8 @@ public class MenuController
 	}
 	public static int SystemTime
 	{
-		// File time counts 100 ns ticks, so dividing by 100000 gives hundredths of a second.
-		get{ return (int)(DateTime.Now.ToFileTime () / 100000 - 12614400000); }
+		// File time counts 100 ns ticks, so dividing by 10000000 gives seconds; less 400 years of
+		// seconds, the count fits an int.
+		get{ return (int)(DateTime.Now.ToFileTime () / 10000000 - 12614400000); }
 	}
 }

@@ -25,7 +25,7 @@ public class NavigationControl : MonoBehaviour
     {
          // These calls run directly on the Java view, so callers must first have run Initial on
          // Android and must call from the UI thread.
-         viewInstance.Call("setSystemUiVisibility", 1);
+         viewInstance.Call("setSystemUiVisibility", SYSTEM_UI_FLAG_HIDE_NAVIGATION);
     }
 
     public static void ShowNav()

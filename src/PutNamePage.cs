@@ -21,12 +21,11 @@ public class PutNamePage : MonoBehaviour
         _tipsText = transform.Find("Text").GetComponent<NativeTextSprite>();
         _tipsText.text = "Enter your name below";
         _next = transform.Find("Next").GetComponent<BaseButton>();
-        // The dice calls GetRandomName twice, so the label and the input field can show different
-        // names.
+        // The dice draws one name, which the label and the input field both show.
         _sifter.SetClickEvent(delegate
         {
             _name.text = NameSettingData.GetRandomName();
-            _inputUI.text = NameSettingData.GetRandomName();
+            _inputUI.text = _name.text;
             _inputUI.isCursoVisiable = false;
         });
 
@@ -67,9 +66,8 @@ public class PutNamePage : MonoBehaviour
                     ConfirmWindow.GetInstance().InitialWindow("Your name can include English characters and numbers. It can't exceed 20 characters in total.");
                     return;
                 }
-                // The untrimmed text is stored, so leading and trailing spaces stay in the saved
-                // name.
-                GameGlobal.registerName = _name.text;
+                // The trimmed text is stored, the one whose length was checked.
+                GameGlobal.registerName = _name.text.Trim();
                 if (delegateNext != null)
                 {
                     delegateNext();

@@ -8,6 +8,7 @@ public class ResourceInfoBar : MonoBehaviour {
     public NativeTextSprite warPoint;
     public NativeTextSprite friendPoint;
     TouchableObject _shopButton;
+    System.Action<int> _onCoins, _onDiamonds, _onUpgradeStones, _onWarPoint, _onFriendPoints;
 
     void Awake()
     {
@@ -45,19 +46,19 @@ public class ResourceInfoBar : MonoBehaviour {
             warPoint.text = UserInformation.warPoint.ToString() + "/" + UserInformation.fullWP.ToString();
         }
 
-        // These handlers capture this bar, so they must be removed when it goes; OnDestroy clears
-        // them for every subscriber, not just this one.
-        UserInformation.delegateOnCoinsChange += delegate(int n)
+        // These handlers capture this bar, so they must be removed when it goes; OnDestroy removes
+        // this bar's own, and other bars keep theirs.
+        UserInformation.delegateOnCoinsChange += _onCoins = delegate(int n)
         {
             gold.text = UtilForCaculation.GetNumberString(n.ToString());
         };
 
-        UserInformation.delegateOnDiamondsChange += delegate(int n)
+        UserInformation.delegateOnDiamondsChange += _onDiamonds = delegate(int n)
         {
             diamond.text = UtilForCaculation.GetNumberString(n.ToString());
         };
 
-        UserInformation.delegateOnUpgradeStoneChange += delegate(int n)
+        UserInformation.delegateOnUpgradeStoneChange += _onUpgradeStones = delegate(int n)
         {
             if(upgradeStone != null)
             {
@@ -65,7 +66,7 @@ public class ResourceInfoBar : MonoBehaviour {
             }
         };
 
-        UserInformation.delegateOnWarPointChange += delegate(int n)
+        UserInformation.delegateOnWarPointChange += _onWarPoint = delegate(int n)
         {
             if(warPoint != null)
             {
@@ -73,7 +74,7 @@ public class ResourceInfoBar : MonoBehaviour {
             }
         };
 
-        UserInformation.delegateOnFriendPointChange += delegate(int n)
+        UserInformation.delegateOnFriendPointChange += _onFriendPoints = delegate(int n)
         {
             if(friendPoint != null)
             {
@@ -97,7 +98,11 @@ public class ResourceInfoBar : MonoBehaviour {
 
     void OnDestroy()
     {
-        // Resets all UserInformation delegates, which also drops handlers from any other live bar.
-        UserInformation.ResetDelegate();
+        // Removes only this bar's handlers, so any other live bar still updates.
+        UserInformation.delegateOnCoinsChange -= _onCoins;
+        UserInformation.delegateOnDiamondsChange -= _onDiamonds;
+        UserInformation.delegateOnUpgradeStoneChange -= _onUpgradeStones;
+        UserInformation.delegateOnWarPointChange -= _onWarPoint;
+        UserInformation.delegateOnFriendPointChange -= _onFriendPoints;
     }
 }

@@ -198,4 +198,30 @@ public class PlayerTests : IDisposable
         Assert.Equal(record.dailyTasks[0].TaskID, NoticeAndActivityData.dailyTaskList[0].TaskID);
         Assert.NotEqual(task.TaskID, NoticeAndActivityData.dailyTaskList[0].TaskID);
     }
+
+    [Fact]
+    public void AResourceBarKeepsUpdatingWhenAnotherBarGoes()
+    {
+        Engine.RegisterAsset("Local/CommonUI/RedPoint", new GameObject("RedPoint"));
+        GameObject scene = new GameObject("Scene");
+        scene.SetActive(false);
+        ResourceInfoBar[] bars = new ResourceInfoBar[2];
+        for (int i = 0; i < 2; i++)
+        {
+            bars[i] = ScriptParts.Part<ResourceInfoBar>(scene, b =>
+            {
+                GameObject shop = new GameObject("Shop");
+                shop.transform.parent = b.transform;
+                ScriptParts.Part<TouchableObject>(null, null, shop);
+            });
+        }
+        scene.SetActive(true);
+
+        UnityEngine.Object.Destroy(bars[0].gameObject);
+        Engine.Frame();
+        UserInformation.coins = 4321;
+        UserInformation.warPoint = 7;
+        Assert.Equal(UtilForCaculation.GetNumberString("4321"), bars[1].gold.text);
+        Assert.StartsWith("7/", bars[1].warPoint.text);
+    }
 }

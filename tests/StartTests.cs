@@ -305,6 +305,41 @@ public class StartTests
         return go;
     }
 
+    /// <summary>
+    /// A menu building of the type with its prefabs; its locked base model is touchable.
+    /// </summary>
+    static MenuBuilding Building(BuildingType type)
+    {
+        GameObject go = new GameObject(type.ToString());
+        go.SetActive(false);
+        go.AddComponent<TouchableObject>();
+        MenuBuilding building = go.AddComponent<MenuBuilding>();
+        building.buildingType = type;
+        building.PrefabBaseBuilding = Prefab("Base");
+        building.PrefabBaseBuilding.AddComponent<TouchableObject>();
+        building.PrefabJunor = Prefab("Junior");
+        building.PrefabMiddle = Prefab("Middle");
+        building.PrefabAdvanced = Prefab("Advanced");
+        building.PrefabUpdateDeviceJunor = Prefab("UpdateDeviceJunior");
+        building.PrefabUpdateDevice = Prefab("UpdateDevice");
+        building.PrefabBuildUI = Prefab("BuildUI");
+        building.PrefabBuildUI.AddComponent<TouchableObject>();
+        building.PrefabTimeBar = Prefab("TimeBar");
+        TimerCountDownView bar = building.PrefabTimeBar.AddComponent<TimerCountDownView>();
+        bar.timeTextObject = Child(building.PrefabTimeBar, "Time");
+        bar.timeTextObject.AddComponent<NativeTextSprite>();
+        UpdateProgressBar progress = Child(building.PrefabTimeBar, "UpdateProgressBar").AddComponent<UpdateProgressBar>();
+        progress.progressBar = Child(progress.gameObject, "Bar");
+        progress.progressBarBottom = Child(progress.gameObject, "Bottom");
+        progress.progressBarFlag = Child(progress.gameObject, "Flag");
+        foreach (GameObject part in new[] { progress.progressBar, progress.progressBarBottom, progress.progressBarFlag })
+        {
+            part.AddComponent<Sprite>();
+        }
+        go.SetActive(true);
+        return building;
+    }
+
     #endregion
 
     [Fact]
@@ -377,35 +412,8 @@ public class StartTests
         // The menu was left while the laboratory's first upgrade ran; its timer has a moment left.
         BuildingType type = BuildingType.Laboratory;
         MenuController.SetBuildingStatus(type, 1);
-        MenuController.SetTime(type, MenuController.SystemTime + 20);
-
-        GameObject go = new GameObject("Laboratory");
-        go.SetActive(false);
-        go.AddComponent<TouchableObject>();
-        MenuBuilding building = go.AddComponent<MenuBuilding>();
-        building.buildingType = type;
-        building.PrefabBaseBuilding = Prefab("Base");
-        building.PrefabJunor = Prefab("Junior");
-        building.PrefabMiddle = Prefab("Middle");
-        building.PrefabAdvanced = Prefab("Advanced");
-        building.PrefabUpdateDeviceJunor = Prefab("UpdateDeviceJunior");
-        building.PrefabUpdateDevice = Prefab("UpdateDevice");
-        building.PrefabBuildUI = Prefab("BuildUI");
-        building.PrefabBuildUI.AddComponent<TouchableObject>();
-        building.PrefabTimeBar = Prefab("TimeBar");
-        TimerCountDownView bar = building.PrefabTimeBar.AddComponent<TimerCountDownView>();
-        bar.timeTextObject = Child(building.PrefabTimeBar, "Time");
-        bar.timeTextObject.AddComponent<NativeTextSprite>();
-        UpdateProgressBar progress = Child(building.PrefabTimeBar, "UpdateProgressBar").AddComponent<UpdateProgressBar>();
-        progress.progressBar = Child(progress.gameObject, "Bar");
-        progress.progressBarBottom = Child(progress.gameObject, "Bottom");
-        progress.progressBarFlag = Child(progress.gameObject, "Flag");
-        foreach (GameObject part in new[] { progress.progressBar, progress.progressBarBottom, progress.progressBarFlag })
-        {
-            part.AddComponent<Sprite>();
-        }
-        go.SetActive(true);
-
+        MenuController.SetTime(type, MenuController.SystemTime + 1);
+        GameObject go = Building(type).gameObject;
         Engine.Frame();
         Assert.Equal(0, MenuController.GetLevel(type));
         Assert.NotNull(go.transform.Find("UpdateDeviceJunior(Clone)"));
@@ -598,5 +606,110 @@ public class StartTests
         RunUntil(() => GameObject.Find("BattleScene") != null);
         Assert.NotEqual(guid, GameGlobal.Guid);
         Assert.Equal(FB.UserId, GameServer.Server.GetRecord(UserInformation.userID).fbId);
+    }
+
+    [Fact]
+    public void MenuBuildingIsTouchableAgainWhenTheGateClosesAndItsUpgradeTakesAMinute()
+    {
+        BuildingType type = BuildingType.Shop;
+        MenuBuilding building = Building(type);
+        TouchableObject model = building.transform.Find("Base(Clone)").GetComponent<TouchableObject>();
+        MenuController.isUpgradeOn = true;
+        Assert.False(model.isTouchAble);
+        MenuController.isUpgradeOn = false;
+        Assert.True(model.isTouchAble);
+
+        // A second into the upgrade, most of its 60 seconds are still to run.
+        MenuController.isUpgradeOn = true;
+        MenuController.Upgrade(type, null);
+        MenuController.isUpgradeOn = false;
+        Stopwatch clock = Stopwatch.StartNew();
+        while (clock.ElapsedMilliseconds < 1200)
+        {
+            Engine.Frame();
+        }
+        Assert.Equal(1, MenuController.GetBuildingStatus(type));
+        Assert.Equal(0, MenuController.GetLevel(type));
+        Assert.InRange(MenuController.GetTime(type) - MenuController.SystemTime, 57, 59);
+    }
+
+    [Fact]
+    public void FacebookSignInWorksAfterASlowFirstInitAndWhenTheGraphAnswersErrors()
+    {
+        ReturningPlayer();
+        SceneController.Reset();
+        // The first FB.Init took over 30 seconds, so its watchdog gave up; the player tries again.
+        FacebookManager fb = FacebookManager.instance;
+        typeof(FacebookManager).GetField("_logonTimeout", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(fb, true);
+        bool done = false;
+        fb.FBLogin(() => done = true);
+        RunUntil(() => done);
+        Assert.Equal(FB.UserId, GameServer.Server.GetRecord(UserInformation.userID).fbId);
+
+        // The session is gone, so the graph answers errors: the info refresh still ends.
+        string name = NetWorkData.FBName;
+        FB.Logout();
+        done = false;
+        fb.GetFBInfo(() => done = true);
+        RunUntil(() => done);
+        Assert.Equal(name, NetWorkData.FBName);
+        Assert.Empty(NetWorkData.UpdateFBFriends.FbIDs);
+    }
+
+    [Fact]
+    public void AFailedFacebookShareRevivesNobodyAndKeepsTheShare()
+    {
+        // The feed dialog's answer to a share that failed on an expired token.
+        UserInformation.shareTimes = 1;
+        GameFlag.duringRevive = true;
+        typeof(FacebookManager).GetMethod("ShareCallBack", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(FacebookManager.instance,
+            new object[] { new FBResult("{\"error\":{\"message\":\"Invalid OAuth access token\",\"code\":190}}") });
+        Assert.False(GameFlag.duringRevive);
+        Assert.Equal(1, UserInformation.shareTimes);
+    }
+
+    [Fact]
+    public void ServerDataWithoutGunCostsStillTakesTheSettingsAfterThem()
+    {
+        com.lantevan.userinfo.ResponseUserInit info = new com.lantevan.userinfo.ResponseUserInit();
+        info.ReseachDevPrice = new System.Collections.Generic.Dictionary<int, int> { { 2001, 7 } };
+        info.ExchangeGems = new System.Collections.Generic.Dictionary<int, double> { { 4001, 2 } };
+        ConstantData.GenerateServerData(info);
+        Assert.Equal(7, ConstantData.deviceResearchPrice[2001]);
+        Assert.Equal(5f, ConstantData.GetDiamondExchange(4001, 10));
+
+        // The server's full reply puts the rest back.
+        ReturningPlayer();
+        bool loaded = false;
+        NetworkCenter.InitialGameData(() => loaded = true, false);
+        RunUntil(() => loaded);
+    }
+
+    [Fact]
+    public void BoughtGemsAreReportedWithTheCoinCount()
+    {
+        new GameObject("Analytics").AddComponent<CountlyForZEO>().Init("", "", "");
+        UserInformation.level = 3;
+        UserInformation.coins = 1500;
+        DataAnalysis.BuyDiamond("2");
+        Assert.Equal("1500", CountlyForZEO.Instance.events[0].Segmentation["coins"]);
+    }
+
+    [Fact]
+    public void ABundleThatWasNotThereYetLoadsOnALaterTry()
+    {
+        string name = "Late" + Guid.NewGuid().ToString("N");
+        AssetBundle bundle = null;
+        bool answered = false;
+        StorageManager.LoadAssetBundle(name, b => { bundle = b; answered = true; }, false);
+        Assert.True(answered);
+        Assert.Null(bundle);
+
+        // The download put it in the package cache since.
+        string folder = StorageManager.Root + "/Package/" + name;
+        Directory.CreateDirectory(folder);
+        StorageManager.LoadAssetBundle(name, b => bundle = b, false);
+        Directory.Delete(folder);
+        Assert.NotNull(bundle);
     }
 }
