@@ -113,7 +113,7 @@ public class ApplicationLifeTrace : MonoBehaviour
 
         float time = Time.realtimeSinceStartup;
         while (Time.realtimeSinceStartup - time < 10000000 && 
-            !FTGameAdLoader.isDone || !Lantevan.BannerAd.FTAdGlobalSetting.isDone)
+            (!FTGameAdLoader.isDone || !Lantevan.BannerAd.FTAdGlobalSetting.isDone))
         {
             // Waits one frame per pass, then counts one finished step.
             yield return 0;

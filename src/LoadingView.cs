@@ -118,13 +118,14 @@ public class LoadingView : BaseMonoBehaviour
 			_currentScene = type;
 			MusicManager.GetInstance ().PlayByScene (type);
 			Application.LoadLevelAsync (type.ToString ());
-		} else {
+		} else if (!isLoading) {
 			Show (() => {
 				
 				GetInstance ().StartCoroutine (_LoadLevelAsync (type, doneCallBack));
 			});
 			// The scene being left is pushed right away; _currentScene changes later, inside the
-			// coroutine.
+			// coroutine. A request made while a load runs is dropped, as Show drops it, and pushes
+			// nothing.
 			PushPage (_currentScene);
 		}
 		

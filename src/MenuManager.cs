@@ -330,9 +330,11 @@ public class MenuManager : MonoBehaviour
     IEnumerator HideFriends()
     {
         iTween.MoveTo(friendsWrapper, iTween.Hash("position", new Vector3(555, 27, -150), "easetype", iTween.EaseType.easeOutExpo, "time", .8f));
-        // This waits half of the 0.8 s slide, so the list is deactivated while it is still moving.
+        // This waits half of the 0.8 s slide, so the list is deactivated while it is still moving,
+        // unless a tap in the meantime showed it again.
         yield return new WaitForSeconds(.4f);
-        friendsList.gameObject.SetActive(false);
+        if (!_friendsShowing)
+            friendsList.gameObject.SetActive(false);
     }
 
     void OnDestroy()

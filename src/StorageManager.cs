@@ -170,22 +170,20 @@ public class StorageManager
         // The callback runs in a later frame, never synchronously.
         yield return www;
         
-        // An exception thrown by onDone itself is caught too, so onDone can be called a second
-        // time with null.
+        // A failed read answers null; onDone is called once, outside the try, so an exception it
+        // throws itself does not call it a second time.
+        byte[] bytes = null;
         try{
-            if (!string.IsNullOrEmpty (www.error)) 
+            if (string.IsNullOrEmpty (www.error))
             {
-                onDone(null);
-            }
-            else
-            {
-                onDone(www.bytes);
+                bytes = www.bytes;
             }
         }catch(System.Exception e)
         {
             Debug.LogError(e);
-            onDone(null);
         }
+        www.Dispose();
+        onDone(bytes);
     }
     
     #endregion
