@@ -98,7 +98,9 @@ public class GameWinUI : BaseMonoBehaviour
             });
         victoryUI.GetComponent<TouchableObject>().SetClickEvent(() =>
             {
-                // Tapping the victory banner sends the win request and starts the reward sequence.
+                // Tapping the victory banner sends the win request and starts the reward sequence,
+                // once: the banner takes no more taps.
+                victoryUI.GetComponent<TouchableObject>().isTouchAble = false;
                 InitialData();
             });
     }

@@ -218,8 +218,8 @@ public class Gun : BaseMonoBehaviour
     //数据偏差修改方法
     private void SetZeroLevelGunData()
     {
-        // Clip size grows as if by five tech levels, and the machine or grenade reload wait
-        // shrinks by the same factor.
+        // Clip size grows as if by five tech levels, the machine or grenade reload wait shrinks
+        // by the same factor, and the flame or laser refill rate grows by it.
         clipSize = (int)(clipSize * (1f + StaticData.gunTecAddPercent * 5f));
         if (category == GunCategory.MachineGun || category == GunCategory.GrenadeGun)
         {
@@ -227,7 +227,7 @@ public class Gun : BaseMonoBehaviour
         }
         else
         {
-            reloadRate = reloadRate * (1 - StaticData.gunTecAddPercent * 5f);
+            reloadRate = reloadRate * (1 + StaticData.gunTecAddPercent * 5f);
         }
     }
 

@@ -59,11 +59,14 @@ public class GunBulletShellAnimation : MonoBehaviour
         {
             return;
         }
-        // Zero starts the refill animation instead of emptying the column, and _percent is left
-        // unchanged.
+        // Zero starts the refill animation instead of emptying the column, unless one is already
+        // running, and _percent is left unchanged.
         if (percent == 0)
         {
-            StartCoroutine(EventOnFull(time));
+            if (!_isReloading)
+            {
+                StartCoroutine(EventOnFull(time));
+            }
             return;
         }
 
@@ -82,7 +85,7 @@ public class GunBulletShellAnimation : MonoBehaviour
             }
 
             //visible the amount of bullets
-            for (int i = 0; i < currCount; i++)
+            for (int i = 0; i < _currCount; i++)
             {
                 _shells[i].SetActive(true);
             }
@@ -111,6 +114,7 @@ public class GunBulletShellAnimation : MonoBehaviour
         }
         _isReloading = false;
         _currCount = count;
+        _percent = 1f;
     }
 
     void ShowCostAnimation()

@@ -11,9 +11,9 @@ public class RewardExplosion : MonoBehaviour
 	
 	float _alpha;
 	/// <summary>
-	/// Alpha step per frame, taken from the delta time sampled when the component is created.
+	/// Alpha rise per second of the mask's fade.
 	/// </summary>
-	float _count = Time.deltaTime;
+	float _count = 1f;
 
 	void Awake()
 	{
@@ -109,10 +109,11 @@ public class RewardExplosion : MonoBehaviour
 	private IEnumerator ShowMask()
 	{
 		mask.gameObject.SetActive(true);
+		_alpha = 0;
 		while(_alpha <= 0.7f)
 		{
 			mask.meshWrapper.Color = new Color(1,1,1,_alpha);
-			_alpha += _count;
+			_alpha += _count * Time.deltaTime;
 			yield return true;
 		}
 		// Once the mask passes 0.7 alpha, the whole effect object is deactivated, which also stops

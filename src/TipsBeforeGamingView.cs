@@ -87,13 +87,17 @@ public class TipsBeforeGamingView : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Waits the same 0.4 s as the tween before hiding the mask and window, so the slide-out stays
-	/// visible.
+	/// Waits the same 0.4 s as the tween, in real time as the tween does while the game is paused,
+	/// before hiding the mask and window, so the slide-out stays visible.
 	/// </summary>
 	IEnumerator HideZombieTips()
 	{
 		iTween.MoveTo(zombieTips, iTween.Hash("y", 500, "easetype", iTween.EaseType.easeInBack, "time", 0.4f, "ignoretimescale", true, "oncomplete", "EndOfHide"));
-		yield return new WaitForSeconds(0.4f);
+		float end = Time.realtimeSinceStartup + 0.4f;
+		while (Time.realtimeSinceStartup < end)
+		{
+			yield return null;
+		}
 		mask.gameObject.SetActive(false);
 		zombieTips.SetActive(false);
 	}

@@ -502,6 +502,8 @@ public class BattleTests
         Assert.True(win.victoryUI.activeSelf);
         // Two gift boxes picked up (beside any the walkers dropped): one material each.
         GameGlobal.GiftBoxAdd(2);
+        // A second tap before the rewards are shown reports nothing more.
+        Tap(win.victoryUI.GetComponent<TouchableObject>());
         Tap(win.victoryUI.GetComponent<TouchableObject>());
         Engine.Frame();
         // The stage's own rewards: its coins, its experience (90 + 10 reaches level 2) and its gems.
@@ -690,6 +692,104 @@ public class BattleTests
         Assert.Equal(coins + 6 + 5, GameGlobal.zombieGiftCoin);
         Assert.True(ComboViewer.GetInstance().comboText[(int)GunCategory.FlameGun].activeSelf);
         Assert.False(ComboViewer.GetInstance().comboText[(int)GunCategory.MachineGun].activeSelf);
+    }
+
+    [Fact]
+    public void TheFirstTutorialsGunsReloadAndRefillFasterThanTheirData()
+    {
+        LogIn(1, 20, 0);
+        GameGlobal.currentTaskID = 101100;
+        for (int i = 0; i < 4; i++)
+        {
+            GunTextureData data = StaticData.GetGunData(UserInformation.gunList[i]);
+            Gun gun = ((GameObject)UnityEngine.Object.Instantiate(StaticData.GetGunPrefab(UserInformation.gunList[i]))).GetComponent<Gun>();
+            Engine.Frame();
+            // Machine and grenade guns wait less for a reload; flame and laser guns refill more a second.
+            bool wait = gun.category == GunCategory.MachineGun || gun.category == GunCategory.GrenadeGun;
+            Assert.True(wait ? gun.reloadRate < data.data.reload : gun.reloadRate > data.data.reload);
+        }
+    }
+
+    [Fact]
+    public void TheShellColumnRefillsOnceWhenEmptiedAndShowsAtMostItsShells()
+    {
+        Prefab<SoundManager>("Local/CommonUI/SoundManager");
+        GameObject root = new GameObject("Hud");
+        root.SetActive(false);
+        GunBulletShellAnimation column = Part<GunBulletShellAnimation>(root, c =>
+        {
+            c.count = 10;
+            c.prefabOfShell = new GameObject("Shell");
+        });
+        root.SetActive(true);
+        Func<int> shown = () => Array.FindAll(column.GetComponentsInChildren<Transform>(), t => t.name.StartsWith("Shell")).Length;
+        // Emptied and reported empty again each frame of its 1 s refill: one refill, never hiding
+        // the shells it showed.
+        column.ShowEnergy(0, 1);
+        int last = 0;
+        for (int i = 0; i < 28; i++)
+        {
+            Engine.Frame();
+            column.ShowEnergy(0, 1);
+            Assert.True(shown() >= last);
+            last = shown();
+        }
+        Assert.True(last > 5);
+        Engine.Run(0.5f);
+        Assert.Equal(10, shown());
+        column.ShowEnergy(0.5f);
+        column.ShowEnergy(1.2f);
+        Assert.Equal(10, shown());
+    }
+
+    [Fact]
+    public void ARewardExplosionFadesInItsMaskAndEndsEachTimeItPlays()
+    {
+        GameObject root = new GameObject("RewardExplosion");
+        root.SetActive(false);
+        RewardExplosion effect = root.AddComponent<RewardExplosion>();
+        new GameObject("Circle").transform.parent = root.transform;
+        GameObject explosion = new GameObject("Explosion");
+        explosion.transform.parent = root.transform;
+        SpriteAnimation.Sequence sequence = new SpriteAnimation.Sequence();
+        sequence.frames = new List<TextureRegion>(new TextureRegion[10]);
+        explosion.AddComponent<SpriteAnimation>().sequences.Add(sequence);
+        explosion.AddComponent<SlowDisappear>();
+        new GameObject("Mask").AddComponent<RGBARectangle>().transform.parent = root.transform;
+        for (int i = 0; i < 2; i++)
+        {
+            root.SetActive(true);
+            effect.Play();
+            // Frame 3 starts the mask's fade; the effect ends once the mask is 0.7 opaque.
+            Engine.Run(0.5f);
+            Assert.True(root.activeSelf);
+            Engine.Run(1.5f);
+            Assert.False(root.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void TheZombieTipsWindowClosesWhileTheGameIsPaused()
+    {
+        BuildBattle(1, 1000);
+        GameObject root = new GameObject("Tips");
+        root.SetActive(false);
+        TipsBeforeGamingView tips = Part<TipsBeforeGamingView>(root, t =>
+        {
+            t.weatherIcon = Part<TouchableObject>(root).gameObject.AddComponent<Sprite>();
+            t.weatherTextures = new TextureRegion[Enum.GetValues(typeof(WeatherType)).Length];
+            t.personTextures = new TextureRegion[Enum.GetValues(typeof(PersonType)).Length];
+        });
+        root.SetActive(true);
+        Time.timeScale = 0;
+        Engine.Frame();
+        Tap(tips.doctor);
+        Engine.Run(0.5f);
+        Assert.True(tips.zombieTips.activeSelf);
+        Tap(tips.closeButton);
+        Engine.Run(1f);
+        Assert.False(tips.zombieTips.activeSelf);
+        Assert.False(tips.mask.gameObject.activeSelf);
     }
 
     /// <summary>
