@@ -30,9 +30,9 @@ public class Bullet : BaseMonoBehaviour
 
     private void Awake()
     {
-        // The level is read from gun slot 0 for every category, and it picks the texture index in
-        // Start.
-        level = GameGlobal.GetGunLevel(0);
+        // The level is read from the gun slot of the bullet's category, and it picks the texture
+        // index in Start.
+        level = GameGlobal.GetGunLevel((int)category);
         _t = Time.time;
         _obs = MapData.instance.obstacles;
 
@@ -162,11 +162,11 @@ public class Bullet : BaseMonoBehaviour
 						
 						SoundManager.GetInstance().Play( "hit2", 1);
 						gameObject.SetActive( false );
+						return;
 					}
 				}
 
-				// The zombie, missile and building loops still run after a boss hit in the same
-				// frame, so one bullet can hit more than one target.
+				// A bullet that hits stops there, so it hits one target only.
 				for (int i = 0; i < _zombieList.Count; i++)
 				{
 					if (!_zombieList[i].canBeAttack)
@@ -194,7 +194,7 @@ public class Bullet : BaseMonoBehaviour
 					    }
 						
 						gameObject.SetActive(false);
-						break;
+						return;
 					}
 				}
 
@@ -218,7 +218,7 @@ public class Bullet : BaseMonoBehaviour
                         }
 						
                         gameObject.SetActive(false);
-                        break;
+                        return;
                     }
                 }
 

@@ -201,10 +201,10 @@ public class GameOverUI : MonoBehaviour
         ReviveUI.SetActive(false);
         missionFailedUI.SetActive(true);
         Utils.SetPosition(missionFailedUI, new Vector2(0, -20));
-        iTween.MoveTo(missionFailedUI, iTween.Hash("y", 50, "time", 1f,"essetype",iTween.EaseType.linear,"ignoretimescale",true));
+        iTween.MoveTo(missionFailedUI, iTween.Hash("y", 50, "time", 1f,"easetype",iTween.EaseType.linear,"ignoretimescale",true));
         // ignoretimescale lets the fade run while the game is paused. oncomplete calls
         // OnMissionFailedEnd after 1.5 s.
-        iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "time", 1.5f, "essetype", iTween.EaseType.linear, "onupdate", "OnMissionFailed", "oncomplete","OnMissionFailedEnd","ignoretimescale",true));
+        iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "time", 1.5f, "easetype", iTween.EaseType.linear, "onupdate", "OnMissionFailed", "oncomplete","OnMissionFailedEnd","ignoretimescale",true));
 
         yield return new WaitForSeconds(1.5f);
 
@@ -227,7 +227,7 @@ public class GameOverUI : MonoBehaviour
                 _current = 0;
             }
             number.SetImageRegion(digits[_current]);
-            iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "time", 1.0f, "essetype", iTween.EaseType.linear, "onupdate", "OnDigitScaleChange","ignoretimescale",true));
+            iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "time", 1.0f, "easetype", iTween.EaseType.linear, "onupdate", "OnDigitScaleChange","ignoretimescale",true));
 
             SoundManager.GetInstance().Play("fail_count");
             _t = Time.realtimeSinceStartup;

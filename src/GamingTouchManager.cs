@@ -124,7 +124,7 @@ public class GamingTouchManager : BaseMonoBehaviour
                 // so touches on buttons outside it do not shoot.
                 if (_touchPoint.y > -140 && _touchPoint.y < 180 && t.phase == TouchPhase.Began)
                 {
-                    Debug.Log("Down:" + _currTouch.fingerId);
+                    Debug.Log("Down:" + t.fingerId);
                     _hasFire = true;
                     _fingerId = t.fingerId;
                     DownEvent(t.position);

@@ -88,6 +88,8 @@ public class GunBulletShellAnimation : MonoBehaviour
             for (int i = 0; i < _currCount; i++)
             {
                 _shells[i].SetActive(true);
+                _shells[i].transform.localPosition = new Vector3(0, -35 + 70 * i / count, -1);
+                _shells[i].transform.rotation = Quaternion.Euler(Vector3.zero);
             }
 
             ShowCostAnimation();

@@ -23,9 +23,11 @@ public class GunEnergyAnimation : MonoBehaviour
     {
         gameObject.SetActive(true);
         energyLine.SetActive(true);
+        // A full value fills the bar up from where it is, over the next frames.
         if (percent == 1)
         {
             StartCoroutine(EventOnFull());
+            return;
         }
         energyBar.meshWrapper.Part = new Rect(0,0,1,percent);
         // The line's y is the bar centre plus height × percent - height / 2. For example, with

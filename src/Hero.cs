@@ -229,7 +229,8 @@ public class Hero : MonoBehaviour
 	public void Revive()
 	{
 		GameGlobal.SetTimeScale (true);
-		StartCoroutine (skillsWrapper.ProtectiveCover (5f));
+		// Started by name on the skills, so a shield skill used meanwhile stops it.
+		skillsWrapper.StartCoroutine ("ProtectiveCover", 5f);
 		life = lifeMax;
 		bloodBar.meshWrapper.Part = new Rect(0,0,1,1);
 		// Refills only the gun in use.

@@ -49,7 +49,7 @@ public class Missile : BaseMonoBehaviour
 
     public void Initial(Vector2 targetPosition, float damage)
     {
-        _lastPosition = -1f * targetPosition;
+        _lastPosition = transform.position;
         this.damage = damage;
         // The waypoint is random within ±250 in x and ±200 in y.
         _path[0] = new Vector3(Random.Range(-250, 250), Random.Range(-200, 200));

@@ -50,10 +50,10 @@ public class SkillsControler : MonoBehaviour
         skills[2].SetClickEvent(() =>
         {
             DataAnalysis.UseSkill("Protect");
-            // Stops an earlier shield by method name, but the new one is started from an
-            // enumerator, so the older one may keep running and clear the shield early.
+            // Stops an earlier shield by method name, and starts the new one by name so that a
+            // later one can stop it.
             StopCoroutine("ProtectiveCover");
-            StartCoroutine(ProtectiveCover());
+            StartCoroutine("ProtectiveCover", 5f);
             skills[2].GetComponent<SkillView>().ResetSkill();
         });
 
