@@ -143,13 +143,14 @@ public class SundryGoodsManager : MonoBehaviour
 
     private void BuyCommodity()
     {
-        // The callback reads selectedGoods when the reply arrives, so picking another slot
-        // meanwhile changes which item is credited and marked sold out.
-        NetworkCenter.BuyCommodity(selectedGoods.goodsData.Id,_discount, (obj) =>
+        // The slot is kept as the request leaves, so picking another slot before the reply
+        // arrives does not change which item is credited and marked sold out.
+        GoodsItem goods = selectedGoods;
+        NetworkCenter.BuyCommodity(goods.goodsData.Id,_discount, (obj) =>
         {
-            DataAnalysis.BuyGoods(selectedGoods.goodsData.CostType.ToString(),
-                selectedGoods.goodsData.CommodityType.ToString());
-            EventAfterPay(selectedGoods.goodsData, obj.GunUid, obj.Result);
+            DataAnalysis.BuyGoods(goods.goodsData.CostType.ToString(),
+                goods.goodsData.CommodityType.ToString());
+            EventAfterPay(goods, goods.goodsData, obj.GunUid, obj.Result);
         });
     }
     
@@ -399,6 +400,7 @@ public class SundryGoodsManager : MonoBehaviour
             if (_leftTimeSeconds <= 0)
             {
                 _leftTimeSeconds = 7200;
+                _refreshTime = DateTime.Now.AddSeconds(_leftTimeSeconds);
             }
             TimeSpan lefttime = _refreshTime - DateTime.Now;
             refreshTime.text = ShowTime(lefttime.Hours, lefttime.Minutes, lefttime.Seconds);
@@ -471,9 +473,12 @@ public class SundryGoodsManager : MonoBehaviour
         {
             _goodsList[i].InitialGoods(commodities[i]);
         }
+        // The first slot is selected again, as when the shop opens, so buy takes the item shown.
+        selectedGoods = _goodsList[0];
+        selectedBoard.gameObject.SetActive(false);
         ShowGoodsDetail(_goodsList[0].goodsData);
     }
-    private void EventAfterPay(Commodity commodity, int gunUid, bool result)
+    private void EventAfterPay(GoodsItem goods, Commodity commodity, int gunUid, bool result)
      {
         if (commodity.CostType == CostType.FriendPoint)
         {
@@ -515,8 +520,8 @@ public class SundryGoodsManager : MonoBehaviour
                 UserInformation.AddKeyMaterial(commodity.SubId);
                 break;
         }
-        // Runs for any reply from the server, including when result is false.
-        selectedGoods.SetGoodsSoldOut();
+        // NetworkCenter.BuyCommodity calls back only when result is true.
+        goods.SetGoodsSoldOut();
         TipsWordsView.GetInstance().Show("Item Purchase Successful!",TipsColor.Golden);
     }
 
