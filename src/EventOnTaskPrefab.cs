@@ -101,7 +101,7 @@ public class EventOnTaskPrefab : MonoBehaviour
             {
                 this.SetTaskState(TaskState.Finished);
             }
-            else
+            else if (series == MissionData.currentSeries)
             {
                 if (chapter < MissionData.currentChapter)
                 {

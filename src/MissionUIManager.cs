@@ -451,7 +451,7 @@ public class MissionUIManager : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         tasksUI.SetActive(true);
         missionUI.SetActive(false);
-        StartCoroutine(AnimationForCoroutine.RectMeshFadeIn(tasksUI.transform, 1f, 1f, 0f));
+        StartCoroutine(AnimationForCoroutine.RectMeshFadeIn(tasksUI.transform, 1f, 0f, 1f));
         yield return new WaitForSeconds(0.5f);
 
         if (PlayerPrefControler.needRated == 1 && PlayerPrefControler.haveRated == 0)
@@ -468,7 +468,7 @@ public class MissionUIManager : MonoBehaviour
     IEnumerator ShowWorldAnimation()
     {
         StartCoroutine(cloud.Play());
-        StartCoroutine(AnimationForCoroutine.RectMeshFadeOut(missionUI.transform, 0.5f, 0f, 1f));
+        StartCoroutine(AnimationForCoroutine.RectMeshFadeOut(tasksUI.transform, 0.5f, 1f, 0f));
 
         yield return new WaitForSeconds(0.5f);
         tasksUI.SetActive(false);

@@ -406,6 +406,26 @@ public class MissionsTests : IDisposable
         Assert.Equal(MissionData.GetCityName(1), manager.tasksUI.GetComponent<SlideList>().cityName.text);
     }
 
+    [Fact]
+    public void AStageOfASeriesNotYetReachedIsLockedWhateverItsChapter()
+    {
+        LogIn(r => r.chapter = 3);
+        NetworkCenter.GetMissionData(m => MissionData.initialMainMissionData(m.Mission));
+        Engine.Frame();
+        GameObject root = Node("Chapter");
+        EventOnTaskPrefab task = Child<EventOnTaskPrefab>("Task", root.transform);
+        task.taskImage = Child<Sprite>("Image", task.transform);
+        task.taskImage.gameObject.AddComponent<TouchableObject>();
+        task.taskIcons = Regions(3);
+        root.SetActive(true);
+
+        task.Initial(TaskType.KeyMission, 1, 2, 4);
+        Assert.Same(task.taskIcons[2], task.taskImage.imageRegion);
+        task.Initial(TaskType.KeyMission, 2, 1, 1);
+        Assert.Same(task.taskIcons[0], task.taskImage.imageRegion);
+        Assert.False(task.taskImage.touchableObject.isTouchAble);
+    }
+
     /// <summary>
     /// The world map, opened on the stage map of series 1.
     /// </summary>
@@ -436,6 +456,7 @@ public class MissionsTests : IDisposable
 
         Tap(-325, 0);
         Engine.Run(0.5f);
+        Assert.Equal(1f, manager.tasksUI.GetComponentInChildren<TaskMapView>().GetTaskPoint(0, 0).taskImage.meshWrapper.Color.a);
         Assert.True(panel.gameObject.activeSelf);
         Assert.Equal(101101, GameGlobal.currentTaskID);
         Assert.Equal("Need: 5", panel.wpCost.text);
