@@ -182,8 +182,8 @@ public class GunItem : BaseMonoBehaviour
         if (_quality != 0)
         {
             qualityBottom.gameObject.SetActive(true);
-            // cardBg has three entries, so a quality above 2 would index past its end.
-            qualityBottom.SetImageRegion(cardBg[_quality]);
+            // cardBg has three entries, one for each quality from 1 to 3.
+            qualityBottom.SetImageRegion(cardBg[_quality - 1]);
             ShaderAssetManager.ChangeSpriteShader(qualityBottom, "ColorAddZGreater");
         }
         else

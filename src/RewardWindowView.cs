@@ -111,10 +111,13 @@ public class RewardWindowView : MonoBehaviour
             // last digit of 0 gives an index of -1.
             rewardImage = title[rewardID % 10 - 1].Image;
 
-            // If the player already owns the title, the method returns before the window is shown
-            // and the callback is never run.
+            // If the player already owns the title, the window is not shown; Hide still runs the
+            // callback.
             if (UserInformation.CheckHasTitle(rewardID))
+            {
+                Hide();
                 return;
+            }
         }
 
         gameObject.SetActive(true);
@@ -146,12 +149,14 @@ public class RewardWindowView : MonoBehaviour
         _mask.gameObject.SetActive(false);
         gameObject.SetActive(false);
 
-        // The callback is cleared after it runs, so one reward never triggers it twice.
-        if (_eventOnOk != null)
-        {
-            _eventOnOk();
-        }
+        // The callback is cleared before it runs, so one reward never triggers it twice and a
+        // reward it shows keeps its own callback.
+        System.Action eventOnOk = _eventOnOk;
         _eventOnOk = null;
+        if (eventOnOk != null)
+        {
+            eventOnOk();
+        }
     }
 
 }

@@ -258,6 +258,35 @@ public class EconomyTests : IDisposable
     }
 
     [Fact]
+    public void ABuyCreditsTheSlotItWasSentForAndAfterARefreshBuysTheFirstSlotShown()
+    {
+        LogIn(coins: 5000, diamond: 1000);
+        SundryGoodsManager shop = BuildShop();
+        GoodsItem[] items = All<GoodsItem>();
+        GoodsItem gun = Array.Find(items, i => i.goodsData.SubId == 1102);
+        GoodsItem key = Array.Find(items, i => i.goodsData.SubId == 3001);
+        Tap(gun);
+        Tap(shop.buyButton);
+        // Another slot is picked before the reply arrives.
+        key.touchableObject.OnTouchClick(new TouchWrapper(0, Vector2.zero));
+        Engine.Frame();
+        Assert.Contains(1102, UserInformation.gunList);
+        Assert.True(gun.soldOutTag.activeSelf);
+        Assert.False(key.soldOutTag.activeSelf);
+
+        Tap(shop.refreshButton);
+        Tap(ConfirmWindow.GetInstance().okButton);
+        Engine.Run(2);
+        GoodsItem first = Array.Find(items, i => i.goodsData.Id == _record.shop[0].Id);
+        Assert.Equal(ShopData.GetNameById(first.goodsData.SubId, first.goodsData.Amount), shop.goodsName.text);
+        Tap(shop.buyButton);
+        Engine.Frame();
+        Assert.True(first.soldOutTag.activeSelf);
+        Assert.Contains(first.goodsData.SubId, UserInformation.gunList);
+        Assert.False(key.soldOutTag.activeSelf);
+    }
+
+    [Fact]
     public void AGemPackPurchaseGoesToBillingAndEndsUnpaid()
     {
         LogIn(diamond: 20);
@@ -334,14 +363,8 @@ public class EconomyTests : IDisposable
         Assert.True(cards[2].gotTag.activeSelf);
     }
 
-    [Fact]
-    public void TheWeaponDialogEquipsUpgradesAndSellsAGun()
+    private static GunDialogManager BuildGunDialog()
     {
-        LogIn(coins: 5000, setup: r =>
-        {
-            r.AddGun(1102, 1);
-            r.upgradeStones = 50;
-        });
         GameObject root = Scene();
         GunDialogManager dialog = Part<GunDialogManager>(root, d =>
         {
@@ -359,6 +382,18 @@ public class EconomyTests : IDisposable
         MenuManager.menuState = MenuSceneState.GunDialogShow;
         root.SetActive(true);
         Engine.Frame();
+        return dialog;
+    }
+
+    [Fact]
+    public void TheWeaponDialogEquipsUpgradesAndSellsAGun()
+    {
+        LogIn(coins: 5000, setup: r =>
+        {
+            r.AddGun(1102, 1);
+            r.upgradeStones = 50;
+        });
+        GunDialogManager dialog = BuildGunDialog();
         GunItem[] cards = All<GunItem>();
         GunItem first = Array.Find(cards, c => UserInformation.GetGunIdByUid(c.uId) == 1101);
         GunItem second = Array.Find(cards, c => UserInformation.GetGunIdByUid(c.uId) == 1102);
@@ -387,6 +422,22 @@ public class EconomyTests : IDisposable
         Assert.DoesNotContain(1101, _record.gunList);
         Assert.True(UserInformation.coins > coins);
         Assert.Single(All<GunItem>());
+    }
+
+    [Fact]
+    public void AGunCardShowsTheFrameOfItsQuality()
+    {
+        LogIn(setup: r =>
+        {
+            r.AddGun(1102, 1);
+            r.AddGun(1103, 3);
+        });
+        BuildGunDialog();
+        GunItem[] cards = All<GunItem>();
+        GunItem green = Array.Find(cards, c => c.quality == 1);
+        GunItem orange = Array.Find(cards, c => c.quality == 3);
+        Assert.Same(green.cardBg[0], green.qualityBottom.imageRegion);
+        Assert.Same(orange.cardBg[2], orange.qualityBottom.imageRegion);
     }
 
     private static MaterialManager Materials(GameObject parent)
@@ -552,6 +603,24 @@ public class EconomyTests : IDisposable
         task.SetData(level);
         Assert.False(PowerTipsUI.gunWarning);
         Assert.False(PowerTipsUI.deviceWarning);
+    }
+
+    [Fact]
+    public void ARewardWindowRunsItsCallbackForAnOwnedTitleAndKeepsAChainedRewardsCallback()
+    {
+        LogIn(setup: r => r.titles[0].Level = 1);
+        RewardWindowView window = RewardWindowView.GetInstance();
+        window.title[0] = ScriptableObject.CreateInstance<TitleObject>();
+        int closed = 0;
+        window.ShowReward(6001, 1, () => closed++);
+        Assert.Equal(1, closed);
+        Assert.False(RewardWindowView.isActive);
+
+        window.ShowReward(9001, 100, () => window.ShowReward(9002, 5, () => closed++));
+        Tap(window.okButton);
+        Assert.True(RewardWindowView.isActive);
+        Tap(window.okButton);
+        Assert.Equal(2, closed);
     }
 
     [Fact]
