@@ -206,7 +206,11 @@ public class PowerTipsUI : MonoBehaviour
 
     private void OnDestroy()
     {
-        // Puts the gun shop back on its default category once this screen goes away.
-        GunDialogManager.defaultCategory = GunCategory.MachineGun;
+        // Puts the gun shop back on its default category once this screen goes away, unless it
+        // goes to the gun shop, which opens on the category set in CheckPower and then resets it.
+        if (MenuManager.menuState != MenuSceneState.GunDialogShow)
+        {
+            GunDialogManager.defaultCategory = GunCategory.MachineGun;
+        }
     }
 }
