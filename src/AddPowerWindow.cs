@@ -36,6 +36,7 @@ public class AddPowerWindow : MonoBehaviour
         else
         {
             Destroy(this.gameObject);
+            return;
         }
         DontDestroyOnLoad(this.gameObject);
 
@@ -149,7 +150,7 @@ public class AddPowerWindow : MonoBehaviour
     {
         // The 300 seconds is one war point per five minutes, counted down in Update. Show replaces
         // it with the server's LeftRefreshTime.
-        _resetTime = Time.time + 300;
+        _resetTime = 300;
 
         content.text = "You have 3 free chances to fuel up your War Points everyday.&You can spend 10 gems to fuel up your War Points!";
         AnimationForCoroutine.GetPlusString(content, 500);
