@@ -168,7 +168,7 @@ public class DeviceDevelopeView : MonoBehaviour
 
     IEnumerator CreateParticle(Vector3 p) {
         GameObject clone = (GameObject)Instantiate(prefabOfAnimationParticle);
-        prefabOfAnimationParticle.SetActive(true);
+        clone.SetActive(true);
         clone.transform.position = p;
 
         RectMesh mesh = clone.GetComponent<RectMesh>();

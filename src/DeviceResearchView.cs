@@ -205,7 +205,7 @@ public class DeviceResearchView : MonoBehaviour
         // over 0.4s while losing 0.1 alpha and 0.12 scale every 0.06s until alpha is 0.3 or less
         // (about 7 steps, scale down by roughly 0.84).
         GameObject clone = (GameObject) UnityEngine.Object.Instantiate(this.prefabOfAnimationParticle);
-        this.prefabOfAnimationParticle.SetActive(true);
+        clone.SetActive(true);
         clone.transform.position = p;
         RectMesh mesh = clone.GetComponent<RectMesh>();
         mesh.Color = new Color(1f, 1f, 1f, 0f);

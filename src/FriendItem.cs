@@ -102,13 +102,12 @@ public class FriendItem : MonoBehaviour
     }
 
     /// <summary>
-    /// initial sets userName directly, bypassing the Name setter, so names set here are not
-    /// shortened.
+    /// initial sets the name through the Name setter, so long names are shortened.
     /// </summary>
     public void initial(FriendInfo friend)
     {
         friendInfo = friend;
-        userName.text = friend.NickName;
+        Name = friend.NickName;
         level.text=friend.Level.ToString();
 
         titleLevel.text = friend.Title.Level.ToString();

@@ -75,7 +75,13 @@ public class GoodsItem : BaseMonoBehaviour
 		image.SetImageRegion(ShopData.GetCommodityImage(commodity));
 		// Rounded up, so 99 at 0.85 shows 85.
 		price.text=UtilForCaculation.GetNumberString(Mathf.CeilToInt((float)(commodity.Price * commodity.Discount)).ToString());
-		// Without an image the sold-out state is left untouched.
+		if(commodity.SoldOut){
+			SetGoodsSoldOut();
+		}
+		else{
+			soldOutTag.SetActive(false);
+		}
+		// Without an image the scale is left as it is.
 		if(image.imageRegion==null)
 			return;
 		// Fits the longer side to 110 units, never scaling up: a 220x110 image gets 0.5.
@@ -83,12 +89,6 @@ public class GoodsItem : BaseMonoBehaviour
 		if(iimageScale>1)
 			iimageScale=1;
 		image.transform.localScale=new Vector3(iimageScale,iimageScale,1f);
-		if(commodity.SoldOut){
-			SetGoodsSoldOut();
-		}
-		else{
-			soldOutTag.SetActive(false);
-		}
 
 	}
 }
