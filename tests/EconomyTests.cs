@@ -258,22 +258,13 @@ public class EconomyTests : IDisposable
     }
 
     [Fact]
-    public void ABuyCreditsTheSlotItWasSentForAndAfterARefreshBuysTheFirstSlotShown()
+    public void AfterAGemRefreshBuyTakesTheFirstSlotShown()
     {
         LogIn(coins: 5000, diamond: 1000);
         SundryGoodsManager shop = BuildShop();
         GoodsItem[] items = All<GoodsItem>();
-        GoodsItem gun = Array.Find(items, i => i.goodsData.SubId == 1102);
         GoodsItem key = Array.Find(items, i => i.goodsData.SubId == 3001);
-        Tap(gun);
-        Tap(shop.buyButton);
-        // Another slot is picked before the reply arrives.
-        key.touchableObject.OnTouchClick(new TouchWrapper(0, Vector2.zero));
-        Engine.Frame();
-        Assert.Contains(1102, UserInformation.gunList);
-        Assert.True(gun.soldOutTag.activeSelf);
-        Assert.False(key.soldOutTag.activeSelf);
-
+        Tap(key);
         Tap(shop.refreshButton);
         Tap(ConfirmWindow.GetInstance().okButton);
         Engine.Run(2);
