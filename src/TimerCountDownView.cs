@@ -24,8 +24,8 @@ public class TimerCountDownView : MonoBehaviour
 		if (_timeText == null)
 			return;
 	
-		// Integer division by 100. For example, 4599 shows as 45.
-		_timeText.text = (((int)restTime) / 100).ToString();
+		// Whole seconds left, as MenuController.SystemTime counts them. For example, 45.9 shows as 45.
+		_timeText.text = ((int)restTime).ToString();
 		// The bar fills from 0 toward 1 as restTime falls to 0.
 		_progress.percent = 1 - restTime/totalTime;
 	}

@@ -414,8 +414,12 @@ public class StartTests
         MenuController.SetBuildingStatus(type, 1);
         MenuController.SetTime(type, MenuController.SystemTime + 1);
         GameObject go = Building(type).gameObject;
+        int left = MenuController.GetTime(type) - MenuController.SystemTime;
         Engine.Frame();
         Assert.Equal(0, MenuController.GetLevel(type));
+        // The time bar counts the seconds left (the second may turn over during the frame).
+        string shown = go.GetComponentInChildren<TimerCountDownView>().timeTextObject.GetComponent<NativeTextSprite>().text;
+        Assert.Contains(shown, new[] { left.ToString(), (MenuController.GetTime(type) - MenuController.SystemTime).ToString() });
         Assert.NotNull(go.transform.Find("UpdateDeviceJunior(Clone)"));
         Assert.True(go.transform.Find("TimeBar(Clone)").gameObject.activeSelf);
 
