@@ -20,7 +20,7 @@ public class FacebookManager : MonoBehaviour
 	
 	private string _facebookId;
 	
-	public event Action delegateFBLogonField;
+	public event Action delegateFBLogonFailed;
 	
 	public bool IncludeFeedProperties;
 	
@@ -79,7 +79,7 @@ public class FacebookManager : MonoBehaviour
 	bool _init;
 	bool _logonTimeout;
 	float _logonStartTime;
-	string directroyPath;
+	string directoryPath;
 	
 	private void Awake()
 	{
@@ -138,7 +138,7 @@ public class FacebookManager : MonoBehaviour
 			//Only do this popup on the Start Scene
 			if (SceneController.currentScene == SceneState.START)
 			{
-				// Both buttons have the same effect: login is marked off and delegateFBLogonField
+				// Both buttons have the same effect: login is marked off and delegateFBLogonFailed
 				// is raised.
 				ConfirmWindow.GetInstance().InitialWindow("Unable to connect to Facebook. Please continue without logging into your account. Your game data and progress will still be saved.", delegate()
 															{
@@ -146,7 +146,7 @@ public class FacebookManager : MonoBehaviour
 																NetWorkData.facebookLogin = 0;
 																
 																//Callback
-																if(delegateFBLogonField != null) delegateFBLogonField();
+																if(delegateFBLogonFailed != null) delegateFBLogonFailed();
 															},
 															delegate()
 															{
@@ -154,7 +154,7 @@ public class FacebookManager : MonoBehaviour
 																NetWorkData.facebookLogin = 0;
 																
 																//Callback
-																if(delegateFBLogonField != null) delegateFBLogonField();
+																if(delegateFBLogonFailed != null) delegateFBLogonFailed();
 															});
 			}
 		}
@@ -204,10 +204,10 @@ public class FacebookManager : MonoBehaviour
 
 	}
 	
-	public void OnHideUnity(bool isgamein)
+	public void OnHideUnity(bool isGameShown)
 	{
 		
-		Debug.Log("on hide unity:   " + isgamein);
+		Debug.Log("on hide unity:   " + isGameShown);
 	}
 	
 	public void FBLogin(Action delegateBindFBCallback)
@@ -345,16 +345,16 @@ public class FacebookManager : MonoBehaviour
 														//Continue without logging in
 														
 														//Callback
-														if (delegateFBLogonField != null) 
-															delegateFBLogonField();
+														if (delegateFBLogonFailed != null) 
+															delegateFBLogonFailed();
                                           },
                                           delegate()
 										  {
 														//Try again
 														
 														//Callback
-														if (delegateFBLogonField != null) 
-															delegateFBLogonField();
+														if (delegateFBLogonFailed != null) 
+															delegateFBLogonFailed();
 														});
 				}
 			}
@@ -380,18 +380,18 @@ public class FacebookManager : MonoBehaviour
 		Debug.LogError("facebook callback:  " + result.Text);
 		var resp = LitJson.JsonMapper.ToObject(result.Text );
 		// An error reply has no "data": it reads as no friends, so the login goes on.
-		LitJson.JsonData resp1 = ((IDictionary)resp).Contains("data") ? resp["data"] : LitJson.JsonMapper.ToObject("[]");
+		LitJson.JsonData friends = ((IDictionary)resp).Contains("data") ? resp["data"] : LitJson.JsonMapper.ToObject("[]");
 		// The friend list is rebuilt from scratch each time; the three lists stay parallel, with
 		// entry i of each describing the same friend.
 		NetWorkData.UpdateFBFriends = new RequestUpdateFBFriends();
 		NetWorkData.UpdateFBFriends.ImageUrls = new List<string>();
 		NetWorkData.UpdateFBFriends.NickNames = new List<string>();
 		NetWorkData.UpdateFBFriends.FbIDs = new List<string>();
-		for(int i = 0; i < resp1.Count; i++)
+		for(int i = 0; i < friends.Count; i++)
 		{
-			NetWorkData.UpdateFBFriends.ImageUrls.Add(GetPictureUrl(resp1[i]["picture"]));
-			NetWorkData.UpdateFBFriends.FbIDs.Add(resp1[i]["id"].ToString());
-			NetWorkData.UpdateFBFriends.NickNames.Add(resp1[i]["name"].ToString());
+			NetWorkData.UpdateFBFriends.ImageUrls.Add(GetPictureUrl(friends[i]["picture"]));
+			NetWorkData.UpdateFBFriends.FbIDs.Add(friends[i]["id"].ToString());
+			NetWorkData.UpdateFBFriends.NickNames.Add(friends[i]["name"].ToString());
 		}
 		// While not yet logged in with Facebook (facebookLogin 0), the account is bound first;
 		// after that, only the friend list is refreshed.
@@ -417,23 +417,23 @@ public class FacebookManager : MonoBehaviour
 	
 	public void GetPictures(Action GetPictureBack = null)
 	{
-		directroyPath = Application.persistentDataPath + "/Cache/Facebook";
-		Debug.Log("facebook directroyPath:   " + directroyPath);
-		if(!Directory.Exists(directroyPath))
+		directoryPath = Application.persistentDataPath + "/Cache/Facebook";
+		Debug.Log("facebook directroyPath:   " + directoryPath);
+		if(!Directory.Exists(directoryPath))
 		{
 			Debug.Log("facebook create directroypath");
-			Directory.CreateDirectory(directroyPath);
+			Directory.CreateDirectory(directoryPath);
 		}
 		StartCoroutine(GetWWWpicture(GetPictureBack));
 	}
 	
 	private IEnumerator GetFBImage()
 	{
-		directroyPath = Application.persistentDataPath + "/Cache/Facebook";
-		Debug.Log("facebook directroyPath:   " + directroyPath);
-		StorageManager.ExistOrCreateDirAbsolutely(directroyPath);
+		directoryPath = Application.persistentDataPath + "/Cache/Facebook";
+		Debug.Log("facebook directroyPath:   " + directoryPath);
+		StorageManager.ExistOrCreateDirAbsolutely(directoryPath);
 		
-		string filePath = directroyPath + "/" + FB.UserId + ".jpg";
+		string filePath = directoryPath + "/" + FB.UserId + ".jpg";
 		Debug.Log("facebook gulili directroypath:   " + filePath);
 		string url = "https://graph.facebook.com/" + FB.UserId + "/picture?width=120&height=120";
 		
@@ -444,8 +444,7 @@ public class FacebookManager : MonoBehaviour
 			picture = new WWW(url);
 			yield return picture;
 			// The file is named .jpg but its content is PNG-encoded.
-			byte[] pngData = picture.texture.EncodeToPNG();
-			File.WriteAllBytes(filePath, pngData);
+			File.WriteAllBytes(filePath, picture.texture.EncodeToPNG());
 			TextureRegion textRegion = new TextureRegion();
 			textRegion.Init(picture.texture,ShaderAssetManager.Load("TransColorZGreater", typeof(Shader))as Shader);
 			
@@ -473,7 +472,7 @@ public class FacebookManager : MonoBehaviour
 		{
 			if(NetWorkData.BattleCompanionFriends[i].info.ImageUrl != null)
 			{
-				string filePath = directroyPath + "/" + NetWorkData.BattleCompanionFriends[i].info.UserId + ".jpg";
+				string filePath = directoryPath + "/" + NetWorkData.BattleCompanionFriends[i].info.UserId + ".jpg";
 				string url = NetWorkData.BattleCompanionFriends[i].info.ImageUrl;
 				WWW picture;
 				// An uncached avatar is downloaded and written to disk, so later runs take the
@@ -482,8 +481,7 @@ public class FacebookManager : MonoBehaviour
 				{
 					picture = new WWW(url);
 					yield return picture;
-					byte[] pngData = picture.texture.EncodeToPNG();
-					File.WriteAllBytes(filePath, pngData);
+					File.WriteAllBytes(filePath, picture.texture.EncodeToPNG());
 					TextureRegion textRegion = new TextureRegion();
 					textRegion.Init(picture.texture, ShaderAssetManager.Load("TransColorZGreater", typeof(Shader))as Shader, ShaderAssetManager.Load("UnlitTransparentVertexColor", typeof(Shader))as Shader);
 					
@@ -492,8 +490,7 @@ public class FacebookManager : MonoBehaviour
 				// An uncached gif is not loaded at all; the friend keeps the default image.
 				else if(File.Exists(filePath))
 				{
-					string tempUrl = "file://" + filePath;
-					picture = new WWW(tempUrl);
+					picture = new WWW("file://" + filePath);
 					yield return picture;
 					TextureRegion textRegion = ScriptableObject.CreateInstance<TextureRegion>();
 					textRegion.Init(picture.texture,ShaderAssetManager.Load("TransColorZGreater", typeof(Shader))as Shader, ShaderAssetManager.Load("UnlitTransparentVertexColor", typeof(Shader))as Shader);
@@ -513,8 +510,7 @@ public class FacebookManager : MonoBehaviour
 	{
 		// Facebook nests the picture as {"data":{"url":...}}, so the url is read from inside
 		// "data".
-		LitJson.JsonData resp1 = jsonData["data"];
-		return resp1["url"].ToString();
+		return jsonData["data"]["url"].ToString();
 	}
 	private void GetNameCallback(FBResult result)
 	{
@@ -600,8 +596,7 @@ public class FacebookManager : MonoBehaviour
     {
 		Debug.Log("facebook invite");
 		
-        Facebook.FacebookDelegate callback = this.InviteCallback;
-		FB.AppRequest("come play zombie online", null, string.Empty, null, null, string.Empty, string.Empty, callback);
+		FB.AppRequest("come play zombie online", null, string.Empty, null, null, string.Empty, string.Empty, InviteCallback);
         
     }
 	
