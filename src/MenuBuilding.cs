@@ -28,7 +28,7 @@ public class MenuBuilding : MonoBehaviour
     private GameObject _mainBuilding;
 
     private RectMesh[] _childrenRectMeshs;
-    private TouchableObject[] _childrenTouchabelObjects;
+    private TouchableObject[] _childrenTouchableObjects;
     private GameObject _upgradeDevice;
     private int _buildingOpenLevel;
 
@@ -37,7 +37,7 @@ public class MenuBuilding : MonoBehaviour
     {
         // These static hooks are removed in OnDestroy; without that, a destroyed building would
         // still receive upgrade events.
-        MenuController.delegateOnUpgradeStatusChanged += OnArchiteGate;
+        MenuController.delegateOnUpgradeStatusChanged += OnUpgradeStatusChanged;
         MenuController.delegateOnUpgradeStart += OnUpgradeStart;
         MenuController.delegateOnUpgradeFinished += OnUpgradeEnd;
 
@@ -45,19 +45,19 @@ public class MenuBuilding : MonoBehaviour
 
         // The button and the timer bar are made before the building model exists, so
         // HideUpgradeBtn and InitStatus below can use them right away.
-        _baseBtn = (Instantiate(PrefabBuildUI) as GameObject).GetComponent<TouchableObject>();
+        _baseBtn = Instantiate(PrefabBuildUI).GetComponent<TouchableObject>();
         _baseBtn.transform.parent = transform;
         SetBaseButtonPosition(buildingType);
         _baseBtn.SetClickEvent(() =>
         {
-            // Status is set to pending before the request, so OnArchiteGate leaves this building
+            // Status is set to pending before the request, so OnUpgradeStatusChanged leaves this building
             // alone while the upgrade runs.
             _status = 1;
 
             MenuController.Upgrade(buildingType, OnWaitting);
         });
 
-        _time = (Instantiate(PrefabTimeBar) as GameObject).GetComponent<TimerCountDownView>();
+        _time = Instantiate(PrefabTimeBar).GetComponent<TimerCountDownView>();
 
         _time.transform.parent = transform;
         _time.transform.localPosition = new Vector3(40, 80, -4);
@@ -87,7 +87,7 @@ public class MenuBuilding : MonoBehaviour
 
     void OnDestroy()
     {
-        MenuController.delegateOnUpgradeStatusChanged -= OnArchiteGate;
+        MenuController.delegateOnUpgradeStatusChanged -= OnUpgradeStatusChanged;
         MenuController.delegateOnUpgradeStart -= OnUpgradeStart;
         MenuController.delegateOnUpgradeFinished -= OnUpgradeEnd;
     }
@@ -141,12 +141,11 @@ public class MenuBuilding : MonoBehaviour
 
 
     /// <summary>
-    /// Called with elapsed time; the bar gets elapsed against the total upgrade time for this type.
+    /// Called with the time left; the bar gets it against the total upgrade time for this type.
     /// </summary>
-    void OnWaitting(float timePassed)
+    void OnWaitting(float timeLeft)
     {
-        float timeTotal = MenuController.GetUpgradeTimeConst(buildingType);
-        _time.UpdateView(timePassed, timeTotal);
+        _time.UpdateView(timeLeft, MenuController.GetUpgradeTimeConst(buildingType));
     }
 
     void InitStatus()
@@ -178,7 +177,7 @@ public class MenuBuilding : MonoBehaviour
     /// <summary>
     /// Airfield is never switched off for touch here, so it stays clickable even while it upgrades.
     /// </summary>
-    void SetTouch(bool isVisible)
+    void SetTouch(bool isTouchable)
     {
         if (buildingType == BuildingType.Airfield)
         {
@@ -187,9 +186,9 @@ public class MenuBuilding : MonoBehaviour
 
         // The children array is cached; it has to be cleared whenever _mainBuilding is replaced,
         // or stale components are used.
-        foreach (TouchableObject child in childrenTouchabelObjects)
+        foreach (TouchableObject child in childrenTouchableObjects)
         {
-            child.isTouchAble = isVisible;
+            child.isTouchAble = isTouchable;
         }
     }
 
@@ -232,7 +231,7 @@ public class MenuBuilding : MonoBehaviour
             // The model may have been rebuilt, so both caches are cleared before SetDarkness and
             // SetTouch read them again.
             _childrenRectMeshs = null;
-            _childrenTouchabelObjects = null;
+            _childrenTouchableObjects = null;
 
             if (buildingType == BuildingType.Airfield)
             {
@@ -253,7 +252,7 @@ public class MenuBuilding : MonoBehaviour
         }
     }
 
-    void OnArchiteGate(bool isOn)
+    void OnUpgradeStatusChanged(bool isOn)
     {
         // A building that is upgrading ignores gate changes, so its dim look and timer stay in
         // place.
@@ -282,7 +281,7 @@ public class MenuBuilding : MonoBehaviour
         _time.gameObject.SetActive(false);
     }
 
-    RectMesh[] childrecRectMeshs
+    RectMesh[] childrenRectMeshs
     {
         get
         {
@@ -295,23 +294,23 @@ public class MenuBuilding : MonoBehaviour
         }
     }
 
-    TouchableObject[] childrenTouchabelObjects
+    TouchableObject[] childrenTouchableObjects
     {
         get
         {
-            if (_childrenTouchabelObjects == null)
+            if (_childrenTouchableObjects == null)
             {
-                _childrenTouchabelObjects = _mainBuilding.GetComponentsInChildren<TouchableObject>();
+                _childrenTouchableObjects = _mainBuilding.GetComponentsInChildren<TouchableObject>();
             }
 
-            return _childrenTouchabelObjects;
+            return _childrenTouchableObjects;
         }
     }
 
     void SetDarkness(float darkness)
     {
 
-        foreach (var child in childrecRectMeshs)
+        foreach (var child in childrenRectMeshs)
         {
             child.Color = new Color(darkness, darkness, darkness, 1f);
         }
@@ -382,13 +381,13 @@ public class MenuBuilding : MonoBehaviour
         {
             Destroy(_mainBuilding);
 
-            _upgradeDevice = Instantiate(PrefabUpdateDeviceJunor) as GameObject;
+            _upgradeDevice = Instantiate(PrefabUpdateDeviceJunor);
             _upgradeDevice.transform.parent = transform;
             _upgradeDevice.transform.localPosition = new Vector3(0, 0, -4);
         }
         else
         {
-            _upgradeDevice = Instantiate(PrefabUpdateDevice) as GameObject;
+            _upgradeDevice = Instantiate(PrefabUpdateDevice);
 
             _upgradeDevice.GetComponent<UpdateDevice>().Init(buildingType);
             _upgradeDevice.transform.parent = transform;
@@ -409,7 +408,7 @@ public class MenuBuilding : MonoBehaviour
     void BuildToBase()
     {
         Destroy(_mainBuilding);
-        _mainBuilding = Instantiate(PrefabBaseBuilding) as GameObject;
+        _mainBuilding = Instantiate(PrefabBaseBuilding);
         _mainBuilding.transform.parent = transform;
 
         switch (buildingType)
@@ -434,7 +433,7 @@ public class MenuBuilding : MonoBehaviour
     void BuildToJunor()
     {
         Destroy(_mainBuilding);
-        _mainBuilding = Instantiate(PrefabJunor) as GameObject;
+        _mainBuilding = Instantiate(PrefabJunor);
         _mainBuilding.transform.parent = transform;
         _mainBuilding.transform.localPosition = Vector3.zero;
     }
@@ -442,7 +441,7 @@ public class MenuBuilding : MonoBehaviour
     void BuildToMiddle()
     {
         Destroy(_mainBuilding);
-        _mainBuilding = Instantiate(PrefabMiddle) as GameObject;
+        _mainBuilding = Instantiate(PrefabMiddle);
         _mainBuilding.transform.parent = transform;
         _mainBuilding.transform.localPosition = Vector3.zero;
     }
@@ -450,7 +449,7 @@ public class MenuBuilding : MonoBehaviour
     void BuildToAdvanced()
     {        
         Destroy(_mainBuilding);
-        _mainBuilding = Instantiate(PrefabAdvanced) as GameObject;
+        _mainBuilding = Instantiate(PrefabAdvanced);
         _mainBuilding.transform.parent = transform;
         _mainBuilding.transform.localPosition = Vector3.zero;
 
