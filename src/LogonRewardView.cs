@@ -42,7 +42,7 @@ public class LogonRewardView:MonoBehaviour
 
 		for(int i=0;i<30;i++)
 		{
-			GameObject rewardItem=(GameObject) Instantiate(prefabRewards);
+			GameObject rewardItem=Instantiate(prefabRewards);
 			rewardItem.transform.parent=listWrapper.transform;
 			// Six columns 110 apart and rows 120 apart, shifted by posy so today's row is in view.
 			rewardItem.transform.localPosition=new Vector3(-280+110*(i%6),100-120*(i/6)+posy,10);
