@@ -214,9 +214,9 @@ public class ChooseHeroType : MonoBehaviour {
             }
         };
     }
-    public void SetStartGameButtonTouch (bool isVisible)
+    public void SetStartGameButtonTouch (bool isTouchable)
     {
         // Toggles touch on the start button without hiding it.
-        startButton.GetComponent<TouchableObject>().isTouchAble = isVisible;
+        startButton.GetComponent<TouchableObject>().isTouchAble = isTouchable;
     }
 }
