@@ -113,8 +113,8 @@ public class MenuManager : MonoBehaviour
     void Awake()
     {
         #region Share Button
-        TouchableObject _share = transform.FindChild("Share").GetComponent<TouchableObject>();
-        _share.SetClickEvent(() =>
+        TouchableObject shareButton = transform.FindChild("Share").GetComponent<TouchableObject>();
+        shareButton.SetClickEvent(() =>
         {
             FacebookManager.instance.FBShare();
         });
@@ -232,7 +232,7 @@ public class MenuManager : MonoBehaviour
         {
             armAnimation.transform.position += new Vector3(0, 2, 0);
         };
-        RedPointView _red = weaponButton.gameObject.AddComponent<RedPointView>();
+        RedPointView redPoint = weaponButton.gameObject.AddComponent<RedPointView>();
         // This is removed in OnDestroy, so the static event does not keep calling into a destroyed
         // menu.
         MenuController.delegateOnShowWeapon += HideRedPoint;
@@ -240,7 +240,7 @@ public class MenuManager : MonoBehaviour
         for (int i = 0; i < 4; i++)
         {
             if (UserInformation.hasNewGun[i] || UserInformation.HasGunUnEquiped((GunCategory)i))
-                _red.Show();
+                redPoint.Show();
         }
         weaponButton.SetClickEvent(() =>
         {

@@ -74,20 +74,20 @@ public class NavigationControl : MonoBehaviour
 					
 					Debug.Log("Positon" + position);
 					
-					AndroidJavaRunnable RunThis;
+					AndroidJavaRunnable runnable;
 
 					if(position.x > 425)
 					{
-						RunThis = new AndroidJavaRunnable(ShowNav);
+						runnable = new AndroidJavaRunnable(ShowNav);
 					}
 					else
 					{
-						RunThis = new AndroidJavaRunnable(HideNav);
+						runnable = new AndroidJavaRunnable(HideNav);
 					}
 
 					// View visibility must be changed on the Android UI thread, so the runnable is
 					// posted there.
-					activityInstance.Call("runOnUiThread", RunThis);
+					activityInstance.Call("runOnUiThread", runnable);
 					
 					break;
 				}
@@ -102,14 +102,14 @@ public class NavigationControl : MonoBehaviour
     /// </summary>
     public static void HideNavigation()
     {
-		AndroidJavaRunnable RunThis = new AndroidJavaRunnable(HideNav);
-		MainThreadRunner.Run(()=>activityInstance.Call("runOnUiThread", RunThis));
+		AndroidJavaRunnable runnable = new AndroidJavaRunnable(HideNav);
+		MainThreadRunner.Run(()=>activityInstance.Call("runOnUiThread", runnable));
     }
 
     public static void ShowNavigation()
     {
-		AndroidJavaRunnable RunThis = new AndroidJavaRunnable(ShowNav);
-		MainThreadRunner.Run(()=>activityInstance.Call("runOnUiThread", RunThis));
+		AndroidJavaRunnable runnable = new AndroidJavaRunnable(ShowNav);
+		MainThreadRunner.Run(()=>activityInstance.Call("runOnUiThread", runnable));
     }
 
     void Awake()

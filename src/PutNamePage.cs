@@ -42,18 +42,18 @@ public class PutNamePage : MonoBehaviour
             {
                 // Allowed: a-z, A-Z, 0-9, space, period and the null char; any other char fails
                 // the whole name.
-                char[] _str = _name.text.Trim().ToCharArray();
-                bool _allGood = true;
-                for (int i = 0; i < _str.Length; i++)
-                { if (_str[i] < 'a' || _str[i] > 'z')
+                char[] chars = _name.text.Trim().ToCharArray();
+                bool allGood = true;
+                for (int i = 0; i < chars.Length; i++)
+                { if (chars[i] < 'a' || chars[i] > 'z')
                 {
-                    if (_str[i] < 'A' || _str[i] > 'Z')
+                    if (chars[i] < 'A' || chars[i] > 'Z')
                     {
-                        if (!_str[i].Equals(' ') && !_str[i].Equals('.') && !_str[i].Equals('\0'))
+                        if (!chars[i].Equals(' ') && !chars[i].Equals('.') && !chars[i].Equals('\0'))
                         {
-                            if (_str[i] < '0' || _str[i] > '9')
+                            if (chars[i] < '0' || chars[i] > '9')
                             {
-                                _allGood = false;
+                                allGood = false;
                             }
                         }
                     }
@@ -61,7 +61,7 @@ public class PutNamePage : MonoBehaviour
                 }
                 // Length is counted after trimming, so "  Bob  " counts as 3; 21 or more
                 // characters are rejected.
-                if (!_allGood || _str.Length > INPUT_LENGTH)
+                if (!allGood || chars.Length > INPUT_LENGTH)
                 {
                     ConfirmWindow.GetInstance().InitialWindow("Your name can include English characters and numbers. It can't exceed 20 characters in total.");
                     return;

@@ -12,7 +12,7 @@ public class ScenceUILoader : MonoBehaviour
 
         // The prefab is loaded by the enum's name, so SceneUI names must match the prefab file
         // names.
-        GameObject _ui = Instantiate(PrefabAssetManager.Load("Local/Prefabs/UIPrefab/" + uiName.ToString(), typeof(GameObject)) as GameObject,
+        GameObject ui = Instantiate(PrefabAssetManager.Load("Local/Prefabs/UIPrefab/" + uiName.ToString(), typeof(GameObject)) as GameObject,
                                         Vector3.zero, transform.rotation) as GameObject;
 
         if (uiName == SceneUI.MenuUI || uiName == SceneUI.MissionUI)
@@ -28,6 +28,6 @@ public class ScenceUILoader : MonoBehaviour
         {
             AdControl.instance.ShowBigAd();
         }
-        _ui.transform.position = Vector3.zero;
+        ui.transform.position = Vector3.zero;
     }
 }

@@ -44,8 +44,8 @@ public class SoundManager : MonoBehaviour {
         {
             // Creates the manager from its prefab on first use; Awake runs during Instantiate, so
             // _audioSource is set on return.
-            GameObject __soundController = Instantiate(PrefabAssetManager.Load("Local/CommonUI/SoundManager" , typeof(GameObject) , false)) as GameObject;
-            _instance = __soundController.GetComponent<SoundManager>();
+            GameObject soundManager = Instantiate(PrefabAssetManager.Load("Local/CommonUI/SoundManager" , typeof(GameObject) , false)) as GameObject;
+            _instance = soundManager.GetComponent<SoundManager>();
 
         }
         return _instance;
