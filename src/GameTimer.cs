@@ -38,7 +38,7 @@ public class GameTimer : MonoBehaviour
 
     public void ExecuteDelay(System.Action action,float delay ,Action<float> onWaitting,BuildingType type)
     {
-        StartCoroutine(_executeDelay(action,delay,onWaitting,type));
+        StartCoroutine(RoutineExecuteDelay(action,delay,onWaitting,type));
     }
 
     /// <summary>
@@ -47,13 +47,13 @@ public class GameTimer : MonoBehaviour
     /// seconds left each frame, and action runs once SystemTime passes endTime, e.g. end 100 runs
     /// at 101.
     /// </summary>
-    IEnumerator _executeDelay(System.Action action, float delay, Action<float> onWaitting, BuildingType type)
+    IEnumerator RoutineExecuteDelay(System.Action action, float delay, Action<float> onWaitting, BuildingType type)
     {
-        int timeSinceStart = MenuController.SystemTime;
+        int now = MenuController.SystemTime;
         int endTime;
         if (MenuController.GetTime(type) == 0)
         {
-            endTime = timeSinceStart + MenuController.GetUpgradeTimeConst(type);
+            endTime = now + MenuController.GetUpgradeTimeConst(type);
             MenuController.SetTime(type,endTime);
         }
         else
