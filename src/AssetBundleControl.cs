@@ -10,7 +10,7 @@ public class AssetBundleControl : MonoBehaviour
 {
     private string _assetName;
     private string _bundleURL = @"127.0.0.1:8080/site/Prefab_Boss0.unity3d";
-    private string _loaclPath = @"Assets/DownLoadBundleTest/boss0.unity3d";
+    private string _localPath = @"Assets/DownLoadBundleTest/boss0.unity3d";
     
     private void Start()
     {
@@ -23,7 +23,7 @@ public class AssetBundleControl : MonoBehaviour
         using (WWW www = new WWW(_bundleURL))
         {
             yield return www;
-            File.WriteAllBytes(_loaclPath, www.bytes);
+            File.WriteAllBytes(_localPath, www.bytes);
         }
     }
 }

@@ -9,19 +9,19 @@ public class MenuOtherControl : MonoBehaviour
 {
 
     private GameObject _gacha;
-    private GameObject _loboratory;
+    private GameObject _laboratory;
     private GameObject _ordnance;
 
     void Awake()
     {
         _gacha = transform.Find("gacha_decorate").gameObject;
-        _loboratory = transform.Find("laboratory_decorate").gameObject;
+        _laboratory = transform.Find("laboratory_decorate").gameObject;
         _ordnance = transform.Find("ordnance_decorate").gameObject;
 
         // Everything starts hidden so that DecorateShow only has to switch items on. A level
         // exactly at a threshold stays hidden.
         _gacha.SetActive(false);
-        _loboratory.SetActive(false);
+        _laboratory.SetActive(false);
         _ordnance.SetActive(false);
         DecorateShow();
 
@@ -33,7 +33,7 @@ public class MenuOtherControl : MonoBehaviour
             _gacha.SetActive(true);
 
         if (MenuController.GetLevel(BuildingType.Laboratory) > 5)
-            _loboratory.SetActive(true);
+            _laboratory.SetActive(true);
 
         if (MenuController.GetLevel(BuildingType.Ordnance) > 5)
             _ordnance.SetActive(true);

@@ -44,7 +44,7 @@ public class SettingWindow : MonoBehaviour
         // panel exists. OnDestroy removes the same four handlers.
         UserInfoListeners.delegateUserinfoChange += HadBindFacebook;
         UserInfoListeners.delegateUserLogoutFB += LogoutFacebook;
-        UserInfoListeners.delegateGooglePlusLogon += GoolgeLogon;
+        UserInfoListeners.delegateGooglePlusLogon += GoogleLogon;
         UserInfoListeners.delegateGooglePlusLogout += GoogleLogout;
         _mask = transform.Find("Mask").GetComponent<Mask>();
     }
@@ -53,7 +53,7 @@ public class SettingWindow : MonoBehaviour
     {
         UserInfoListeners.delegateUserinfoChange -= HadBindFacebook;
         UserInfoListeners.delegateUserLogoutFB -= LogoutFacebook;
-        UserInfoListeners.delegateGooglePlusLogon -= GoolgeLogon;
+        UserInfoListeners.delegateGooglePlusLogon -= GoogleLogon;
         UserInfoListeners.delegateGooglePlusLogout -= GoogleLogout;
     }
 
@@ -220,7 +220,7 @@ public class SettingWindow : MonoBehaviour
         });
     }
 
-    private void GoolgeLogon()
+    private void GoogleLogon()
     {
         googleBt.gameObject.SetActive(true);
         googleDisBt.gameObject.SetActive(false);
