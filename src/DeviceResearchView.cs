@@ -80,8 +80,8 @@ public class DeviceResearchView : MonoBehaviour
 
     private void Awake()
     {
-        this.backButton.SetClickEvent((Action) (() => { this.Hide(); }));
-        this.researchButton.SetClickEvent((Action) (() =>
+        this.backButton.SetClickEvent(() => { this.Hide(); });
+        this.researchButton.SetClickEvent(() =>
         {
             // Research needs both enough coins and all materials. If either is short, the exchange
             // window gets the coin shortfall and the missing materials, then calls Research once
@@ -98,23 +98,23 @@ public class DeviceResearchView : MonoBehaviour
                     this._deviceData.GetMaterialsLack());
                 GemsExchangeWindow.GetInstance().Show(string.Empty, delegate { this.Research(); }, null);
             }
-        }));
-        this.upgradeButton.SetClickEvent((Action) (() =>
+        });
+        this.upgradeButton.SetClickEvent(() =>
         {
-            int num = this._deviceData.upgradePrice;
-            int num2 = this._deviceData.upgradeStone;
+            int coins = this._deviceData.upgradePrice;
+            int stones = this._deviceData.upgradeStone;
             // Upgrading needs enough coins and enough upgrade stones. Any shortfall is sent to the
             // exchange window, which calls Upgrade afterwards.
-            if (CommonUIControler.CheckCoins(num) && CommonUIControler.CheckStones(num2))
+            if (CommonUIControler.CheckCoins(coins) && CommonUIControler.CheckStones(stones))
             {
                 this.Upgrade();
                 return;
             }
 
-            GemsExchangeWindow.GetInstance().InitialResource(num - UserInformation.coins,
-                num2 - UserInformation.upgradeStones, null, null);
+            GemsExchangeWindow.GetInstance().InitialResource(coins - UserInformation.coins,
+                stones - UserInformation.upgradeStones, null, null);
             GemsExchangeWindow.GetInstance().Show(string.Empty, delegate { this.Upgrade(); }, null);
-        }));
+        });
     }
 
     private void Upgrade()
@@ -303,10 +303,10 @@ public class DeviceResearchView : MonoBehaviour
         // id resolves in materialsTextures.
         for (int i = 0; i < 4; i++)
         {
-            MaterialNormal normalMaterialById =
+            MaterialNormal material =
                 this.materialsTextures.GetNormalMaterialById(this._deviceData.needMaterialID[i]);
-            this.materialBoxs[i].InitialStone(normalMaterialById.image, this._deviceData.needMaterialAmount[i],
-                this._deviceData.needMaterialID[i], normalMaterialById.materialName);
+            this.materialBoxs[i].InitialStone(material.image, this._deviceData.needMaterialAmount[i],
+                this._deviceData.needMaterialID[i], material.materialName);
         }
     }
 
