@@ -150,7 +150,7 @@ public class DeviceItem : MonoBehaviour
 
                 upgradeButton.gameObject.SetActive(true);
                 researchButton.gameObject.SetActive(false);
-                image.ChangeShaderTo(0);
+                image.ChangeShaderTo(ShaderType.Normal);
 			} else {
                 upgradeButton.gameObject.SetActive(false);
                 researchButton.gameObject.SetActive(true);
@@ -158,7 +158,7 @@ public class DeviceItem : MonoBehaviour
 
                 if (UserInformation.GetDeviceResearchLevel(_deviceData.id) == _index - 1) {
                     researchButton.gameObject.SetActive(true);
-                    researchButton.sprite.ChangeShaderTo(0);
+                    researchButton.sprite.ChangeShaderTo(ShaderType.Normal);
                 } else {
                     researchButton.gameObject.SetActive(false);
                     ShaderAssetManager.ChangeSpriteShader(researchButton.sprite, "GreyScale");
