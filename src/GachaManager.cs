@@ -93,12 +93,12 @@ public class GachaManager : MonoBehaviour {
         // reply throws.
         for (int i = 0; i < 14; i ++)
         {
-            GameObject _card = ((GameObject)Instantiate(PrefabGachaCard));
-            GachaCard _c = _card.GetComponent<GachaCard>();
+            GameObject cardObject = ((GameObject)Instantiate(PrefabGachaCard));
+            GachaCard card = cardObject.GetComponent<GachaCard>();
 
-            _card.transform.position = new Vector3(cardPos[i].x, cardPos[i].y, -20);
-            _card.transform.parent = cardsWrapper;
-            cardList.Add(_c);
+            cardObject.transform.position = new Vector3(cardPos[i].x, cardPos[i].y, -20);
+            cardObject.transform.parent = cardsWrapper;
+            cardList.Add(card);
         }
         NetworkCenter.GetShopData(RequestShopType.GachaInfo, delegate(ResponseShopInfo data)
         {
@@ -254,7 +254,7 @@ public class GachaManager : MonoBehaviour {
             gachaList[_currentIndex].SoldOut = true;
             cardList[_currentIndex].SetCardState(true);
             goButton.isTouchAble = true;
-            ShowTutorialCoroutine2();
+            ShowAfterRewardTutorial();
             for (int i = 0; i < pointsList.Count; i++)
             {
                 // Stopping the light coroutines is not done here; they keep toggling after this
@@ -280,13 +280,13 @@ public class GachaManager : MonoBehaviour {
             {
                 TutorialMask.GetInstance().Show(PersonType.CASINOGIRL, TutorialsControler.gachaTutorial[1][0], TutorialsControler.gachaTutorial[1][1], delegate
                 {
-                    ShowTutorialCoroutine1();
+                    ShowTicketsTutorial();
                 }, true);
             }, true);
         }
     }
 
-    void ShowTutorialCoroutine1()
+    void ShowTicketsTutorial()
     {
         GuideMask.GetInstance().ShowText(PersonType.CASINOGIRL, "Here are your tickets. ", ticketsBar.rectangle, delegate
        {
@@ -300,7 +300,7 @@ public class GachaManager : MonoBehaviour {
        });
     }
 
-    void ShowTutorialCoroutine2()
+    void ShowAfterRewardTutorial()
     {
         if (_isFirstIn)
         {
@@ -342,30 +342,30 @@ public class GachaManager : MonoBehaviour {
 
         for (int i = 0; i < 28; i++)
         {
-            GachaPoint _p = ((GameObject)Instantiate(prefabPoint)).GetComponent<GachaPoint>();
-            _p.transform.position = new Vector3(-350 + 25 * i, 180, -30);
-            pointsList.Add(_p);
+            GachaPoint point = ((GameObject)Instantiate(prefabPoint)).GetComponent<GachaPoint>();
+            point.transform.position = new Vector3(-350 + 25 * i, 180, -30);
+            pointsList.Add(point);
         }
 
         for (int i = 0; i < 14; i++)
         {
-            GachaPoint _p = ((GameObject)Instantiate(prefabPoint)).GetComponent<GachaPoint>();
-            _p.transform.position = new Vector3(350, 180 - 26 * i, -30);
-            pointsList.Add(_p);
+            GachaPoint point = ((GameObject)Instantiate(prefabPoint)).GetComponent<GachaPoint>();
+            point.transform.position = new Vector3(350, 180 - 26 * i, -30);
+            pointsList.Add(point);
         }
 
         for (int i = 0; i < 28; i++)
         {
-            GachaPoint _p = ((GameObject)Instantiate(prefabPoint)).GetComponent<GachaPoint>();
-            _p.transform.position = new Vector3(350 - 25 * i, -180, -30);
-            pointsList.Add(_p);
+            GachaPoint point = ((GameObject)Instantiate(prefabPoint)).GetComponent<GachaPoint>();
+            point.transform.position = new Vector3(350 - 25 * i, -180, -30);
+            pointsList.Add(point);
         }
 
         for (int i = 0; i < 14; i++)
         {
-            GachaPoint _p = ((GameObject)Instantiate(prefabPoint)).GetComponent<GachaPoint>();
-            _p.transform.position = new Vector3(-350, -180 + 26 * i, -30);
-            pointsList.Add(_p);
+            GachaPoint point = ((GameObject)Instantiate(prefabPoint)).GetComponent<GachaPoint>();
+            point.transform.position = new Vector3(-350, -180 + 26 * i, -30);
+            pointsList.Add(point);
         }
 
         for (int i = 0; i < pointsList.Count; i++)
