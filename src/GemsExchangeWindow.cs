@@ -66,7 +66,7 @@ public class GemsExchangeWindow : MonoBehaviour {
 	{
 		if(_instance==null)
 		{
-			_instance=((GameObject)Instantiate(PrefabAssetManager.Load("Local/CommonUI/NotEnoughWindow",typeof(GameObject)as Type,false)))
+			_instance=((GameObject)Instantiate(PrefabAssetManager.Load("Local/CommonUI/NotEnoughWindow",typeof(GameObject),false)))
 				.GetComponent<GemsExchangeWindow>();
 		}
 		
@@ -128,7 +128,7 @@ public class GemsExchangeWindow : MonoBehaviour {
 		}
 	}
 	
-	private void GetGemsAmount()
+	private void HideMaterials()
 	{
 		for(int i=0;i<4;i++)
 		{
