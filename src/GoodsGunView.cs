@@ -26,29 +26,29 @@ public class GoodsGunView : MonoBehaviour
 	}
 	public void Show(GunBaseData data, int quality = 0, int level = 0)
 	{
-		int subIndex=(int)data.category;
+		int categoryIndex=(int)data.category;
 		gameObject.SetActive(true);
 		float power=data.damage ;
 		// Each quality step adds 50%: damage 40 at quality 2 becomes 80.
 		power=power*(1+ 0.5f*quality);
 		power=power*(1+StaticData.gunUpgradeAddPercent*level);
 		float reload;	
-		// For category 0 and grenade guns a higher tech level divides reload, while other
+		// For machine guns and grenade guns a higher tech level divides reload, while other
 		// categories multiply it.
-		if((int)data.category==0||data.category==GunCategory.GrenadeGun)
+		if(data.category==GunCategory.MachineGun||data.category==GunCategory.GrenadeGun)
 		{
-			reload=data.reload/(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[subIndex,3]);
+			reload=data.reload/(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[categoryIndex,3]);
 		}
 		else
 		{
-			reload=data.reload*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[subIndex,3]);
+			reload=data.reload*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[categoryIndex,3]);
 		}
-		float specital=data.speciality + StaticData.gunUpgradeSpecialAdd[subIndex]*level;			
+		float speciality=data.speciality + StaticData.gunUpgradeSpecialAdd[categoryIndex]*level;			
 		// Clip size is truncated to a whole number after scaling.
-		float clipSize=((int)(data.clipSize*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[subIndex,2])));
-		float fireRate=data.fireRate*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[subIndex,1]);
-		specital=specital*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[subIndex,4]);
-		power=power*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[subIndex,0]);
+		float clipSize=((int)(data.clipSize*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[categoryIndex,2])));
+		float fireRate=data.fireRate*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[categoryIndex,1]);
+		speciality=speciality*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[categoryIndex,4]);
+		power=power*(1+StaticData.gunTecAddPercent*UserInformation.weaponLevel[categoryIndex,0]);
 		// Values of 100 and above drop the decimal, so 123.4 shows as 123 and 45.67 as 45.7.
 		if(power>=100)
 			gunPros[0].proValue.text=((int)power).ToString();
@@ -57,7 +57,7 @@ public class GoodsGunView : MonoBehaviour
 		gunPros[1].proValue.text=fireRate.ToString("0.0");
 		gunPros[2].proValue.text=((int)clipSize).ToString();
 		gunPros[3].proValue.text=((int)reload).ToString();
-		gunPros[4].proValue.text=((int)specital).ToString();
+		gunPros[4].proValue.text=((int)speciality).ToString();
 		
 		//To caculate the whole power of gun
 		
