@@ -85,10 +85,10 @@ public class GoodsItem : BaseMonoBehaviour
 		if(image.imageRegion==null)
 			return;
 		// Fits the longer side to 110 units, never scaling up: a 220x110 image gets 0.5.
-		float iimageScale=(150f/image.imageRegion.width>150f/image.imageRegion.height)?110f/image.imageRegion.height:110f/image.imageRegion.width;
-		if(iimageScale>1)
-			iimageScale=1;
-		image.transform.localScale=new Vector3(iimageScale,iimageScale,1f);
+		float imageScale=(150f/image.imageRegion.width>150f/image.imageRegion.height)?110f/image.imageRegion.height:110f/image.imageRegion.width;
+		if(imageScale>1)
+			imageScale=1;
+		image.transform.localScale=new Vector3(imageScale,imageScale,1f);
 
 	}
 }
