@@ -50,8 +50,7 @@ public class AddPowerWindow : MonoBehaviour
         {
             // Loaded from the prefab when no instance exists. It is placed at y 520, the same
             // off-screen start that Show uses.
-            GameObject tmpGO = (GameObject)GameObject.Instantiate(PrefabAssetManager.Load("Local/CommonUI/AddPowerWindow", typeof(GameObject), false));
-            _instance = tmpGO.GetComponent<AddPowerWindow>();
+            _instance = ((GameObject)GameObject.Instantiate(PrefabAssetManager.Load("Local/CommonUI/AddPowerWindow", typeof(GameObject), false))).GetComponent<AddPowerWindow>();
             _instance.gameObject.transform.position = new Vector3(0, 520f, -300);
         }
         return _instance;

@@ -94,8 +94,7 @@ public class GunItem : BaseMonoBehaviour
             }
             newIconTag.SetActive(false);
             GameGlobal.newGunUId.Remove(uId);
-            CardState state = _cardState;
-            switch (state)
+            switch (_cardState)
             {
                 case (CardState.Negative):
                     SetCardState(CardState.Positive);

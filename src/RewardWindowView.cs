@@ -82,8 +82,7 @@ public class RewardWindowView : MonoBehaviour
         // titles; IDs 9001 to 9005 are currencies whose image depends on the amount.
         if (rewardID / 1000 == 1)
         {
-            GunTextureData textureData = StaticData.GetGunData(rewardID);
-            rewardImage = textureData.texturesShow[0];
+            rewardImage = StaticData.GetGunData(rewardID).texturesShow[0];
         }
         else if (rewardID / 1000 == 3)
         {
