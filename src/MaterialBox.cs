@@ -55,8 +55,8 @@ public class MaterialBox : BaseMonoBehaviour
     {
         // Amount left after research, floored at zero. For example, owned 8 and needed 5 gives "3
         // / 5".
-        int num = (this._totalAmount >= this._amount) ? (this._totalAmount - this._amount) : 0;
-        this.bottomText.text = num + " / " + this._amount;
+        int left = (this._totalAmount >= this._amount) ? (this._totalAmount - this._amount) : 0;
+        this.bottomText.text = left + " / " + this._amount;
     }
 
     public void InitialAmount(TextureRegion tex, int amount, int id, string typeName)
@@ -67,10 +67,10 @@ public class MaterialBox : BaseMonoBehaviour
         this.bottomText.text = " X " + amount;
     }
 
-    public void InitialText(string text, string smallText)
+    public void InitialText(string title, string description)
     {
-        this._title = text;
-        this._description = smallText;
+        this._title = title;
+        this._description = description;
     }
 
     /// <summary>

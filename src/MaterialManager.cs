@@ -14,10 +14,10 @@ public class MaterialManager : MonoBehaviour {
 	void initialDic(){
 		_normalMaterialDic = new Dictionary<int,MaterialNormal> ();
 
-		foreach (MaterialNormal i in normalMaterialObject) {
+		foreach (MaterialNormal material in normalMaterialObject) {
 			// Duplicate ids in normalMaterialObject throw here, since Dictionary.Add rejects an
 			// existing key.
-			_normalMaterialDic.Add(i.id, i);
+			_normalMaterialDic.Add(material.id, material);
 		}
 		
 	}
