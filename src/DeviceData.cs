@@ -16,23 +16,23 @@ public class DeviceData
 
 		if ( text != null ) {
 			string fileText         = text.ToString ();
-			string[] devicesNameString	= fileText.Split ( '\n' );
+			string[] rows	= fileText.Split ( '\n' );
 			// Starts at 1 to skip the header row, and stops at the first row containing "end".
-			for ( int i = 1; i < devicesNameString.Length; i++ ) {
-				if ( devicesNameString [i].Contains ( "end" ) )
+			for ( int i = 1; i < rows.Length; i++ ) {
+				if ( rows [i].Contains ( "end" ) )
 					break;
-				string[] tempString	= devicesNameString [i].Split ( '\t' );
+				string[] cells	= rows [i].Split ( '\t' );
 
-				ScriptableObstacle temp	= new ScriptableObstacle ();
+				ScriptableObstacle device	= new ScriptableObstacle ();
 				// Only the damage column is read, and int.Parse throws on a non-numeric or missing
 				// third column.
-				temp.damage		= int.Parse ( tempString [2] );
-				devicesData.Add ( temp );
+				device.damage		= int.Parse ( cells [2] );
+				devicesData.Add ( device );
 
 				// The key is the first two columns joined with no separator, and Dictionary.Add
 				// throws on a duplicate key.
-				string devicekey = tempString [0] + tempString [1];
-				devicesDictionary.Add (devicekey, temp);
+				string devicekey = cells [0] + cells [1];
+				devicesDictionary.Add (devicekey, device);
 			
 			}
 		}

@@ -204,26 +204,26 @@ public class DeviceResearchManager : MonoBehaviour
 
    void InitialDeviceList()
 	{
-        List<DeviceCard> UpgradedCards = new List<DeviceCard>();
+        List<DeviceCard> researchedCards = new List<DeviceCard>();
         List<DeviceCard> avaliableCards = new List<DeviceCard>();
         List<DeviceCard> unavaliableCards = new List<DeviceCard>();
         
         // Scans ids 2001 through 2029, skipping ids with no data.
         for ( int i = 2001; i < 2030; i ++ ) {
-			ScriptableObstacle temp	= StaticData.GetDeviceData (i,1);
+			ScriptableObstacle device	= StaticData.GetDeviceData (i,1);
 			
-			if ( temp == null )
+			if ( device == null )
 				continue;
 
 			DeviceCard card				= ( ( GameObject ) Instantiate (prefabDeviceCard)).GetComponent <DeviceCard> ();
-            card.InitialData(temp);
+            card.InitialData(device);
             card.transform.parent		    = devicesListWrapper.transform;
 			
-            if (UserInformation.GetDeviceResearchLevel(temp.id) > 0)
+            if (UserInformation.GetDeviceResearchLevel(device.id) > 0)
             {
-                UpgradedCards.Add(card);
+                researchedCards.Add(card);
             }
-            else if (UserInformation.CheckKeymaterial(temp.keyMaterialID))
+            else if (UserInformation.CheckKeymaterial(device.keyMaterialID))
             {
                 avaliableCards.Add(card);
             }
@@ -234,9 +234,9 @@ public class DeviceResearchManager : MonoBehaviour
 		}
 
         // Display order: researched first, then those with the key material, then the rest.
-        for (int i = 0; i < UpgradedCards.Count; i++)
+        for (int i = 0; i < researchedCards.Count; i++)
         {
-            _devicesList.Add(UpgradedCards[i]);
+            _devicesList.Add(researchedCards[i]);
         }
 
         for (int i = 0; i < avaliableCards.Count; i++)
