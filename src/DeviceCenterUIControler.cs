@@ -14,15 +14,15 @@ public class DeviceCenterUIControler
     public static event System.Action<ScriptableObstacle, DeviceDialogMode> eventOnShowUpgrade;
     public static event System.Action<ScriptableObstacle> eventOnResearch;
     public static event System.Action<ScriptableObstacle> eventOnUpgrade;
-    public static event System.Action eventOnClickCard;
+    public static event System.Action eventOnRefreshCards;
     public static event System.Action eventOnRotateCards;
 	/// <summary>
 	/// Each raiser checks for null first because an event with no subscribers is null and invoking
 	/// it would throw.
 	/// </summary>
 	public static void RefreshCards() {
-		if (eventOnClickCard != null) {
-			eventOnClickCard();
+		if (eventOnRefreshCards != null) {
+			eventOnRefreshCards();
 		}
 	}
 	public static void RotateCards() {
