@@ -189,10 +189,10 @@ namespace GameServer
                 case RequestShopInfo q: return ShopInfo(r, q.RequestType);
                 case RequestBuyCommodity q: return Buy(r, q.CommodityId);
                 case RequestBuyTickets q:
-                    int t = Array.IndexOf(TicketAmounts, q.Amount);
-                    if (t < 0 || r.diamond < TicketPrices[t])
+                    int pack = Array.IndexOf(TicketAmounts, q.Amount);
+                    if (pack < 0 || r.diamond < TicketPrices[pack])
                         return Result(r, false);
-                    r.diamond -= TicketPrices[t];
+                    r.diamond -= TicketPrices[pack];
                     r.tickets += q.Amount;
                     return Result(r, true);
                 case RequestOnGacha q: return Gacha(r);
