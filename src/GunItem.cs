@@ -112,7 +112,7 @@ public class GunItem : BaseMonoBehaviour
                 int coin = (int)(_gun.data.coinsCost * 0.2f + (_gunLevel + 1) * 500 + _quality * 2000);
                 // Example: coinsCost 10000, level 2, quality 1 gives sqrt(10000) * 0.04 * 2 + 6 =
                 // 14 stone.
-                int stone = (int)(Mathf.Pow((float)_gun.data.coinsCost, 0.5f) * 0.04f * (_quality + 1) + 2 * (_gunLevel + 1));
+                int stone = (int)(Mathf.Pow(_gun.data.coinsCost, 0.5f) * 0.04f * (_quality + 1) + 2 * (_gunLevel + 1));
 
                 if (delegateOnSale != null)
                 {
