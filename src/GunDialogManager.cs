@@ -233,13 +233,13 @@ public class GunDialogManager : MonoBehaviour
 
         for (int i = 0; i < 4; i++)
         {
-            int temp = i;
-            gunTab[temp].SetClickEvent(() =>
+            int category = i;
+            gunTab[category].SetClickEvent(() =>
             {
                 SoundManager.GetInstance().Play("button");
                 // An empty category points the player to the shop, or just shows a notice before
                 // the shop level; the tab does not switch.
-                if (_gunList[temp].Count == 0)
+                if (_gunList[category].Count == 0)
                 {//如果没有
                     if (UserInformation.level >= ConstantData.ShopOpenLevel)
                     {
@@ -257,7 +257,7 @@ public class GunDialogManager : MonoBehaviour
                 }
                 textLight.transform.localPosition = new Vector3(-300, 400, -2);
                 StartCoroutine(AnimationForCoroutine.RectMeshFadeIn(gunCatergotyText.transform, 0.1f));
-                ShowGunList((GunCategory)temp);
+                ShowGunList((GunCategory)category);
             });
         }
         CommonUIControler.eventOnRefreshGunItem += RefreshGunItems;
