@@ -33,7 +33,7 @@ public class ZombieAppear
         get
         {
             // Built on first access, and built again after OnDestroy clears it.
-            if (_instance == null && _instance == null) { _instance = new ZombieAppear(); }
+            if (_instance == null) { _instance = new ZombieAppear(); }
             return _instance;
         }
     }
@@ -62,13 +62,13 @@ public class ZombieAppear
         int start_column = spot.colNum;
         switch (spot.zombieDirection)
         {
-            case 1:
+            case AStarComponent.DIRECTION_DOWN:
                 start_row--;
                 break;
-            case 3:
+            case AStarComponent.DIRECTION_RIGHT:
                 start_column--;
                 break;
-            case 2:
+            case AStarComponent.DIRECTION_LEFT:
                 start_column++;
                 break;
         }
@@ -202,7 +202,7 @@ public class ZombieAppear
             case ZombieType.RU_Fly_heavy_1007:
                 // Flyers get no pathfinding; FlyComponent alone brings them to their target.
                 SetPosition(zombie, spot);
-                AddFlyComponenTo(zombie);
+                AddFlyComponentTo(zombie);
                 HeroSmoke.AttackSmokeTo(zombie);
                 break;
             case ZombieType.Reward_unit_1020:
@@ -216,7 +216,7 @@ public class ZombieAppear
                 break;
             case ZombieType.AcidWater_1023:
                 AddAstarComponentTo(zombie, spot.rowNum, spot.colNum, spot.zombieDirection);
-                AddAcitWaterComponentTo(zombie);
+                AddAcidWaterComponentTo(zombie);
                 //烟
                 HeroSmoke.AttackSmokeTo(zombie);
                 SetPosition(zombie, spot);
@@ -315,7 +315,7 @@ public class ZombieAppear
 				break;
 			case ZombieType.Dragon_1040:
 				SetPosition(zombie, spot);
-				AddFlyComponenTo(zombie);
+				AddFlyComponentTo(zombie);
 				AddDragonComponentTo(zombie);
 			break;
         }
@@ -331,7 +331,7 @@ public class ZombieAppear
         // node.x is used as the row and node.y as the column, both for the cell lookup and for the
         // pathfinding start.
         Vector2 node = MapData.XYToIJ(new Vector2(position.x, position.y));
-        if(node.x >= 19 || node.y >= 31)
+        if(node.x >= MapData.ROWS || node.y >= MapData.COLUMNS)
         {//溢出
             return;
         }
@@ -374,11 +374,11 @@ public class ZombieAppear
         switch (zombieType)
         {
             case ZombieType.HalfBody_1005:
-                // Direction 1 is used for every unit spawned this way.
-                AddAstarComponentTo(zombie, (int)node.x, (int)node.y, 1);
+                // Direction down is used for every unit spawned this way.
+                AddAstarComponentTo(zombie, (int)node.x, (int)node.y, AStarComponent.DIRECTION_DOWN);
                 break;
             case ZombieType.Small_1015:
-                AddAstarComponentTo(zombie, (int)node.x, (int)node.y, 1);
+                AddAstarComponentTo(zombie, (int)node.x, (int)node.y, AStarComponent.DIRECTION_DOWN);
                 break;
 
             case ZombieType.Witch_1012:
@@ -390,7 +390,7 @@ public class ZombieAppear
                 {
                     if (name == "Idle")
                     {
-                        AddAstarComponentTo(zombie, (int)node.x, (int)node.y, 1);
+                        AddAstarComponentTo(zombie, (int)node.x, (int)node.y, AStarComponent.DIRECTION_DOWN);
                     }
                 });
                 break;
@@ -584,7 +584,7 @@ public class ZombieAppear
         matadorComponent.Init();
     }
 
-    public void AddFlyComponenTo(Zombie zombie)
+    public void AddFlyComponentTo(Zombie zombie)
     {
         FlyComponent flyComponent = FlyComponent.AttachedTo(zombie);
         // Bat_1019 carries the explode animation, so on arrival it attacks once and dies. Other
@@ -643,7 +643,7 @@ public class ZombieAppear
         };
     }
 
-    public void AddAcitWaterComponentTo(Zombie zombie)
+    public void AddAcidWaterComponentTo(Zombie zombie)
     {
         AcidComponent acidComponent = AcidComponent.AttachedToZombie(zombie);
     }
@@ -727,7 +727,7 @@ public class ZombieAppear
                 AttackWineBottle(zombie);
                 break;
             case ZombieType.SmallRebot_1036:
-                AttackReboot(zombie);
+                AttackRobot(zombie);
                 break;
             case ZombieType.Miner_1022:
                 AttackMiner(zombie);
@@ -816,10 +816,10 @@ public class ZombieAppear
         SpriteAnimation spriteAnimation = zombie.GetComponent<SpriteAnimation>();
         // Both child objects, "Saving" and "Attack_light", must exist; Transform.Find returns null
         // otherwise and the GetComponent call then throws. Both start hidden.
-        SpriteAnimation savting = zombie.transform.Find("Saving").GetComponent<SpriteAnimation>();
+        SpriteAnimation saving = zombie.transform.Find("Saving").GetComponent<SpriteAnimation>();
         SpriteAnimation attackLight = zombie.transform.Find("Attack_light").GetComponent<SpriteAnimation>();
         attackLight.gameObject.SetActive(false);
-        savting.gameObject.SetActive(false);
+        saving.gameObject.SetActive(false);
         zombie.delegateAttackAnimation = (delegate (bool attackFront)
         {
             // The cycle runs in three steps. The body freezes on Walk_front while the charge
@@ -827,21 +827,21 @@ public class ZombieAppear
             // plays. When Attack_front ends, the charge starts again.
             spriteAnimation.Play("Walk_front", SpriteAnimation.PlayMode.Repeat);
             spriteAnimation.Stop();
-            savting.gameObject.SetActive(true);
+            saving.gameObject.SetActive(true);
             spriteAnimation.delegateSequenceEnd = ((string obj) =>
             {
                 if (obj == "Attack_front")
                 {
                     spriteAnimation.Play("Walk_front", SpriteAnimation.PlayMode.Repeat);
                     spriteAnimation.Stop();
-                    savting.gameObject.SetActive(true);
-                    savting.Play();
+                    saving.gameObject.SetActive(true);
+                    saving.Play();
                 }
             });
-            savting.delegateSequenceEnd = ((string savename) =>
+            saving.delegateSequenceEnd = ((string savename) =>
             {
                 spriteAnimation.Resume();
-                savting.gameObject.SetActive(false);
+                saving.gameObject.SetActive(false);
                 attackLight.gameObject.SetActive(true);
                 attackLight.Play();
                 spriteAnimation.Play("Attack_front", SpriteAnimation.PlayMode.Repeat);
@@ -940,7 +940,7 @@ public class ZombieAppear
     }
 
     ///机器人死尸攻击
-    private void AttackReboot(Zombie zombie)
+    private void AttackRobot(Zombie zombie)
     {
         SpriteAnimation spriteAnimation = zombie.GetComponent<SpriteAnimation>();
 
