@@ -19,9 +19,9 @@ public class AStarComponent : MonoBehaviour
 
     private bool _isArriveLastNode = false;
 
-    private int _currentDirection = 0;
+    private int _currentDirection = DIRECTION_NA;
 
-    private int _lastDirection = 0;
+    private int _lastDirection = DIRECTION_NA;
 
     private string currentSequenceName = "Walk_front";
 
@@ -99,7 +99,7 @@ public class AStarComponent : MonoBehaviour
         }
     }
 
-    private SpriteAnimation spriteAnimination
+    private SpriteAnimation spriteAnimation
     {
         get
         {
@@ -171,10 +171,10 @@ public class AStarComponent : MonoBehaviour
         AStarPath aStarPath = ZombieSystemManager.instance.aStar.GetPathBetween(currentNode.row, currentNode.column, endRow, endCol
             ,zombie.sizeX,zombie.sizeY);
          aStarPath = ZombieSystemManager.instance.CheckPath(aStarPath, currentNode.row, currentNode.column, zombie);
-        _lastDirection = 0;
+        _lastDirection = DIRECTION_NA;
         _pathWrapper = new PathWrapper(aStarPath);
         zombie.canAttack = true;
-        spriteAnimination.Play("Walk_front" , SpriteAnimation.PlayMode.Loop);
+        spriteAnimation.Play("Walk_front" , SpriteAnimation.PlayMode.Loop);
     }
 
     #region move
@@ -272,7 +272,7 @@ public class AStarComponent : MonoBehaviour
 
         aStarPath = ZombieSystemManager.instance.CheckPath(aStarPath, currentNode.row, currentNode.column, zombie);
         
-        _lastDirection = 0;
+        _lastDirection = DIRECTION_NA;
         
         _pathWrapper = new PathWrapper(aStarPath);
     }
@@ -382,12 +382,12 @@ public class AStarComponent : MonoBehaviour
         // unset or returns false.
         if(changeSequence == null)
         {
-            spriteAnimination.Play(currentSequenceName, SpriteAnimation.PlayMode.Loop);
+            spriteAnimation.Play(currentSequenceName, SpriteAnimation.PlayMode.Loop);
         }else
         {
             if(changeSequence() == false)
             {
-                spriteAnimination.Play(currentSequenceName, SpriteAnimation.PlayMode.Loop);
+                spriteAnimation.Play(currentSequenceName, SpriteAnimation.PlayMode.Loop);
             }
         }
     }
