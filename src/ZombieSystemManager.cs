@@ -99,7 +99,7 @@ public class ZombieSystemManager : MonoBehaviour
         for (int i = 0; i < positions.Count; i++)
         {
             int column = (int)positions[i].y;
-            spots[i, 0] = column == 0 ? 3 : (column == MapData.COLUMNS - 1 ? 2 : 1);
+            spots[i, 0] = column == 0 ? AStarComponent.DIRECTION_RIGHT : (column == MapData.COLUMNS - 1 ? AStarComponent.DIRECTION_LEFT : AStarComponent.DIRECTION_DOWN);
             spots[i, 4] = (int)positions[i].x;
             spots[i, 5] = column;
         }
