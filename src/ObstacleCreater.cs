@@ -99,7 +99,7 @@ public class ObstacleCreater : BaseMonoBehaviour
         
         this.map = MapData.instance.InitialData(mapEditor, heightScale);
 
-        Sprite obstcle = obstacleWrapper.obstacleSprite;
+        Sprite wrapperSprite = obstacleWrapper.obstacleSprite;
         _currentPosition = Vector2.zero;
         for (int i = 0; i < mapEditor.obstacleList.Count; i++)
         {
@@ -134,8 +134,8 @@ public class ObstacleCreater : BaseMonoBehaviour
                 {
                     effectRadius.gameObject.SetActive(true);
                     _isEmpty = true;
-                    if (obstcle.meshWrapper.Color != new Color(1, 1, 1, 0.8f))
-                        obstcle.meshWrapper.Color = new Color(1, 1, 1, 0.8f);
+                    if (wrapperSprite.meshWrapper.Color != new Color(1, 1, 1, 0.8f))
+                        wrapperSprite.meshWrapper.Color = new Color(1, 1, 1, 0.8f);
 
                     Vector2 ij;
                     if (moveState == MoveState.Free)
@@ -166,7 +166,7 @@ public class ObstacleCreater : BaseMonoBehaviour
                     if (!CheckCellsAvailable(_currentPosition))
                     {
                         _isEmpty = false;
-                        obstcle.meshWrapper.Color = Color.red;
+                        wrapperSprite.meshWrapper.Color = Color.red;
                         cellBg.SetCellState(false);
                     }
                     else
@@ -191,7 +191,7 @@ public class ObstacleCreater : BaseMonoBehaviour
                     }
 
                     InitialCellSize(obstacleWrapper.Position);
-                    obstcle.meshWrapper.Color = Color.white;
+                    wrapperSprite.meshWrapper.Color = Color.white;
                     effectRadius.gameObject.SetActive(false);
                     _isEmpty = true;
 
@@ -208,15 +208,15 @@ public class ObstacleCreater : BaseMonoBehaviour
     void StartGame()
     {
         // Each device id is reported once per game, and only when it has been researched.
-        List<int> exits = new List<int>();
+        List<int> reported = new List<int>();
         for (int i = 0; i < mapEditor.obstacleList.Count; i++)
         {
             int id = mapEditor.obstacleList[i].obstacleData.id;
-            if(exits.Contains(id)==false)
+            if(reported.Contains(id)==false)
             {
                 if(UserInformation.GetDeviceResearchLevel(id)>0)
                 {
-                    exits.Add(id);
+                    reported.Add(id);
                     DataAnalysis.UseDevice(id);
                 }
             }
@@ -237,7 +237,7 @@ public class ObstacleCreater : BaseMonoBehaviour
                  // Each cell of the footprint is centred on ij by subtracting half the size; any
                  // cell outside the 15 by 31 grid makes the position invalid rather than being
                  // clipped.
-                 if(ij.x+i - obstacle.sizeI/2>=0 && ij.y+j -obstacle.sizeJ/2>=0 && ij.x+i - obstacle.sizeI/2 < 15 && ij.y+j - obstacle.sizeJ/2< 31)
+                 if(ij.x+i - obstacle.sizeI/2>=0 && ij.y+j -obstacle.sizeJ/2>=0 && ij.x+i - obstacle.sizeI/2 < MapTool.MAP_ROW && ij.y+j - obstacle.sizeJ/2< MapTool.MAP_COL)
                  {
                      // A cell counts as free only when its map value is 0; any other status blocks
                      // placement.
@@ -305,16 +305,16 @@ public class ObstacleCreater : BaseMonoBehaviour
             }
             if (cost <= refulePoint)
             {
-                Obstacle tempPole;
+                Obstacle placed;
                 if (!obstacleWrapper.deviceExist)
                 {
-                    tempPole = ((GameObject) GameObject.Instantiate(obstacle.gameObject)).GetComponent<Obstacle>();
-                    tempPole.wrapper = obstacleWrapper;
-                    tempPole.transform.parent = background.transform;
+                    placed = ((GameObject) GameObject.Instantiate(obstacle.gameObject)).GetComponent<Obstacle>();
+                    placed.wrapper = obstacleWrapper;
+                    placed.transform.parent = background.transform;
                 }
                 else
                 {
-                    tempPole = obstacle;
+                    placed = obstacle;
                     obstacle.gameObject.SetActive(true);
                 }
 
@@ -322,23 +322,23 @@ public class ObstacleCreater : BaseMonoBehaviour
 
                 // The device starts 10 units above its target and the tween drops it back. Its z
                 // comes from its base height, so lower devices are drawn in front.
-                tempPole.transform.position = new Vector3(obstacleWrapper.Position.x,obstacleWrapper.Position.y + 10,
-                 ( _currentPosition.y - tempPole.rectangle.Size.y/2)/10);
+                placed.transform.position = new Vector3(obstacleWrapper.Position.x,obstacleWrapper.Position.y + 10,
+                 ( _currentPosition.y - placed.rectangle.Size.y/2)/10);
 
-                iTween.MoveTo(tempPole.gameObject, iTween.Hash("y",tempPole.Position.y - 10,"time", 0.2f,"easetype",iTween.EaseType.easeOutElastic));
+                iTween.MoveTo(placed.gameObject, iTween.Hash("y",placed.Position.y - 10,"time", 0.2f,"easetype",iTween.EaseType.easeOutElastic));
 
                 // Devices with these names are registered as traps; all others are registered as
                 // friendly blockers.
-                if (tempPole.obstacleData.name == "BurnTrap"||tempPole.obstacleData.name == ""||tempPole.obstacleData.name =="OilDiffuser")
+                if (placed.obstacleData.name == "BurnTrap"||placed.obstacleData.name == ""||placed.obstacleData.name =="OilDiffuser")
                 {
-                    map.AddObstacle(tempPole, CellStatus.Trap);
+                    map.AddObstacle(placed, CellStatus.Trap);
                 }
                 else
                 {
-                    map.AddObstacle(tempPole, CellStatus.Friend);
+                    map.AddObstacle(placed, CellStatus.Friend);
                 }
-                refuleWrapper.transform.position = tempPole.transform.position + new Vector3(0, tempPole.rectangle.Size.y/2, -10);
-                downAnimation.transform.position = tempPole.transform.position + new Vector3(0, -1 * tempPole.rectangle.Size.y/2, -10);
+                refuleWrapper.transform.position = placed.transform.position + new Vector3(0, placed.rectangle.Size.y/2, -10);
+                downAnimation.transform.position = placed.transform.position + new Vector3(0, -1 * placed.rectangle.Size.y/2, -10);
                 // The cost is charged only after the device is added to the map.
                 refulePoint -= cost;
                 EventAfterDown();
