@@ -20,14 +20,13 @@ public class CellBottomCreater : BaseMonoBehaviour
 	private GameObject[] cells = new GameObject[16];
 	private Vector2[] _position = new Vector2[16];
 	
-	private ObstacleWraper _wapper;
+	private ObstacleWraper _wrapper;
 	void Awake()
 	{
-		_wapper = obstacleWrapper.GetComponent<ObstacleWraper>();
+		_wrapper = obstacleWrapper.GetComponent<ObstacleWraper>();
 		for (int i = 0; i < 16; i++)
 		{
-			GameObject tempGO = (GameObject) GameObject.Instantiate(prefabCell);
-			cells[i] = tempGO;
+			cells[i] = (GameObject) GameObject.Instantiate(prefabCell);
 			cells[i].transform.parent = transform;
 			cells[i].SetActive(false);
 		}
@@ -35,27 +34,27 @@ public class CellBottomCreater : BaseMonoBehaviour
 		// Down handlers return false, so the touch is not claimed, and store the drag axis and the
 		// offset from the arrow to the device centre.
 		arrows[0].touchableObject.SetDownEvent(()=>{
-			_wapper.obstacleCreater.selected = true;
-			_wapper.obstacleCreater.moveState = ObstacleCreater.MoveState.DirectY;
-			_wapper.deltaPositon = -1*arrows[0].LocalPosition;
+			_wrapper.obstacleCreater.selected = true;
+			_wrapper.obstacleCreater.moveState = ObstacleCreater.MoveState.DirectY;
+			_wrapper.deltaPositon = -1*arrows[0].LocalPosition;
 			return false;
 		});
 		arrows[1].touchableObject.SetDownEvent(()=>{
-			_wapper.obstacleCreater.selected = true;
-			_wapper.obstacleCreater.moveState = ObstacleCreater.MoveState.DirectY;
-			_wapper.deltaPositon = -1*arrows[1].LocalPosition;
+			_wrapper.obstacleCreater.selected = true;
+			_wrapper.obstacleCreater.moveState = ObstacleCreater.MoveState.DirectY;
+			_wrapper.deltaPositon = -1*arrows[1].LocalPosition;
 			return false;
 		});
 		arrows[2].touchableObject.SetDownEvent(()=>{
-			_wapper.obstacleCreater.selected = true;
-			_wapper.obstacleCreater.moveState = ObstacleCreater.MoveState.DirectX;
-			_wapper.deltaPositon = -1*arrows[2].LocalPosition;
+			_wrapper.obstacleCreater.selected = true;
+			_wrapper.obstacleCreater.moveState = ObstacleCreater.MoveState.DirectX;
+			_wrapper.deltaPositon = -1*arrows[2].LocalPosition;
 			return false;
 		});
 		arrows[3].touchableObject.SetDownEvent(()=>{
-			_wapper.obstacleCreater.selected = true;
-			_wapper.obstacleCreater.moveState = ObstacleCreater.MoveState.DirectX;
-			_wapper.deltaPositon = -1*arrows[3].LocalPosition;
+			_wrapper.obstacleCreater.selected = true;
+			_wrapper.obstacleCreater.moveState = ObstacleCreater.MoveState.DirectX;
+			_wrapper.deltaPositon = -1*arrows[3].LocalPosition;
 			return false;
 		});
 		
@@ -93,7 +92,7 @@ public class CellBottomCreater : BaseMonoBehaviour
 	public bool CheckCells()
 	{
 		// Check IsPlaceAvailable...
-		if (!_wapper.CheckIsPlaceAvailable())
+		if (!_wrapper.CheckIsPlaceAvailable())
 		{
 			TipsWordsView.GetInstance().Show("You can't place a device here! ", TipsColor.Red);
 			return false;
