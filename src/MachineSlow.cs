@@ -10,15 +10,15 @@ public class MachineSlow : BaseMonoBehaviour {
 	public GameObject top;
 	//water material
 	private RectMesh _mesh;
-	private bool _flag;
+	private bool _waterShown;
 	//obstacle attribute
 	private Obstacle _obs;
-	private SpriteAnimation _a;
+	private SpriteAnimation _waterAnimation;
 
 	#region unity function
 
 	void Awake() {
-		_a = water.GetComponent<SpriteAnimation>();
+		_waterAnimation = water.GetComponent<SpriteAnimation>();
 
 		// The top bobs 10 units up and back forever, 0.5 seconds each way.
 		iTween.MoveBy(top,
@@ -29,7 +29,7 @@ public class MachineSlow : BaseMonoBehaviour {
 				"time", 0.5f
 			)
 		);
-		_flag = false;
+		_waterShown = false;
 		_obs = GetComponent<Obstacle>();
 		_obs.delegateOnZombieEnter = (z) => {
 			// Multiplied by speciality percent; 50 halves the speed and the leave handler doubles
@@ -41,22 +41,22 @@ public class MachineSlow : BaseMonoBehaviour {
 		};
 		// The water spans the attack region plus 60 on each side; a region of 90 and a sprite
 		// width of 300 give scale 1.
-		var t = (_obs.attackRegion + 60) * 2 / water.GetComponent<Sprite>().rectangle.Size.x;
-		water.transform.localScale = new Vector3(t, t, 1);
+		var scale = (_obs.attackRegion + 60) * 2 / water.GetComponent<Sprite>().rectangle.Size.x;
+		water.transform.localScale = new Vector3(scale, scale, 1);
 	}
 
 	#endregion
 	
 	IEnumerator AppearWater() {
-		// Update starts this every frame while zombies are inside, so the flag makes the water
+		// Update starts this every frame while zombies are inside, so _waterShown makes the water
 		// appear only once.
-		if (!_flag) {
-			_flag = true;
+		if (!_waterShown) {
+			_waterShown = true;
 			water.SetActive(true);
 			_mesh = water.GetComponent<RectMesh>();
 			_mesh.Color = new Color(1, 1, 1, 0);
 			yield return StartCoroutine(AnimationForCoroutine.RectMeshFadeIn(water.transform, 2f, 0, 1));
-			_a.Play();
+			_waterAnimation.Play();
 		}
 	}
 	
