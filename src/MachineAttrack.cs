@@ -9,12 +9,12 @@ public class MachineAttrack : BaseMonoBehaviour {
 
 	private Obstacle _obs;
 	private float _t;
-	private int _flag;
+	private int _fadeDirection;
 	
 	
 	void Awake () {
 		_obs = GetComponent<Obstacle>();
-		_flag = 1;
+		_fadeDirection = 1;
 		light.Color = new Color(1, 1, 1, 0);
 		area_light.Color = new Color(1, 1, 1, 0);
 	}
@@ -28,12 +28,12 @@ public class MachineAttrack : BaseMonoBehaviour {
 		// The check runs before the alpha step, so alpha can pass just beyond 0 and 0.8 before it
 		// turns back.
 		if (light.Color.a < 0) {
-			_flag = 1;
+			_fadeDirection = 1;
 		}else if (light.Color.a > 0.8f) {
-			_flag = -1;
+			_fadeDirection = -1;
 		}
-		light.Color += new Color(0, 0, 0, Time.deltaTime * _flag);
-		area_light.Color += new Color(0, 0, 0, Time.deltaTime * _flag);
+		light.Color += new Color(0, 0, 0, Time.deltaTime * _fadeDirection);
+		area_light.Color += new Color(0, 0, 0, Time.deltaTime * _fadeDirection);
 	}
 	
 	void Update () {
