@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Dialog opened by two mechanical arms. isRight mirrors the rotations through _flag.
+/// Dialog opened by two mechanical arms. isRight mirrors the rotations through _mirror.
 /// </summary>
 public class MachineDialog : CommonDialog
 {
@@ -9,15 +9,15 @@ public class MachineDialog : CommonDialog
 	public Transform arm2;
 	public bool isRight;
 	private Mask _mask;
-	private int _flag;
+	private int _mirror;
 
 	void Awake ()
 	{
 		if (GetComponent<Mask> () != null) {
 			_mask = GetComponent<Mask> ();
 		}
-		// _flag is -1 for the right side and 1 for the left, and it multiplies every arm angle.
-		_flag = isRight ? -1 : 1;
+		// _mirror is -1 for the right side and 1 for the left, and it multiplies every arm angle.
+		_mirror = isRight ? -1 : 1;
 		eventOnCancel += () => {
 			Disappear ();
 		};
@@ -34,8 +34,8 @@ public class MachineDialog : CommonDialog
 		}
 		gameObject.SetActive (true);
 		// Both arms start folded at -90 degrees before the tweens unfold them.
-		arm1.rotation = Quaternion.Euler (_flag * new Vector3 (0, 0, -90f));
-		arm2.localRotation = Quaternion.Euler (_flag * new Vector3 (0, 0, -90f));
+		arm1.rotation = Quaternion.Euler (_mirror * new Vector3 (0, 0, -90f));
+		arm2.localRotation = Quaternion.Euler (_mirror * new Vector3 (0, 0, -90f));
 		// The stages run in order with delays: the arms unfold to about -45 and -80 degrees, then
 		// open fully, then wobble arm1 between +2 and -2 degrees before it settles.
 		iTween.ValueTo (gameObject, iTween.Hash ("from", 0, "to", 1,
@@ -70,25 +70,25 @@ public class MachineDialog : CommonDialog
 
 	void OnAppearAnimationOne (float t)
 	{
-		arm1.rotation = Quaternion.Euler (_flag * new Vector3 (0, 0, -90f + 45f * t));
-		arm2.localRotation = Quaternion.Euler (_flag * new Vector3 (0, 0, -90f + 10f * t));
+		arm1.rotation = Quaternion.Euler (_mirror * new Vector3 (0, 0, -90f + 45f * t));
+		arm2.localRotation = Quaternion.Euler (_mirror * new Vector3 (0, 0, -90f + 10f * t));
 	}
 
 	void OnAppearAnimationTwo (float t)
 	{
 		// Arm1 finishes at +2 degrees; the wobble stage brings it back to 0.
-		arm1.rotation = Quaternion.Euler (_flag * new Vector3 (0, 0, -45f + 47f * t));
-		arm2.localRotation = Quaternion.Euler (_flag * new Vector3 (0, 0, -80f + 80f * t));
+		arm1.rotation = Quaternion.Euler (_mirror * new Vector3 (0, 0, -45f + 47f * t));
+		arm2.localRotation = Quaternion.Euler (_mirror * new Vector3 (0, 0, -80f + 80f * t));
 	}
 
 	void OnDisappearAnimation (float t)
 	{
-		arm1.rotation = Quaternion.Euler (_flag * new Vector3 (0, 0, -90f + 90f * t));
-		arm2.localRotation = Quaternion.Euler (_flag * new Vector3 (0, 0, -90f + 90f * t));
+		arm1.rotation = Quaternion.Euler (_mirror * new Vector3 (0, 0, -90f + 90f * t));
+		arm2.localRotation = Quaternion.Euler (_mirror * new Vector3 (0, 0, -90f + 90f * t));
 	}
 
 	void OnAppearAnimationTree (float t)
 	{
-		arm1.rotation = Quaternion.Euler (_flag * new Vector3 (0, 0, 2f * t));
+		arm1.rotation = Quaternion.Euler (_mirror * new Vector3 (0, 0, 2f * t));
 	}
 }
