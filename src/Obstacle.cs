@@ -462,29 +462,29 @@ public class Obstacle : BaseMonoBehaviour
                 beAttackAnimation.SetActive(true);
             }
 
-            DeviceFireControler df = beAttackAnimation.GetComponent<DeviceFireControler>();
+            DeviceFireControler fireControl = beAttackAnimation.GetComponent<DeviceFireControler>();
             if (obstacleData.campType != CampType.Enemy)
             {
                 // Fire shows below 70% life and smoke below 50%; particle sizes grow with the
                 // fraction lost, so at 25% life fire start size is 125.
                 if (life < _maxLife * 0.7f)
                 {
-                    df.fire1.SetActive(true);
-                    df.fire2.SetActive(true);
+                    fireControl.fire1.SetActive(true);
+                    fireControl.fire2.SetActive(true);
                 }
                 else
                 {
-                    df.fire1.SetActive(false);
-                    df.fire2.SetActive(false);
+                    fireControl.fire1.SetActive(false);
+                    fireControl.fire2.SetActive(false);
                 }
                 if (life < _maxLife / 2f)
                 {
                     // Smoke is never turned off here, even if life later rises above half.
-                    df.smoke.gameObject.SetActive(true);
+                    fireControl.smoke.gameObject.SetActive(true);
                 }
-                df.fire1.particleSystem.startSize = 50 + 100 * (_maxLife - life) / _maxLife;
-                df.fire2.particleSystem.startSize = 50 + 100 * (_maxLife - life) / _maxLife;
-                df.smoke.startSize = 100 + 100 * (_maxLife - life) / _maxLife;
+                fireControl.fire1.particleSystem.startSize = 50 + 100 * (_maxLife - life) / _maxLife;
+                fireControl.fire2.particleSystem.startSize = 50 + 100 * (_maxLife - life) / _maxLife;
+                fireControl.smoke.startSize = 100 + 100 * (_maxLife - life) / _maxLife;
             }
             IsDestroy();
         }
