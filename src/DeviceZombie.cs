@@ -172,11 +172,11 @@ public class DeviceZombie : BaseMonoBehaviour
 		beAttacked.gameObject.SetActive (true);
 		// Life fraction of full health 100; e.g. 45 gives 0.45, an orange bar cropped to 45
 		// percent width.
-		float tTemp = _life / 100f;
+		float lifePercent = _life / 100f;
 		// Above 0.7 is green, above 0.3 orange, the rest red.
-		if (tTemp > 0.7) {
+		if (lifePercent > 0.7) {
 			blood1.meshWrapper.Color = new Color (13f / 255f, 201f / 255f, 53f / 255f, 1f);
-		} else if (tTemp > 0.3f) {
+		} else if (lifePercent > 0.3f) {
 			blood1.meshWrapper.Color = new Color (1f, 111f / 255f, 20f / 255f, 1f);
 		} else {
 			blood1.meshWrapper.Color = new Color (0.9f, 0.05f, 0.05f, 1f);
@@ -184,7 +184,7 @@ public class DeviceZombie : BaseMonoBehaviour
 		// Restarting both fades keeps the bar visible for a while after each hit.
 		blood1Disappear.StartDisappearAction (true);
 		blood2Disappear.StartDisappearAction (true);			
-		blood1.meshWrapper.Part = new Rect (0, 0, tTemp, 1);
+		blood1.meshWrapper.Part = new Rect (0, 0, lifePercent, 1);
 		beAttacked.delegateSequenceEnd = (name) => {
 			beAttacked.gameObject.SetActive (false);
 		};
