@@ -28,11 +28,11 @@ public class WaveTips : MonoBehaviour
 	{
 		for(int i = 0 ; i< 10 ; i++)
 		{
-			GameObject temp = (GameObject)Instantiate(prefabSlash);
-			temp.transform.parent = transform;
+			GameObject slash = (GameObject)Instantiate(prefabSlash);
+			slash.transform.parent = transform;
 			// Ten slashes are spaced 100 apart, from local x -200 to 700.
-			temp.transform.localPosition = new Vector3(-200 + 100*i,0,-1);
-			_slashs.Add(temp);
+			slash.transform.localPosition = new Vector3(-200 + 100*i,0,-1);
+			_slashs.Add(slash);
 		}
 	}
 	
