@@ -9,7 +9,7 @@ public class Boss0Back : BaseMonoBehaviour
 		// Moves back by the distance Boss0Run stored and up 75, undoing the run; Boss0Run must
 		// play first.
 		iTween.MoveBy(gameObject,iTween.Hash(
-			"x",-Boss0Run.x,
+			"x",-Boss0Run.runDistance,
 			"y",75,
 			"easetype",iTween.EaseType.linear,
 			"time",0.3f,

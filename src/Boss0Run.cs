@@ -5,15 +5,15 @@ public class Boss0Run : BaseMonoBehaviour
 
 	public System.Action delegateEndOfRun;
 
-	public static float x;
+	public static float runDistance;
 	
 	void ShowRun(){
 		// Stored statically so Boss0Back can reverse it; moving by minus the x position brings the
 		// boss to x = 0.
-		x = -transform.position.x;
+		runDistance = -transform.position.x;
 
 		iTween.MoveBy(gameObject,iTween.Hash(
-			"x",x,
+			"x",runDistance,
 			"y",-75,
 			"easetype",iTween.EaseType.linear,
 			"time",0.4f,
