@@ -52,7 +52,7 @@ public class CattleComponent : MonoBehaviour
         spriteAnimation.Play("Run");
     }
 
-    private void EndOfItween()
+    private void EndOfFall()
     {
         //播放攻击动画
         spriteAnimation.Play("Attack");
@@ -82,7 +82,7 @@ public class CattleComponent : MonoBehaviour
             if (_isEnd == false)
             {
                 _isEnd = true;
-                EndOfItween();
+                EndOfFall();
             }
         }
         
