@@ -117,7 +117,7 @@ public class ZombieCreater : MonoBehaviour
     {
         // The bound is inclusive, so with the start value of 1 there are two spots, indexes 0 and
         // 1.
-        for (int i = 0; i <= ZombieEndlessMode.sportOpenIndex; i++)
+        for (int i = 0; i <= ZombieEndlessMode.spotOpenIndex; i++)
         {
             ZombieSpot spot = new GameObject("ZombieSpot").AddComponent<ZombieSpot>();
             spot.BindGenerator(ZombieAppear.Instance.AppearZombieBySpot);
@@ -207,7 +207,7 @@ public class ZombieEndlessMode {
     public static float waveCorrectedvalue = 0;
     public static int groupCount = 0;
 
-    public static int sportOpenIndex = 1;
+    public static int spotOpenIndex = 1;
 
     public static Action<int> delegateAddNewSpot;
 
@@ -215,17 +215,17 @@ public class ZombieEndlessMode {
         ZombieGroup zombieGroup = new ZombieGroup();
 	}
 
-    public static void AddGroup(SpotWaves sportWave) {
+    public static void AddGroup(SpotWaves spotWaves) {
         groupCount++;
         //累计组数达到阈值时增加一个刷新点
-        if (groupCount % ((sportOpenIndex + 1) * 10)== 0)
+        if (groupCount % ((spotOpenIndex + 1) * 10)== 0)
         {
-            sportOpenIndex++;
+            spotOpenIndex++;
             waveCount++;
             // Each new spot adds one wave and 0.1 to the correction value.
             waveCorrectedvalue += 0.1f;
             if (delegateAddNewSpot != null) {
-                delegateAddNewSpot(sportOpenIndex);
+                delegateAddNewSpot(spotOpenIndex);
             }
         }
 
@@ -235,7 +235,7 @@ public class ZombieEndlessMode {
         zombieGroup.amounts.Add(10);
 
         //首组立即刷新，之后每组随机延迟4到8秒
-        if (sportWave.waves.Count == 0)
+        if (spotWaves.waves.Count == 0)
         {
             zombieGroup.startTime = 0;
         }
@@ -245,7 +245,7 @@ public class ZombieEndlessMode {
         }
         zombieGroup.zombieTypes = new List<ZombieType>();
         zombieGroup.zombieTypes.Add(RandomZombieType);
-        sportWave.waves.Add(zombieGroup);
+        spotWaves.waves.Add(zombieGroup);
     }
 
     public static ZombieType RandomZombieType
