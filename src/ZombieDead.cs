@@ -42,24 +42,24 @@ public class ZombieDead : MonoBehaviour
         _isNormalDead = false;
         // One roll of 0..99 is shared by the sound branches: 10% for dog, bat and the default, 20%
         // for Small and SelfDestruct.
-        int ran = UnityEngine.Random.Range(0, 100);
-		if (zombie.zombieType == ZombieType.Dog_1021 && ran < 10)
+        int roll = UnityEngine.Random.Range(0, 100);
+		if (zombie.zombieType == ZombieType.Dog_1021 && roll < 10)
         {
             SoundManager.GetInstance().Play("dog_dead", 1f);
-		}else if(zombie.zombieType == ZombieType.Bat_1019 && ran < 10)
+		}else if(zombie.zombieType == ZombieType.Bat_1019 && roll < 10)
 		{
             SoundManager.GetInstance().Play("bat_dead", 1f);
         }
 		else if(zombie.zombieType == ZombieType.Small_1015 || zombie.zombieType == ZombieType.SelfDestruct_1013)		//new sound effect for selfbomb unit
 		{
-			if(ran < 20)
+			if(roll < 20)
 			{
 				SoundManager.GetInstance().Play("die-explode", 1f);
 			}
 		}
 		else
         {
-            if (ran < 10)
+            if (roll < 10)
             {
                 SoundManager.GetInstance().Play("die-burst", 1f);
             }
@@ -118,8 +118,8 @@ public class ZombieDead : MonoBehaviour
         if(zombie.zombieType == ZombieType.Bat_1019||zombie.zombieType == ZombieType.Small_1015)      
         {
             // A separate roll; values 81..99 pass, a 19% chance.
-            int ran1 = UnityEngine.Random.Range(0, 100);
-            if (ran1 > 80)
+            int shakeRoll = UnityEngine.Random.Range(0, 100);
+            if (shakeRoll > 80)
             {
                 BackgroundController.ShakeSmall();
             }
@@ -157,14 +157,14 @@ public class ZombieDead : MonoBehaviour
         }
         else
         {
-            int ran = UnityEngine.Random.Range(0, 100);
-            if (ran <= 2f * NoticeAndActivityData.materialRatePercent)
+            int roll = UnityEngine.Random.Range(0, 100);
+            if (roll <= 2f * NoticeAndActivityData.materialRatePercent)
             {
                 _gift = ZombieFactory.instance.CreateGiftBox();
                 _gift.transform.position = new Vector3(zombie.transform.position.x, zombie.transform.position.y, zombie.transform.position.y);
                 _gift.GetComponent<ZombieGift>().Init(ZombieGiftType.box, 10);
             }
-            else if (ran <= 7 * NoticeAndActivityData.coinsRatePercent)
+            else if (roll <= 7 * NoticeAndActivityData.coinsRatePercent)
             {
                             _gift = ZombieFactory.instance.CreateGiftGold();
                 _gift.transform.position = new Vector3(zombie.transform.position.x, zombie.transform.position.y, zombie.transform.position.y);
@@ -187,8 +187,8 @@ public class ZombieDead : MonoBehaviour
     /// </summary>
     void ShowGiftDuringRewardWave()
     {
-        int ran = UnityEngine.Random.Range(0, 100);
-        if (ran > 40)
+        int roll = UnityEngine.Random.Range(0, 100);
+        if (roll > 40)
         {
             _gift = ZombieFactory.instance.CreateGiftGold();
             _gift.transform.position = new Vector3(zombie.transform.position.x, zombie.transform.position.y, zombie.transform.position.z);
