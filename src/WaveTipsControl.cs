@@ -88,7 +88,7 @@ public class WaveTipsControl : MonoBehaviour
 			delegateShowRewardZombieWave();
 		}
 		yield return new WaitForSeconds(1);
-		_rewardZombieTime.Show(40);
+		_rewardZombieTime.Show(ZombieSpot.REWARD_WAVE_TIME);
 	}
 	
 }
