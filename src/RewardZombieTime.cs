@@ -30,7 +30,7 @@ public class RewardZombieTime : MonoBehaviour
 	}
 	
 	float _startTime;
-	float _currenTime;
+	float _currentTime;
 	
 	int _lastTime;
 	
@@ -44,7 +44,7 @@ public class RewardZombieTime : MonoBehaviour
 	{
 		gameObject.SetActive(true);
 		_startTime = startTime;
-		_currenTime = startTime;
+		_currentTime = startTime;
 		_lastTime = (int)startTime;
 		transform.position = new Vector3(0,290,-200);
 		// Slides down 80 units in 0.7 seconds. The countdown starts only when the tween calls
@@ -60,7 +60,7 @@ public class RewardZombieTime : MonoBehaviour
 	
 	private IEnumerator TimeCountDown()
 	{
-		while (_currenTime >= 0)
+		while (_currentTime >= 0)
 		{
 			// While the game is paused, the countdown holds without redrawing.
 			if (Time.timeScale == 0)
@@ -68,12 +68,12 @@ public class RewardZombieTime : MonoBehaviour
 				yield return true;
 				continue;
 			}
-			time.ShowValue((int)_currenTime);
-			if (_currenTime <= 0.04f)
+			time.ShowValue((int)_currentTime);
+			if (_currentTime <= 0.04f)
 			{
 				time.ShowValue(0);
 			}
-			if ((int)_currenTime != _lastTime)
+			if ((int)_currentTime != _lastTime)
 			{
 				// In the last ten seconds, each change of whole second turns the digits red and
 				// pulses their scale.
@@ -82,10 +82,10 @@ public class RewardZombieTime : MonoBehaviour
 					_time.SetColor(Color.red);
 					StartCoroutine(AnimationForCoroutine.AnimationOnItweenScale(time.gameObject,0.8f,1,0.5f));
 				}
-				_lastTime = (int)_currenTime;
+				_lastTime = (int)_currentTime;
 			}
-			ShowProgress(_currenTime/_startTime);
-			_currenTime -= Time.deltaTime;
+			ShowProgress(_currentTime/_startTime);
+			_currentTime -= Time.deltaTime;
 			yield return true;
 		}
 		// The digits are hidden once the time drops below 0.
