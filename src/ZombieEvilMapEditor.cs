@@ -75,7 +75,7 @@ public class ZombieEvilMapEditor : MonoBehaviour
     [SerializeField]
     public List<ScriptableZombieRefresh> scriptableZombieRefresh;
 
-    private GameObject _instanceOfPlaceObeject;
+    private GameObject _placeableObjectInstance;
     private int _placeableObjectIndex = -1;
     public int placeableObjectIndex
     {
@@ -122,12 +122,12 @@ public class ZombieEvilMapEditor : MonoBehaviour
 
             // The preview is instantiated once and reused until it is placed or destroyed, and it
             // is moved -10 on z so it draws in front of the map.
-            if (_instanceOfPlaceObeject == null)
+            if (_placeableObjectInstance == null)
             {
-                _instanceOfPlaceObeject = Instantiate(list[_placeableObjectIndex]) as GameObject;
-                _instanceOfPlaceObeject.transform.Translate(new Vector3(0f, 0f, -10f));
+                _placeableObjectInstance = Instantiate(list[_placeableObjectIndex]) as GameObject;
+                _placeableObjectInstance.transform.Translate(new Vector3(0f, 0f, -10f));
             }
-            return _instanceOfPlaceObeject;
+            return _placeableObjectInstance;
         }
     }
 
@@ -141,34 +141,34 @@ public class ZombieEvilMapEditor : MonoBehaviour
         {
             // Only devices are recorded in obstacleList and tied to this editor; placed
             // decorations are simply dropped from tracking.
-            obstacleList.Add(_instanceOfPlaceObeject.GetComponent<Obstacle>());
+            obstacleList.Add(_placeableObjectInstance.GetComponent<Obstacle>());
             // At this point the getter still returns the same instance, because the field is not
             // cleared until the next line.
             currentPlaceableObject.GetComponent<Obstacle>().touchableObject.isTouchAble = false;
-            _instanceOfPlaceObeject.GetComponent<Obstacle>().mapEditor = this;
+            _placeableObjectInstance.GetComponent<Obstacle>().mapEditor = this;
         }
         // Clearing the field first makes the code below create a new instance instead of reusing
         // the one just placed.
-        _instanceOfPlaceObeject = null;
+        _placeableObjectInstance = null;
 
         if (stateName == "Device")
         {
-            _instanceOfPlaceObeject = Instantiate(PrefabPlaceableObjects[_placeableObjectIndex]) as GameObject;
-            _instanceOfPlaceObeject.GetComponent<Obstacle>().initialData(0);
+            _placeableObjectInstance = Instantiate(PrefabPlaceableObjects[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance.GetComponent<Obstacle>().initialData(0);
         }
         else if (stateName == "DecorationUSA")
         {
-            _instanceOfPlaceObeject = Instantiate(PrefabPlaceableDecorations[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabPlaceableDecorations[_placeableObjectIndex]) as GameObject;
         }
         else if (stateName == "DecorationRussia")
         {
-            _instanceOfPlaceObeject = Instantiate(PrefabRussiaDecorations[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabRussiaDecorations[_placeableObjectIndex]) as GameObject;
         }
         else if (stateName == "DecorationCommon")
         {
-            _instanceOfPlaceObeject = Instantiate(PrefabCommonDecs[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabCommonDecs[_placeableObjectIndex]) as GameObject;
         }
-        _instanceOfPlaceObeject.transform.Translate(new Vector3(0f, 0f, -10f));
+        _placeableObjectInstance.transform.Translate(new Vector3(0f, 0f, -10f));
     }
 
     /// <summary>
@@ -176,9 +176,9 @@ public class ZombieEvilMapEditor : MonoBehaviour
     /// </summary>
     public void DestroyCurrent()
     {
-        if (_instanceOfPlaceObeject != null)
+        if (_placeableObjectInstance != null)
         {
-            DestroyImmediate(_instanceOfPlaceObeject.gameObject);
+            DestroyImmediate(_placeableObjectInstance.gameObject);
         }
     }
 
@@ -195,19 +195,19 @@ public class ZombieEvilMapEditor : MonoBehaviour
 
         if (stateName == "Device")
         {
-            _instanceOfPlaceObeject = Instantiate(PrefabPlaceableObjects[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabPlaceableObjects[_placeableObjectIndex]) as GameObject;
         }
         else if (stateName == "DecorationUSA")
         {
-            _instanceOfPlaceObeject = Instantiate(PrefabPlaceableDecorations[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabPlaceableDecorations[_placeableObjectIndex]) as GameObject;
         }
         else if (stateName == "DecorationRussia")
         {
-            _instanceOfPlaceObeject = Instantiate(PrefabRussiaDecorations[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabRussiaDecorations[_placeableObjectIndex]) as GameObject;
         }
         else if (stateName == "DecorationCommon")
         {
-            _instanceOfPlaceObeject = Instantiate(PrefabCommonDecs[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabCommonDecs[_placeableObjectIndex]) as GameObject;
         }
     }
     public float tileWidth
@@ -222,9 +222,9 @@ public class ZombieEvilMapEditor : MonoBehaviour
     /// Not serialized, so these values return to their defaults whenever the object is loaded.
     /// </summary>
     [System.NonSerialized]
-    public System.Int32 col = 31;
+    public System.Int32 col = MapData.COLUMNS;
     [System.NonSerialized]
-    public System.Int32 row = 19;
+    public System.Int32 row = MapData.ROWS;
     [System.NonSerialized]
     public string stateName = string.Empty;
 
