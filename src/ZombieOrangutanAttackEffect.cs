@@ -6,16 +6,16 @@ using UnityEngine;
 /// </summary>
 public class ZombieOrangutanAttackEffect : MonoBehaviour
 {
-    SpriteAnimation _parentSpriteAnimaton;
+    SpriteAnimation _parentSpriteAnimation;
     SpriteAnimation parentSpriteAnimation
     {
         get
         {
-            if (_parentSpriteAnimaton == null)
+            if (_parentSpriteAnimation == null)
             {
-                _parentSpriteAnimaton = transform.parent.GetComponent<SpriteAnimation>();
+                _parentSpriteAnimation = transform.parent.GetComponent<SpriteAnimation>();
             }
-            return _parentSpriteAnimaton;
+            return _parentSpriteAnimation;
         }
     }
 
