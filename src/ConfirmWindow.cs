@@ -63,7 +63,7 @@ public class ConfirmWindow : BaseMonoBehaviour {
 	{
 		if(_instance==null)
 		{
-			_instance=((GameObject)Instantiate(PrefabAssetManager.Load("Local/CommonUI/ConfirmWindow",typeof(GameObject)as Type,false)))
+			_instance=((GameObject)Instantiate(PrefabAssetManager.Load("Local/CommonUI/ConfirmWindow",typeof(GameObject),false)))
 					  .GetComponent<ConfirmWindow>();
 		}
 		
@@ -99,14 +99,14 @@ public class ConfirmWindow : BaseMonoBehaviour {
 		ShowScaleAnimation(0.8f,1f, 0.5f);
 	
 		// Each line break raises the text 15 units, so three breaks move it from 40 to 85.
-		int count= Regex.Matches(words.text,"\n").Count*15;
+		int lineOffset= Regex.Matches(words.text,"\n").Count*15;
 		// Text with several lines is left-aligned further left, and a single line is centred.
 		if (words.text.Contains("\n")) {
 			words.textMesh.horizontalAlign = TextMeshWrapper.HorizontalAlign.Left;
-			words.transform.localPosition = new Vector3 (-140,40+count, -2);
+			words.transform.localPosition = new Vector3 (-140,40+lineOffset, -2);
 		} else {
 			words.textMesh.horizontalAlign = TextMeshWrapper.HorizontalAlign.Center;
-			words.transform.localPosition = new Vector3(30, 40+count, -2);
+			words.transform.localPosition = new Vector3(30, 40+lineOffset, -2);
 		}
 		words.text = words.text;
 		// Handlers are set last, replacing any left from a previous call that was not closed.
