@@ -6,12 +6,12 @@ using UnityEngine;
 /// gives a looping animation with pauses.
 /// </summary>
 public class DelayAnimation : BaseMonoBehaviour {
-	private SpriteAnimation _a;
+	private SpriteAnimation _animation;
 	public float delayTime=0.1f;
 	void Awake()
 	{
-		_a = GetComponent<SpriteAnimation>();
-		_a.delegateSequenceEnd=(a)=>{
+		_animation = GetComponent<SpriteAnimation>();
+		_animation.delegateSequenceEnd=(a)=>{
 			StartCoroutine(EndAnimation());
 		};
 	}
@@ -19,8 +19,8 @@ public class DelayAnimation : BaseMonoBehaviour {
 	private IEnumerator EndAnimation()
 	{
 
-		_a.Stop();
+		_animation.Stop();
 		yield return new WaitForSeconds(delayTime);
-		_a.Play();
+		_animation.Play();
 	}
 }
