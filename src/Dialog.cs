@@ -11,8 +11,8 @@ public class Dialog : MonoBehaviour
     private bool _okPress = false;
     private bool _canclePress = false;
     private Transform _transform;
-    private Vector3 _position1;
-    private Vector3 _position2;
+    private Vector3 _hiddenPosition;
+    private Vector3 _shownPosition;
     private GameObject _gameObject;
     private NativeTextSprite _content;
 
@@ -29,11 +29,11 @@ public class Dialog : MonoBehaviour
         _content = GetComponentInChildren<NativeTextSprite>();
 
 
-        // _position1 is off screen and _position2 on screen; z -10 keeps the dialog in front.
-        _position1 = new Vector3(0f, -500f, -10f);
-        _position2 = new Vector3(0f, 0f, -10f);
+        // _hiddenPosition is off screen and _shownPosition on screen; z -10 keeps the dialog in front.
+        _hiddenPosition = new Vector3(0f, -500f, -10f);
+        _shownPosition = new Vector3(0f, 0f, -10f);
 
-        _transform.position =  _position1;
+        _transform.position =  _hiddenPosition;
 
         enabled = true;
     }
@@ -57,8 +57,8 @@ public class Dialog : MonoBehaviour
             // Only the OK path destroys the dialog when the slide ends; after Cancel the object
             // stays off screen.
             iTween.ValueTo(_gameObject, iTween.Hash(
-                                                     "from", _position2,
-                                                     "to", _position1,
+                                                     "from", _shownPosition,
+                                                     "to", _hiddenPosition,
                                                      "easetype", easeType,
                                                      "time",0.5f,
                                                      "onupdate", "updateFromValue",
@@ -75,8 +75,8 @@ public class Dialog : MonoBehaviour
             _canclePress = false;
 
             iTween.ValueTo(_gameObject, iTween.Hash(
-                                                     "from", _position2,
-                                                     "to", _position1,
+                                                     "from", _shownPosition,
+                                                     "to", _hiddenPosition,
                                                      "easetype", easeType,
                                                      "time",0.5f,
                                                      "onupdate", "updateFromValue"));
@@ -125,8 +125,8 @@ public class Dialog : MonoBehaviour
     public void Init()
     {
         iTween.ValueTo(_gameObject, iTween.Hash(
-                                                 "from", _position1,
-                                                 "to", _position2,
+                                                 "from", _hiddenPosition,
+                                                 "to", _shownPosition,
                                                  "easetype", easeType,
                                                  "time",1,
                                                  "onupdate", "updateFromValue"));
