@@ -9,9 +9,9 @@ public class ExplosionEffectUnit : MonoBehaviour
 	private float _Vx;
 	private float _Vy;
 	private float _ground;
-	private float _v;
-	private float _g;
-	private int _count;
+	private float _jitterHeight;
+	private float _gravity;
+	private int _jitterSteps;
 
 	void Awake()
 	{
@@ -20,9 +20,9 @@ public class ExplosionEffectUnit : MonoBehaviour
 
 	public void Init()
 	{
-		_count = 18;
-		_g = V / 5.0f;
-		_v = 2.0f;
+		_jitterSteps = 18;
+		_gravity = V / 5.0f;
+		_jitterHeight = 2.0f;
 		if (isRight){
 			_Vx = V * Random.Range (0.2f,0.7f);
 		}else{
@@ -39,20 +39,20 @@ public class ExplosionEffectUnit : MonoBehaviour
 	{
 		// Flies on a parabola until it falls below the random ground line, then jitters for 18
 		// frames, alternating up and down, with shrinking height.
-		while (_count > 0) {
+		while (_jitterSteps > 0) {
 			if (transform.position.y <= _ground && _Vy < 0) {
 				int power = Random.Range(1,4);		
-				if (_count%2 == 0){
+				if (_jitterSteps%2 == 0){
 					// While jittering, it drifts at a tenth of the flight's horizontal speed.
-					transform.Translate( _Vx/10 , _v , 0 );
+					transform.Translate( _Vx/10 , _jitterHeight , 0 );
 				}else{
-					transform.Translate( _Vx/10 , -_v , 0 );
-					if (_v > 0){_v -=  0.3f;}
+					transform.Translate( _Vx/10 , -_jitterHeight , 0 );
+					if (_jitterHeight > 0){_jitterHeight -=  0.3f;}
 				}
-				_count -- ;
+				_jitterSteps -- ;
 			}else{
 				transform.Translate(_Vx, _Vy,  0);						
-				_Vy -= _g;
+				_Vy -= _gravity;
 			}
 			yield return true;
 		}	
