@@ -46,11 +46,11 @@ public class ExplosionPoolManager : MonoBehaviour
             {
                 _explosionPool = new Pool<GameObject>(() =>
 				{
-                    GameObject gameObject = (GameObject)Instantiate(prefabExplosion);
+                    GameObject explosion = Instantiate(prefabExplosion);
                     // z = -80 places new explosions in front of the scene; CreateExplosion then
                     // moves them to the requested position.
-                    gameObject.transform.position = new Vector3(transform.position.x, transform.position.y, -80f);
-					return gameObject;
+                    explosion.transform.position = new Vector3(transform.position.x, transform.position.y, -80f);
+					return explosion;
                 });
                 _explosionPool.WhenFree = ((GameObject obj) => {
                     obj.SetActive(false);
@@ -70,9 +70,9 @@ public class ExplosionPoolManager : MonoBehaviour
 
 	public void CreateExplosion(Vector3 pos, float radius = 100f)
 	{
-		var gameObject = pool.GetFreeElement();
-		gameObject.transform.position = pos;
-		gameObject.GetComponent<BigExplosion>().Initial(radius);
+		var explosion = pool.GetFreeElement();
+		explosion.transform.position = pos;
+		explosion.GetComponent<BigExplosion>().Initial(radius);
 	}
 
 	/// <summary>
@@ -83,10 +83,10 @@ public class ExplosionPoolManager : MonoBehaviour
 	{
 		for (int i = 0; i < pool.BusyList.Count; i++)
 		{
-			GameObject gameObject = pool.BusyList[i];
-            if(!gameObject.activeSelf)
+			GameObject explosion = pool.BusyList[i];
+            if(!explosion.activeSelf)
             {
-                pool.FreeElement(gameObject);
+                pool.FreeElement(explosion);
                 break;
             }
 		}
