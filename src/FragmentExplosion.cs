@@ -22,13 +22,13 @@ public class FragmentExplosion : MonoBehaviour {
 			fragment.transform.parent = transform;
 			// Random.Range with ints excludes the max, so the depth offset is -1, 0 or 1.
 			fragment.transform.position = transform.position + new Vector3(0,0,Random.Range(-1,2));
-			int rdx = Random.Range(-60, 60);
-			int rdy = Random.Range(20, 100); 
+			int dx = Random.Range(-60, 60);
+			int dy = Random.Range(20, 100); 
 			Vector3[] path = new Vector3[2];
-			path [0] = transform.position + new Vector3 (rdx, rdy, 1);
+			path [0] = transform.position + new Vector3 (dx, dy, 1);
 			// The second point repeats the same horizontal step and drops 80, which makes an arc.
-			// For example rdx=10 and rdy=50 goes to (+10,+50) and then to (+20,+20).
-			path [1] = path [0] + new Vector3 (rdx, rdy - 80, 0);
+			// For example dx=10 and dy=50 goes to (+10,+50) and then to (+20,+20).
+			path [1] = path [0] + new Vector3 (dx, dy - 80, 0);
 			iTween.MoveTo (fragment.gameObject, iTween.Hash ("easetype", iTween.EaseType.spring, 
 			                                        "path", path, 
 			                                        "time", 0.5f
