@@ -18,8 +18,8 @@ public class RedPointView : BaseMonoBehaviour
         // this object.
         _redPoint = Instantiate(PrefabAssetManager.Load("Local/CommonUI/RedPoint", typeof(GameObject), false)) as GameObject;
         _redPoint.transform.parent = transform;
-        WarningAnimation _warningAnimation = _redPoint.AddComponent<WarningAnimation>();
-        _warningAnimation.angle = 10.0f;
+        WarningAnimation warningAnimation = _redPoint.AddComponent<WarningAnimation>();
+        warningAnimation.angle = 10.0f;
     }
 
     public void Hide()
