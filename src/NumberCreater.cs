@@ -22,13 +22,13 @@ public class NumberCreater : MonoBehaviour {
 		_digits = new List<Sprite>();
 		for (int i=0; i < maxLength; i++){
 			
-			Sprite __digit = Sprite.CreateSprite(digit[0]);
-			__digit.transform.parent = this.gameObject.transform;
-			__digit.transform.localPosition = Vector3.zero + new Vector3(offset*i, 0f,0f);
+			Sprite digitSprite = Sprite.CreateSprite(digit[0]);
+			digitSprite.transform.parent = this.gameObject.transform;
+			digitSprite.transform.localPosition = Vector3.zero + new Vector3(offset*i, 0f,0f);
 			
 			this.gameObject.transform.Translate (new Vector3(-1f * offset, 0f,0f));
 	
-			_digits.Add(__digit);
+			_digits.Add(digitSprite);
 			_digits[i].gameObject.SetActive(false);
 		}
 			
@@ -58,7 +58,7 @@ public class NumberCreater : MonoBehaviour {
 		// Counts decimal digits, e.g. 305 gives length 3; numbers longer than maxLength index
 		// below zero.
 		int length = 1;
-		int work = (int)number/10;
+		int work = number/10;
 		int j = 0;
 		while(work != 0)
 		{
@@ -73,7 +73,7 @@ public class NumberCreater : MonoBehaviour {
 			// rather than left-to-right reading order.
 			_digits[maxLength - length + k ].gameObject.SetActive(true);
 			_digits[maxLength - length + k].SetImageRegion(digit[number % 10]);
-			number = (int)number / 10;
+			number = number / 10;
 			k++;
 		}
 	}
