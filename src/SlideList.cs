@@ -17,7 +17,7 @@ public class SlideList : MonoBehaviour {
 	/// <summary>
 	/// Width of one chapter page; chapter n rests at x = -603 * n.
 	/// </summary>
-	int size = 603;
+	int pageWidth = 603;
 	float _distance;
 	
 	// Use this for initialization
@@ -50,30 +50,30 @@ public class SlideList : MonoBehaviour {
 		});
 		
 		_touchobj.SetUpEvent(delegate(TouchWrapper wrapper) {
-			Vector2 v1 = wrapper.position - wrapper.downPosition;
+			Vector2 swipe = wrapper.position - wrapper.downPosition;
 			// Fling velocity scaled down by 5; it is only used for nextPosition, which the snap
 			// below ignores.
-			Vector2 v2 = wrapper.deltaPosition / Time.deltaTime / 5;
+			Vector2 flingVelocity = wrapper.deltaPosition / Time.deltaTime / 5;
 			if(!directionX) {
-				v2.x = 0;
+				flingVelocity.x = 0;
 			}
 			if(!directionY) {
-				v2.y = 0;
+				flingVelocity.y = 0;
 			}
-			Vector2 nextPosition = new Vector2(target.transform.position.x, target.transform.position.y) + v2 * 2;
+			Vector2 nextPosition = new Vector2(target.transform.position.x, target.transform.position.y) + flingVelocity * 2;
 			if(isFixed) {
 				// A swipe of more than 70 units steps one chapter, kept within 0..6; shorter
 				// swipes snap back to the current chapter.
-				if(v1.x > 70 && MissionUIManager.currentChapter > 0) {
-					nextPosition = new Vector2(-1 * MissionUIManager.currentChapter * size + size, 0);
+				if(swipe.x > 70 && MissionUIManager.currentChapter > 0) {
+					nextPosition = new Vector2(-1 * MissionUIManager.currentChapter * pageWidth + pageWidth, 0);
 					MissionUIManager.currentChapter --;
-				} else if(v1.x < -70 && MissionUIManager.currentChapter < 6){
-					nextPosition = new Vector2(-1 * MissionUIManager.currentChapter * size - size, 0);
+				} else if(swipe.x < -70 && MissionUIManager.currentChapter < 6){
+					nextPosition = new Vector2(-1 * MissionUIManager.currentChapter * pageWidth - pageWidth, 0);
 					MissionUIManager.currentChapter ++;
 				}
 				
 				// Snap targets the current chapter's page and keeps the target's z.
-				iTween.MoveTo(target, iTween.Hash("time", 0.5f , "position", new Vector3(-1* size * MissionUIManager.currentChapter ,0, target.transform.position.z) , "easetype" ,iTween.EaseType.easeOutCubic));
+				iTween.MoveTo(target, iTween.Hash("time", 0.5f , "position", new Vector3(-1* pageWidth * MissionUIManager.currentChapter ,0, target.transform.position.z) , "easetype" ,iTween.EaseType.easeOutCubic));
 			}
 			// Runs on every release, including when isFixed is false and no chapter change
 			// occurred.
@@ -84,7 +84,7 @@ public class SlideList : MonoBehaviour {
 	public void Initial(GameObject o) {
 		this.target = o;
 		cityName.text = MissionData.GetCityName(MissionUIManager.currentChapter);
-		iTween.MoveTo(target, iTween.Hash("time", 0.5f , "position", new Vector3(-1* size * MissionUIManager.currentChapter ,0, target.transform.position.z) , "easetype" ,iTween.EaseType.easeOutCubic));
+		iTween.MoveTo(target, iTween.Hash("time", 0.5f , "position", new Vector3(-1* pageWidth * MissionUIManager.currentChapter ,0, target.transform.position.z) , "easetype" ,iTween.EaseType.easeOutCubic));
 	}
 	
 	public void SetBounds(Vector2 min, Vector2 max) {
