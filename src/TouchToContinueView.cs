@@ -6,7 +6,7 @@ using UnityEngine;
 public class TouchToContinueView : MonoBehaviour {
 
     private RectMesh _rectmesh;
-    private float _alpha;
+    private float _direction;
     public float to;
     public int speed = 1;
 
@@ -14,7 +14,7 @@ public class TouchToContinueView : MonoBehaviour {
     {
         _rectmesh = GetComponent<RectMesh>();
         _rectmesh.Color = new Color(1, 1, 1, 1);
-        _alpha = 1;
+        _direction = 1;
     }
 
     void Update()
@@ -23,13 +23,13 @@ public class TouchToContinueView : MonoBehaviour {
         // before fading down.
         if (_rectmesh.Color.a >= 1.1f)
         {
-            _alpha = -1;
+            _direction = -1;
         }
         if (_rectmesh.Color.a <= to)
         {
-            _alpha = 1;
+            _direction = 1;
         }
         // RGB also grows each frame; only alpha changes the look once the colour is white.
-        _rectmesh.Color += new Color(1, 1, 1, _alpha * Time.deltaTime * speed );
+        _rectmesh.Color += new Color(1, 1, 1, _direction * Time.deltaTime * speed );
     }
 }
