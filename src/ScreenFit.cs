@@ -12,11 +12,11 @@ public class ScreenFit : MonoBehaviour
     {
         if (!enableScaleFit)
             return;
-        float k = (float)Screen.width / Screen.height / (854f / 480f);
+        float stretch = (float)Screen.width / Screen.height / (854f / 480f);
         Vector3 s = transform.localScale;
-        if (k > 1)
-            transform.localScale = new Vector3(s.x * k, s.y, s.z);
+        if (stretch > 1)
+            transform.localScale = new Vector3(s.x * stretch, s.y, s.z);
         else
-            transform.localScale = new Vector3(s.x, s.y / k, s.z);
+            transform.localScale = new Vector3(s.x, s.y / stretch, s.z);
     }
 }
