@@ -105,17 +105,17 @@ public class UILandscapeListDefalutController : BaseMonoBehaviour {
         	}
 			else
 			{
-				float dis = list.LengthOfFirstItemExceedBounds;
+				float exceed = list.LengthOfFirstItemExceedBounds;
 				if(!list.isContentFillViewPort)
 				{
-					// dis is at most zero here, so speed is 2.5 times the gap toward the start.
+					// exceed is at most zero here, so speed is 2.5 times the gap toward the start.
 					// For example, a gap of 40 gives 100 per second.
-					_movingV = -dis * 5 / 2;
+					_movingV = -exceed * 5 / 2;
 					_status = Status.BackMove;
 				}
-				else if((dis = list.LengthOfLastItemExceedBounds)<0)
+				else if((exceed = list.LengthOfLastItemExceedBounds)<0)
 				{
-					_movingV = -dis * 5 / 2;
+					_movingV = -exceed * 5 / 2;
                    	_status = Status.BackMove;
 				}
 				else
@@ -210,9 +210,9 @@ public class UILandscapeListDefalutController : BaseMonoBehaviour {
         // Target x is this object's left bound plus half an item width. The closest item's centre
         // is tweened there over 0.5 s.
         float viewPortX = Position.x - rectangle.LossyBounds.width/2 + (list.ItemSize)/2;
-        GameObject gameObj = list.ClosestItemToXInLocal(viewPortX);
-        float dis = viewPortX - (gameObj.transform.position.x);
-        list.MoveChildrenByItween(dis , 0.5f);
+        GameObject closestItem = list.ClosestItemToXInLocal(viewPortX);
+        float distance = viewPortX - (closestItem.transform.position.x);
+        list.MoveChildrenByItween(distance , 0.5f);
     }
     private void Update(){
         switch (_status)
