@@ -13,7 +13,7 @@ public class SpriteAnimationControl : MonoBehaviour
     /// Spawns the effect as a child and plays it; z of -10 puts it in front of this object.
     /// </summary>
     private void Start(){
-		_effect=(Instantiate (prefabEffect) as GameObject).GetComponent<SpriteAnimation>();
+		_effect=Instantiate (prefabEffect).GetComponent<SpriteAnimation>();
 		
         _effect.transform.parent = transform;
         _effect.transform.localPosition = new Vector3 (0, 0, -10);
