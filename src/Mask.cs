@@ -68,9 +68,9 @@ public class Mask : MonoBehaviour
 		                                        "onupdate", "AlphaChangeAnimation", "ignoretimescale", true));
 	}
 
-	void AlphaChangeAnimation (float t)
+	void AlphaChangeAnimation (float alpha)
 	{
 		// During fades the colour is dark grey rather than the pure black used elsewhere.
-		_rec.meshWrapper.Color = new Color (0.1f, 0.1f, 0.1f, t);
+		_rec.meshWrapper.Color = new Color (0.1f, 0.1f, 0.1f, alpha);
 	}
 }
