@@ -11,7 +11,7 @@ public class TipsWordsView : MonoBehaviour {
     {
         if (_instance == null)
         {
-            _instance = (GameObject.Instantiate(PrefabAssetManager.Load("Local/CommonUI/WarningText", typeof(GameObject))) as GameObject).GetComponent<TipsWordsView>(); ;
+            _instance = (GameObject.Instantiate(PrefabAssetManager.Load("Local/CommonUI/WarningText", typeof(GameObject))) as GameObject).GetComponent<TipsWordsView>();
         }
         return _instance;
     }
