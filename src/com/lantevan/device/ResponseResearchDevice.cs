@@ -90,8 +90,7 @@ namespace com.lantevan.device
                   _list4.Add(iprot.ReadI32());
                 }
                 iprot.ReadListEnd();
-                List<int> _val8 = _list4;
-                _map1[_key7] = _val8;
+                _map1[_key7] = _list4;
               }
               iprot.ReadMapEnd();
               this.Devices = _map1;

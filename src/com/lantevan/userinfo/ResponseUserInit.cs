@@ -418,8 +418,7 @@ namespace com.lantevan.userinfo
                   _list4.Add(iprot.ReadI32());
                 }
                 iprot.ReadListEnd();
-                List<int> _val8 = _list4;
-                _map1[_key7] = _val8;
+                _map1[_key7] = _list4;
               }
               iprot.ReadMapEnd();
               this.WeaponUpgradeTecCoins = _map1;
@@ -437,8 +436,7 @@ namespace com.lantevan.userinfo
                 int _key13 = iprot.ReadI32();
                 ZWeaponData _elem12 = new ZWeaponData();
                 _elem12.Read(iprot);
-                ZWeaponData _val14 = _elem12;
-                _map9[_key13] = _val14;
+                _map9[_key13] = _elem12;
               }
               iprot.ReadMapEnd();
               this.DeviceCostData = _map9;
@@ -456,8 +454,7 @@ namespace com.lantevan.userinfo
                 int _key19 = iprot.ReadI32();
                 ZWeaponData _elem18 = new ZWeaponData();
                 _elem18.Read(iprot);
-                ZWeaponData _val20 = _elem18;
-                _map15[_key19] = _val20;
+                _map15[_key19] = _elem18;
               }
               iprot.ReadMapEnd();
               this.GunCostData = _map15;
@@ -678,8 +675,7 @@ namespace com.lantevan.userinfo
                   _list53.Add(iprot.ReadI32());
                 }
                 iprot.ReadListEnd();
-                List<int> _val57 = _list53;
-                _map50[_key56] = _val57;
+                _map50[_key56] = _list53;
               }
               iprot.ReadMapEnd();
               this.Devices = _map50;
