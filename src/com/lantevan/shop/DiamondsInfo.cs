@@ -62,8 +62,7 @@ namespace com.lantevan.shop
               TList tlist = iprot.ReadListBegin();
               for (int index = 0; index < tlist.Count; ++index)
               {
-                double doubleValue = iprot.ReadDouble();
-                this.RewardPercent.Add(doubleValue);
+                this.RewardPercent.Add(iprot.ReadDouble());
               }
               iprot.ReadListEnd();
               break;
