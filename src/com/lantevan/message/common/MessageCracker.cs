@@ -19,10 +19,7 @@ namespace com.lantevan.message.common
 
 						// The factory's index picks the cast below, so index and message type must
 						// agree or the cast throws InvalidCastException.
-						int msgIndex = (int)msgFactory.getIndex (msg);
-
-			
-						switch (msgIndex) {
+						switch (msgFactory.getIndex (msg)) {
 						case 1:
 								
 								{
