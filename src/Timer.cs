@@ -6,7 +6,7 @@ public class Timer
 	
 	public event EventHandler tick;
 	
-	bool _tricking;
+	bool _ticking;
 	
 	float _curTime = 0f; // 用于计算经过了多少时间
 	
@@ -27,7 +27,7 @@ public class Timer
 	
 	public void Start()
 	{
-		_tricking = true;
+		_ticking = true;
 	}
 	
 	// 每帧调用Update
@@ -35,7 +35,7 @@ public class Timer
 	{
 		// Counts whole seconds. deltaTime builds up in _timeCount, and each time it reaches 1 it
 		// is reset to 0 and any remainder is dropped.
-		if (_tricking && _curTime < _triggerTime)
+		if (_ticking && _curTime < _triggerTime)
 		{
 			_timeCount += Time.deltaTime;
 			if (_timeCount >= 1)
@@ -45,7 +45,7 @@ public class Timer
 			}
 			if (_curTime >= _triggerTime)
 			{
-				_tricking = false;
+				_ticking = false;
 				
 				tick();
 			}
@@ -67,17 +67,17 @@ public class Timer
 	
 	public void Stop()
 	{
-		_tricking = false;
+		_ticking = false;
 	}
 	
 	public void Continue()
 	{
-		_tricking = true;	
+		_ticking = true;	
 	}
 	
 	public void Restart()
 	{
-		_tricking = true;
+		_ticking = true;
 		// Rewinds to zero but keeps the trigger time and the partial second in _timeCount.
 		_curTime = 0;
 	}
