@@ -25,9 +25,8 @@ public class PathCathe
 	public static AStarPath GetRandomPath(int spotIndex){
 		List<AStarPath> tPaths=_cache[spotIndex];
 		int index=UnityEngine.Random.Range(0,tPaths.Count);
-		AStarPath tPath=tPaths[index];
 
-		return tPath;
+		return tPaths[index];
 	}
 
 
