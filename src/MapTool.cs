@@ -90,10 +90,10 @@ public class MapTool {
     }
 
     public static Vector2 getRandomWallPoint() {
-        // Random.Range with int arguments excludes the upper bound, so num is always a valid row
+        // Random.Range with int arguments excludes the upper bound, so index is always a valid row
         // index 0..count-1. An empty WALL_POINT_GRID would make this index out of range.
-        int num = Random.Range(0, WALL_POINT_GRID.GetLength(0));
-        return new Vector2(WALL_POINT_GRID[num, 0], WALL_POINT_GRID[num, 1]);
+        int index = Random.Range(0, WALL_POINT_GRID.GetLength(0));
+        return new Vector2(WALL_POINT_GRID[index, 0], WALL_POINT_GRID[index, 1]);
     }
 
 
