@@ -61,21 +61,20 @@ public class UtilForCaculation
 	/// </summary>
 	public static string GetNumberString(string s)
     {
-        string tempString = s;
-        int intLength = s.Length;
-        int a = s.Length / 3;
-        int b = s.Length % 3;
+        string result = s;
+        int commaCount = s.Length / 3;
+        int firstGroupLength = s.Length % 3;
 
         // When the length is a multiple of 3, the first group is a full three digits and one fewer
         // comma is needed, e.g. "123456" becomes "123,456".
-        if (b == 0)
+        if (firstGroupLength == 0)
         {
-            a -= 1;
-            b = 3;
+            commaCount -= 1;
+            firstGroupLength = 3;
         }
 
-        for (int i = 0; i < a; i++)
-            tempString = tempString.Insert(b + 3 * i + i, ",");
-        return tempString;
+        for (int i = 0; i < commaCount; i++)
+            result = result.Insert(firstGroupLength + 3 * i + i, ",");
+        return result;
     }
 }
