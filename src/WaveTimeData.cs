@@ -14,30 +14,29 @@ public class WaveTimeData
 	
 	public static void Init()
 	{
-		TextAsset ta = (TextAsset)DataAssetManager.Load("Data/WaveTimeData/WaveTipsTime", typeof(TextAsset));
+		TextAsset textAsset = (TextAsset)DataAssetManager.Load("Data/WaveTimeData/WaveTipsTime", typeof(TextAsset));
 		_waveTimeDictionary.Clear();
-		if (ta != null)
+		if (textAsset != null)
 		{
-			string s = ta.ToString();
-			string[] ls = s.Split('\n');
+			string[] lines = textAsset.ToString().Split('\n');
 			// Row 0 is a header, and reading stops at the first line containing "end". Each row
 			// holds a task id and then five wave times, tab-separated.
-			for(int i = 1; i < ls.Length ; i++)
+			for(int i = 1; i < lines.Length ; i++)
 			{
-				if (ls[i].Contains("end"))
+				if (lines[i].Contains("end"))
 				{
 					break;
 				}
 	
-				string[] ls2 = ls[i].Split('\t');
-				List<int> TempList = new List<int>();
+				string[] columns = lines[i].Split('\t');
+				List<int> waveTimes = new List<int>();
 				for(int j = 1; j < 6 ; j++)
 				{
-					TempList.Add(int.Parse(ls2[j]));
+					waveTimes.Add(int.Parse(columns[j]));
 				}//for
 				
 				// A repeated task id throws, because Dictionary.Add rejects duplicates.
-				_waveTimeDictionary.Add(int.Parse(ls2[0]),TempList);
+				_waveTimeDictionary.Add(int.Parse(columns[0]),waveTimes);
 			}//for
 		}//if
 	}//initData
