@@ -177,7 +177,7 @@ public class TipsBeforeGamingView : MonoBehaviour
 				zombieImage.transform.localScale = new Vector3(140/zombieImage.rectangle.Size.y, 140/zombieImage.rectangle.Size.y, 1);
 				
 				// Stats are read from the zombie's level-1 entry, keyed by type number plus "1".
-				var zombieProper = ZombieData.zombiePorperties[_levelData.zombieType.ToString()+"1"];
+				var zombieProper = ZombieData.zombieProperties[_levelData.zombieType.ToString()+"1"];
 				
 				// Bar fill fractions: life 1000 gives 1000^0.7/100 ≈ 1.26; damage 5 gives 0.20;
 				// speed 1 gives 0.64. Values are not clamped to 1.

@@ -131,7 +131,7 @@ public class ZombieData  {
         }
     }
 
-    public static Dictionary<string, ZombieProperty> zombiePorperties
+    public static Dictionary<string, ZombieProperty> zombieProperties
     {
         get
         {

@@ -38,7 +38,7 @@ public class ZombieFactory : MonoBehaviour
     /// </summary>
     public Zombie CreateZombie(ZombieType type, string id)
     {
-        ZombieProperty property = ZombieData.zombiePorperties[id];
+        ZombieProperty property = ZombieData.zombieProperties[id];
         Zombie zombie = Take(type.ToString(), () => BuildZombie(type)).GetComponent<Zombie>();
         zombie.InitData(property);
         SpriteAnimation spriteAnimation = zombie.GetComponent<SpriteAnimation>();

@@ -24,7 +24,7 @@ public class BuildTests
         ZombieData.init();
 
         Assert.Equal(2, ZombieData.zombieData.Count);
-        ZombieProperty second = ZombieData.zombiePorperties["10110011"];
+        ZombieProperty second = ZombieData.zombieProperties["10110011"];
         Assert.Equal(ZombieType.Normal_0_1001, second.type);
         Assert.Equal(150, second.life);
         Assert.Equal(0.4f, second.speed);

@@ -523,8 +523,8 @@ public class EnemiesTests
         {
             System.Globalization.CultureInfo.CurrentCulture = culture;
         }
-        Assert.Equal(0.3f, ZombieData.zombiePorperties["10110011"].speed);
-        Assert.Equal(10f, ZombieData.zombiePorperties["10110011"].frameRate);
+        Assert.Equal(0.3f, ZombieData.zombieProperties["10110011"].speed);
+        Assert.Equal(10f, ZombieData.zombieProperties["10110011"].frameRate);
     }
 
     [Fact]
