@@ -28,19 +28,18 @@ public class ZombieData  {
 		TextAsset zombieAsset = DataAssetManager.Load("Data/ZombieData/MissionZombie", typeof(TextAsset)) as TextAsset;
         if (zombieAsset != null)
         {
-            string strInfo = zombieAsset.ToString();
-            string[] stringLine = strInfo.Split('\n');
-            for (int i = 1; i < stringLine.Length; i++)
+            string[] lines = zombieAsset.ToString().Split('\n');
+            for (int i = 1; i < lines.Length; i++)
             {
                 // Any line that contains "end" anywhere stops the scan, not only a line that is
                 // exactly "end".
-                if (stringLine[i].Contains("end"))
+                if (lines[i].Contains("end"))
                 {
                     break;
                 }
-                string[] zombieDate = stringLine[i].Split('\t');
-                int level = int.Parse(zombieDate[0]);
-                string[] zombieTypesString = zombieDate[1].Split(':');
+                string[] columns = lines[i].Split('\t');
+                int level = int.Parse(columns[0]);
+                string[] zombieTypesString = columns[1].Split(':');
                 List<ZombieType> zombieTypes = new List<ZombieType>();
                 for (int j = 0; j < zombieTypesString.Length; j++)
                 {
@@ -74,20 +73,19 @@ public class ZombieData  {
         if (zombieAsset != null)
         {
             
-            string strInfo = zombieAsset.ToString();
-            string[] stringLine = strInfo.Split('\n');
-            for (int i = 1; i < stringLine.Length;i++ )
+            string[] lines = zombieAsset.ToString().Split('\n');
+            for (int i = 1; i < lines.Length;i++ )
             {
-                if (stringLine[i].Contains("end"))
+                if (lines[i].Contains("end"))
                 {
                     break;
                 }
-                string[] zombieDate = stringLine[i].Split('\t');
+                string[] columns = lines[i].Split('\t');
                 ZombieProperty zombieProperty = new ZombieProperty();
-                zombieProperty.region = (ZombieRegion)(int.Parse(zombieDate[0]));
+                zombieProperty.region = (ZombieRegion)(int.Parse(columns[0]));
                 // The type id is columns 0 and 1 joined as text before parsing, e.g. region "1"
                 // and "05" give type 105, so column 1 must keep any leading zeros.
-                zombieProperty.type = (ZombieType)(int.Parse(zombieDate[0] + zombieDate[1]));
+                zombieProperty.type = (ZombieType)(int.Parse(columns[0] + columns[1]));
                 if (!_zombieTypeProperties.ContainsKey(zombieProperty.type))
                 {
                     // Counts rows per type starting from 0, so the stored value is rows minus one:
@@ -98,16 +96,16 @@ public class ZombieData  {
                 {
                     _zombieTypeProperties[zombieProperty.type] += 1;
                 }
-                zombieProperty.index = int.Parse(zombieDate[2]);
-                zombieProperty.life = int.Parse(zombieDate[3]);
-                zombieProperty.damage = int.Parse(zombieDate[4]);
-                zombieProperty.speed = float.Parse(zombieDate[5], System.Globalization.CultureInfo.InvariantCulture);
-                zombieProperty.frameRate = float.Parse(zombieDate[6], System.Globalization.CultureInfo.InvariantCulture);
-                zombieProperty.armorType = int.Parse(zombieDate[7]);
+                zombieProperty.index = int.Parse(columns[2]);
+                zombieProperty.life = int.Parse(columns[3]);
+                zombieProperty.damage = int.Parse(columns[4]);
+                zombieProperty.speed = float.Parse(columns[5], System.Globalization.CultureInfo.InvariantCulture);
+                zombieProperty.frameRate = float.Parse(columns[6], System.Globalization.CultureInfo.InvariantCulture);
+                zombieProperty.armorType = int.Parse(columns[7]);
                 _zombieData.Add(zombieProperty);
                 // The key joins three columns with no separator, e.g. "1","05","2" -> "1052".
                 // Different splits can give the same key, and then Add throws.
-                string key = zombieDate[0] + zombieDate[1] + zombieDate[2];
+                string key = columns[0] + columns[1] + columns[2];
                 _zombieProperties.Add(key, zombieProperty);
             }
         }
