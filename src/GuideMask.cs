@@ -39,15 +39,15 @@ public class GuideMask : BaseMonoBehaviour
 		_blackMask = GetComponent<Mask> ();
 	}
 
-	public void ShowDrag (Sprite s, string text, Vector2 moveToPosition, float time)
+	public void ShowDrag (Sprite target, string text, Vector2 moveToPosition, float time)
 	{
 		SoundManager.GetInstance ().Play ("tutorial_appear", 1);
 		hand.GetComponent<SpriteAnimation> ().Stop ();
 		arrow.SetActive (false);
 		hand.SetActive (true);
 		highLight.SetActive (false);
-		Vector2 point = s.Position;
-		Vector2 size = s.meshWrapper.OrginalSize;
+		Vector2 point = target.Position;
+		Vector2 size = target.meshWrapper.OrginalSize;
 		Utils.SetPosition (hand, point);
 		iTween.MoveTo (hand, iTween.Hash ("position", new Vector3 (moveToPosition.x, moveToPosition.y, -330),
 		                                 "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop, "time", time));
@@ -90,13 +90,13 @@ public class GuideMask : BaseMonoBehaviour
 		gameObject.SetActive (true);
 	}
 
-	public void ShowHand (Rectangle s, string text = "")
+	public void ShowHand (Rectangle target, string text = "")
 	{
 		tipsView.gameObject.SetActive (false);
 		hand.GetComponent<SpriteAnimation> ().Play ();
 		_blackMask.ResetAlpha (0);
-		Vector2 point = s.Position;
-		Vector2 size = s.Size;
+		Vector2 point = target.Position;
+		Vector2 size = target.Size;
 		Utils.SetPosition (touchablePlace.gameObject, point);
 		touchablePlace.rectangle.Size = size;
 		hand.SetActive (true);
@@ -117,7 +117,7 @@ public class GuideMask : BaseMonoBehaviour
 		GameGlobal.isBackEnable = false;
 	}
 
-	public void ShowText (PersonType person, string text, Rectangle s, Action callBack = null)
+	public void ShowText (PersonType person, string text, Rectangle target, Action callBack = null)
 	{
 		gameObject.SetActive (true);
 		SoundManager.GetInstance ().Play ("tutorial_appear", 1);
@@ -128,13 +128,13 @@ public class GuideMask : BaseMonoBehaviour
 		hand.SetActive (false);
 		// This first Show is replaced by the positioned Show when a target rectangle is given.
 		tipsView.Show (person, text, new Vector2 (-100, 0));
-		if (s != null) {
-			tipsView.Show (person, text, s.Position);
+		if (target != null) {
+			tipsView.Show (person, text, target.Position);
 			highLight.SetActive (true);
 			// The highlight art is scaled from a base of 240 by 125 plus 10% margin. For example,
 			// a 240 by 250 target gives a scale of 1.1 by 2.1.
-			highLight.transform.localScale = new Vector3 (s.Size.x / 240 + 0.1f, s.Size.y / 125 + 0.1f, 1);
-			Utils.SetPosition (highLight, s.Position);
+			highLight.transform.localScale = new Vector3 (target.Size.x / 240 + 0.1f, target.Size.y / 125 + 0.1f, 1);
+			Utils.SetPosition (highLight, target.Position);
 			touchableObject.SetDownEvent ((wrapper) => {
 				return true;
 			});
@@ -185,25 +185,25 @@ public class GuideMask : BaseMonoBehaviour
 		_blackMask.ResetAlpha (alpha);
 	}
 
-	public void Show (PersonType person, bool needLight, Rectangle s, string text = "", Action delegateOnClick = null)
+	public void Show (PersonType person, bool needLight, Rectangle target, string text = "", Action delegateOnClick = null)
 	{
 		SoundManager.GetInstance ().Play ("tutorial_appear", 1);
 		_blackMask.ResetAlpha (0.3f);
 		highLight.SetActive (needLight);
-		highLight.transform.localScale = new Vector3 (s.Size.x / 240 + 0.1f, s.Size.y / 125 + 0.1f, 1);
+		highLight.transform.localScale = new Vector3 (target.Size.x / 240 + 0.1f, target.Size.y / 125 + 0.1f, 1);
 		arrow.SetActive (false);
 		hand.GetComponent<SpriteAnimation> ().Play ();
-		Vector2 point = s.Position;
-		Vector2 size = s.Size;
+		Vector2 point = target.Position;
+		Vector2 size = target.Size;
 		tipsView.Show (person, text, point);
 		Utils.SetPosition (touchablePlace.gameObject, point);
 		// The hit area uses the target's world scale, while the press filter above uses the
 		// unscaled size.
-		touchablePlace.rectangle.Size = new Vector2 (size.x * s.transform.lossyScale.x, size.y * s.transform.lossyScale.y);
+		touchablePlace.rectangle.Size = new Vector2 (size.x * target.transform.lossyScale.x, size.y * target.transform.lossyScale.y);
 		Utils.SetPosition (highLight, point);
 		// This is saved so the target's position, which may be pushed forward in z below, is
 		// restored after the click.
-		var originalPosition = s.transform.position; 
+		var originalPosition = target.transform.position; 
 
 		hand.SetActive (true);
 		Utils.SetPosition (hand, point + new Vector2 (30f, -30));
@@ -220,7 +220,7 @@ public class GuideMask : BaseMonoBehaviour
 		if (!needLight) {
 			// Without a highlight, the target is pulled just in front of the mask so it shows
 			// through it.
-			UtilsForTransform.SetZ (s.gameObject, transform.position.z - 1);
+			UtilsForTransform.SetZ (target.gameObject, transform.position.z - 1);
 			touchableObject.SetDownEvent ((wrapper) => {
 				return true;
 			});
@@ -229,7 +229,7 @@ public class GuideMask : BaseMonoBehaviour
 			Hide ();
 			if (delegateOnClick != null)
 				delegateOnClick ();
-			s.transform.position = originalPosition;
+			target.transform.position = originalPosition;
 		});
 		touchablePlace.gameObject.SetActive (true);
 

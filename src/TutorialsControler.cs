@@ -218,10 +218,10 @@ public class TutorialsControler
 	}
 
 	/// <summary>
-	/// Shows only the main text, with rectangle s passed to the mask. The small-text table is not
+	/// Shows only the main text, with the target rectangle passed to the mask. The small-text table is not
 	/// used on this path.
 	/// </summary>
-	public static void ShowSmallTutorial(int step, PersonType type, Rectangle s, Action callBack = null, bool needLight = false)
+	public static void ShowSmallTutorial(int step, PersonType type, Rectangle target, Action callBack = null, bool needLight = false)
 	{
 		if (_currStep == step)
 		{
@@ -232,7 +232,7 @@ public class TutorialsControler
 				return;
 			}
 			string mainText = GetCurrentMainText();
-			GuideMask.GetInstance().Show(type,needLight,s, mainText, delegate
+			GuideMask.GetInstance().Show(type,needLight,target, mainText, delegate
             {
                 _smallStep++;
                 if (callBack != null)
@@ -244,9 +244,9 @@ public class TutorialsControler
 	}
 	
 	/// <summary>
-	/// Text-only guide; s may be null.
+	/// Text-only guide; target may be null.
 	/// </summary>
-	public static void ShowSimpleTutorial(int step, PersonType type, Rectangle s = null, Action callBack = null)
+	public static void ShowSimpleTutorial(int step, PersonType type, Rectangle target = null, Action callBack = null)
 	{
 		if (_currStep == step)
 		{
@@ -254,7 +254,7 @@ public class TutorialsControler
 			{
 				return;
 			}
-			GuideMask.GetInstance().ShowText(type, GetCurrentMainText(),s,delegate
+			GuideMask.GetInstance().ShowText(type, GetCurrentMainText(),target,delegate
             {
                 _smallStep++;
                 if (callBack != null)
