@@ -24,10 +24,10 @@ public class TaskAndFriendChoose : MonoBehaviour
 
     void Awake()
     {
-        var tmp = SingletonMonoBehaviour<Camera2D>.instance;
+        var camera2D = SingletonMonoBehaviour<Camera2D>.instance;
         // World units per screen pixel; 600 pixels gives the off-screen start height from which
         // the panel slides in.
-        _heightScale = tmp.camera.orthographicSize * 2 / tmp.height;
+        _heightScale = camera2D.camera.orthographicSize * 2 / camera2D.height;
         _offsetY = 600 * _heightScale;
         taskClose.delegateUpEvent = () =>
         {
