@@ -14,7 +14,7 @@ public class MissionIcon : BaseMonoBehaviour
 
     private float _deltaY = 15f;
 
-    private int _flag = -1;
+    private int _direction = -1;
 
     private void Awake()
     {
@@ -72,14 +72,14 @@ public class MissionIcon : BaseMonoBehaviour
         // about 0.93s.
         if (this._deltaY > 19f)
         {
-            this._flag = -1;
+            this._direction = -1;
         }
         else if (this._deltaY < 6f)
         {
-            this._flag = 1;
+            this._direction = 1;
         }
 
-        this._deltaY += 14f * Time.deltaTime * this._flag;
+        this._deltaY += 14f * Time.deltaTime * this._direction;
         this.icon.transform.localPosition = new Vector3(0f, this._deltaY, 0f);
     }
 }
