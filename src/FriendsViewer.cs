@@ -70,10 +70,10 @@ public class FriendsViewer : MonoBehaviour
     }
 
     
-    void SetInterrupted(bool isVisible)
+    void SetInterrupted(bool interrupt)
     {
         _touchObject = GetComponent<TouchableObject>();
-        _touchObject.SetDownEvent((TouchWrapper obj) => { return isVisible; });
+        _touchObject.SetDownEvent((TouchWrapper obj) => { return interrupt; });
     }
 
 	/// <summary>
