@@ -96,7 +96,7 @@ public class FriendItem : MonoBehaviour
         image.SetFBImage( fbimage );
     }
 
-    public void SetTitleTimage(int index)
+    public void SetTitleImage(int index)
     {
         titleImage.SetImage(index);
     }

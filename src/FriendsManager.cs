@@ -107,7 +107,7 @@ public class FriendsManager : MonoBehaviour
                 {
                     _friendList[i].SetImage(item.info.DefaultImage);
                 }
-                _friendList[i].SetTitleTimage(item.info.Title.Id);
+                _friendList[i].SetTitleImage(item.info.Title.Id);
                 _friendList[i].initial(item.info);
             }
         }
@@ -133,7 +133,7 @@ public class FriendsManager : MonoBehaviour
                 // Touch is turned off while slots are filled; ResetList turns it back on for every
                 // slot.
                 _friendList[i].touchablePlace.touchableObject.isTouchAble = false;
-                _friendList[i].SetTitleTimage(item.info.Title.Id);
+                _friendList[i].SetTitleImage(item.info.Title.Id);
                 _friendList[i].initial(item.info);
             }
         }
@@ -169,7 +169,7 @@ public class FriendsManager : MonoBehaviour
                 _friendList[i].SetImage(item.info.DefaultImage);
             }
             _friendList[i].touchablePlace.touchableObject.isTouchAble = false;
-            _friendList[i].SetTitleTimage(item.info.Title.Id);
+            _friendList[i].SetTitleImage(item.info.Title.Id);
             _friendList[i].initial(item.info);
         }
     }
