@@ -12,7 +12,7 @@ public class Friend
     private FriendInfo _info;
 	
     private string _fbImageUrl;
-    private TextureRegion _fbImge;
+    private TextureRegion _fbImage;
     /// <summary>
     /// Stored as a string, not a bool.
     /// </summary>
@@ -48,12 +48,12 @@ public class Friend
     {
         get
         {
-            return _fbImge;
+            return _fbImage;
         }
 
         set
         {
-            _fbImge = value;
+            _fbImage = value;
         }
     }
 
