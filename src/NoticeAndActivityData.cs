@@ -98,9 +98,9 @@ public class NoticeAndActivityData
         // An empty task list counts as all finished.
         var result = true;
 
-        foreach (var dialyTask in dailyTaskList)
+        foreach (var dailyTask in dailyTaskList)
         {
-            if (dialyTask.CurrValue < dialyTask.TargetValue)
+            if (dailyTask.CurrValue < dailyTask.TargetValue)
                 result = false;
         }
         return result;
