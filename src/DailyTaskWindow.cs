@@ -89,7 +89,7 @@ public class DailyTaskWindow : MonoBehaviour
         //创建3个item
         for(int i = 0; i< DAILYTASK_COUNT; i++)
         {
-            DailyTaskItem task = ((GameObject)Instantiate( dailyTaskItemPrefab )).GetComponent<DailyTaskItem>();
+            DailyTaskItem task = Instantiate( dailyTaskItemPrefab ).GetComponent<DailyTaskItem>();
 
             // Parenting comes before setting localPosition, so the offsets apply inside this
             // window.

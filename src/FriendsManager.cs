@@ -148,7 +148,7 @@ public class FriendsManager : MonoBehaviour
         // 160-unit spacing.
         for (int i = 3; i < NetWorkData.CurrentCompanionFriends.Count; i++)
         {
-            FriendItem box = ((GameObject)Instantiate(prefabBox)).GetComponent<FriendItem>();
+            FriendItem box = Instantiate(prefabBox).GetComponent<FriendItem>();
             box.transform.parent = _friendsWrapper.transform;
             // Slot x starts at -265 with 160 spacing, for example slot 3 sits at 215.
             box.transform.localPosition = new Vector3(-265 + 160 * i, 0, 10);
@@ -187,7 +187,7 @@ public class FriendsManager : MonoBehaviour
             }
             for (int i = 0; i < 3; i++)
             {
-                FriendItem box = ((GameObject) Instantiate(prefabBox)).GetComponent<FriendItem>();
+                FriendItem box = Instantiate(prefabBox).GetComponent<FriendItem>();
                 box.transform.parent = _friendsWrapper.transform;
                 box.transform.localPosition = new Vector3(-265 + 160 * i, 0, 10);
                 _friendsWrapper.AddItem(box.gameObject);
@@ -203,7 +203,7 @@ public class FriendsManager : MonoBehaviour
             }
             for (int i = 0; i < NetWorkData.CurrentCompanionFriends.Count; i++)
             {
-                FriendItem box = ((GameObject)Instantiate(prefabBox)).GetComponent<FriendItem>();
+                FriendItem box = Instantiate(prefabBox).GetComponent<FriendItem>();
                 box.transform.parent = _friendsWrapper.transform;
                 box.transform.localPosition = new Vector3(-265 + 160 * i, 0, 10);
                 _friendsWrapper.AddItem(box.gameObject);

@@ -210,12 +210,12 @@ public class MissionUIManager : MonoBehaviour
 
         for (int i = 0; i < _prefabMaps.Count; i++)
         {
-            TaskMapView map = (Instantiate(_prefabMaps[i]) as GameObject).GetComponent<TaskMapView>();
+            TaskMapView map = Instantiate(_prefabMaps[i]).GetComponent<TaskMapView>();
             map.transform.parent = tasksUI.transform;
             // z of -1 keeps the map in front of the tasks container.
             map.transform.localPosition = new Vector3(0, 0, -1f);
             _taskMapList.Add(map);
-            (map).InitialTaskData();
+            map.InitialTaskData();
         }
     }
 

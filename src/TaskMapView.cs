@@ -44,7 +44,7 @@ public class TaskMapView : MonoBehaviour
         for (int i = 0; i < chapterAmount; i++)
         {
             var childRoad = roadIndexList[i] == 1 ? prefabChapter1 : prefabChapter2;
-            var mapItem = ((GameObject)Instantiate(childRoad)).GetComponent<MissionChapterView>();
+            var mapItem = Instantiate(childRoad).GetComponent<MissionChapterView>();
             mapItem.transform.parent = chapterWrapper;
             // Chapters sit side by side 602.6 units apart, starting at x = -125: chapter 3 (i = 2)
             // lands at 1080.2.

@@ -53,7 +53,7 @@ public class TitleManager : MonoBehaviour
         var titleLength = userTitleList.Count > 4 ? 4 : userTitleList.Count;
         for (int i = 0; i < titleLength; i++)
         {
-            TitleItem item = ((GameObject)GameObject.Instantiate(prefabBox)).GetComponent<TitleItem>();
+            TitleItem item = GameObject.Instantiate(prefabBox).GetComponent<TitleItem>();
             item.transform.parent = titlesWrapper.transform;
             // Cards are placed 205 apart starting at x=-250: -250, -45, 160 and 365.
             item.transform.localPosition = new Vector3(-250 + 205 * i, 0, 10);
