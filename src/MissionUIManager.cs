@@ -182,14 +182,14 @@ public class MissionUIManager : MonoBehaviour
         {
             return;
         }
-        List<GameObject> _prefabMaps = new List<GameObject>();
+        List<GameObject> prefabMaps = new List<GameObject>();
         // Series 1 is loaded from the local path with the last flag false.
         for (int i = 1; i <= 1; i++)
         {
             GameObject go = PrefabAssetManager.Load("Local/MissionMap/TaskMap_" + i.ToString(), typeof(GameObject), false) as GameObject;
             if (go != null)
             {
-                _prefabMaps.Add(go);
+                prefabMaps.Add(go);
             }
         }
 
@@ -202,15 +202,15 @@ public class MissionUIManager : MonoBehaviour
                 GameObject go = PrefabAssetManager.Load("External/MissionMap/TaskMap_" + i.ToString(), typeof(GameObject), true) as GameObject;
                 if (go != null)
                 {
-                    _prefabMaps.Add(go);
+                    prefabMaps.Add(go);
                 }
             }
         }
         
 
-        for (int i = 0; i < _prefabMaps.Count; i++)
+        for (int i = 0; i < prefabMaps.Count; i++)
         {
-            TaskMapView map = Instantiate(_prefabMaps[i]).GetComponent<TaskMapView>();
+            TaskMapView map = Instantiate(prefabMaps[i]).GetComponent<TaskMapView>();
             map.transform.parent = tasksUI.transform;
             // z of -1 keeps the map in front of the tasks container.
             map.transform.localPosition = new Vector3(0, 0, -1f);
