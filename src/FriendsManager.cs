@@ -107,7 +107,7 @@ public class FriendsManager : MonoBehaviour
                 {
                     _friendList[i].SetImage(item.info.DefaultImage);
                 }
-                _friendList[i].SetTitleTimage(item.info.Title.Id);
+                _friendList[i].SetTitleImage(item.info.Title.Id);
                 _friendList[i].initial(item.info);
             }
         }
@@ -133,7 +133,7 @@ public class FriendsManager : MonoBehaviour
                 // Touch is turned off while slots are filled; ResetList turns it back on for every
                 // slot.
                 _friendList[i].touchablePlace.touchableObject.isTouchAble = false;
-                _friendList[i].SetTitleTimage(item.info.Title.Id);
+                _friendList[i].SetTitleImage(item.info.Title.Id);
                 _friendList[i].initial(item.info);
             }
         }
@@ -148,7 +148,7 @@ public class FriendsManager : MonoBehaviour
         // 160-unit spacing.
         for (int i = 3; i < NetWorkData.CurrentCompanionFriends.Count; i++)
         {
-            FriendItem box = ((GameObject)Instantiate(prefabBox)).GetComponent<FriendItem>();
+            FriendItem box = Instantiate(prefabBox).GetComponent<FriendItem>();
             box.transform.parent = _friendsWrapper.transform;
             // Slot x starts at -265 with 160 spacing, for example slot 3 sits at 215.
             box.transform.localPosition = new Vector3(-265 + 160 * i, 0, 10);
@@ -169,7 +169,7 @@ public class FriendsManager : MonoBehaviour
                 _friendList[i].SetImage(item.info.DefaultImage);
             }
             _friendList[i].touchablePlace.touchableObject.isTouchAble = false;
-            _friendList[i].SetTitleTimage(item.info.Title.Id);
+            _friendList[i].SetTitleImage(item.info.Title.Id);
             _friendList[i].initial(item.info);
         }
     }
@@ -187,7 +187,7 @@ public class FriendsManager : MonoBehaviour
             }
             for (int i = 0; i < 3; i++)
             {
-                FriendItem box = ((GameObject) Instantiate(prefabBox)).GetComponent<FriendItem>();
+                FriendItem box = Instantiate(prefabBox).GetComponent<FriendItem>();
                 box.transform.parent = _friendsWrapper.transform;
                 box.transform.localPosition = new Vector3(-265 + 160 * i, 0, 10);
                 _friendsWrapper.AddItem(box.gameObject);
@@ -203,7 +203,7 @@ public class FriendsManager : MonoBehaviour
             }
             for (int i = 0; i < NetWorkData.CurrentCompanionFriends.Count; i++)
             {
-                FriendItem box = ((GameObject)Instantiate(prefabBox)).GetComponent<FriendItem>();
+                FriendItem box = Instantiate(prefabBox).GetComponent<FriendItem>();
                 box.transform.parent = _friendsWrapper.transform;
                 box.transform.localPosition = new Vector3(-265 + 160 * i, 0, 10);
                 _friendsWrapper.AddItem(box.gameObject);
