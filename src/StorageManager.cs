@@ -14,11 +14,11 @@ public class StorageManager
     private static string FACEBOOK_IDS_PATH = "/sdcard/.com.lantevan.zombieonline";
     private static string GOOGLE_IDS_PATH = "/sdcard/.com.lantevan.zombieonline";
    
-    public static Coroutine LoadAssetBundle(string fileName, System.Action<AssetBundle> onDone, bool isInternaL = true, System.Action<float> onProgress = null)
+    public static Coroutine LoadAssetBundle(string fileName, System.Action<AssetBundle> onDone, bool isInternal = true, System.Action<float> onProgress = null)
     {
         string path;
 
-        if (isInternaL)
+        if (isInternal)
         {
             path = Application.streamingAssetsPath + "/" + fileName;
         }
@@ -76,12 +76,12 @@ public class StorageManager
     /// </summary>
     private static byte[] IntToBytes(int value)
     {
-        byte[] src = new byte[4];
-        src[0] = (byte)((value>>24) & 0xFF);
-        src[1] = (byte)((value>>16)&0xFF);
-        src[2] = (byte)((value>>8)&0xFF);
-        src[3] = (byte)(value & 0xFF);
-        return src;
+        byte[] bytes = new byte[4];
+        bytes[0] = (byte)((value>>24) & 0xFF);
+        bytes[1] = (byte)((value>>16)&0xFF);
+        bytes[2] = (byte)((value>>8)&0xFF);
+        bytes[3] = (byte)(value & 0xFF);
+        return bytes;
     }
     
     /// <summary>
@@ -89,8 +89,7 @@ public class StorageManager
     /// </summary>
     public static int BytesToInt(byte[] bytes)
     {
-        int ret = (bytes[0]<<24)|(bytes[1]<<16)|(bytes[2]<<8)|bytes[3];
-        return ret;
+        return (bytes[0]<<24)|(bytes[1]<<16)|(bytes[2]<<8)|bytes[3];
     }
     #endregion
     
@@ -225,9 +224,7 @@ public class StorageManager
             SaveGuid(System.Guid.NewGuid ().ToString ());
         }
        
-        string gui =File.ReadAllText (GUID_PATH + "/guid");
-
-        return gui;
+        return File.ReadAllText (GUID_PATH + "/guid");
     }
     #endregion
 
