@@ -51,13 +51,13 @@ public static class StaticData
         // FeedbackId reach the mail.
         byte[] buffer = new byte[4];
         IDEncrypt.IDEncrypt.toByteArray(buffer, 0, GameGlobal.FeedbackId, 4);
-        string str = IDEncrypt.ZBase32Encoder.Encode(buffer);
+        string userId = IDEncrypt.ZBase32Encoder.Encode(buffer);
 
         // Newlines and spaces are not URL-escaped, so the body relies on the mail client accepting
         // raw text in the mailto query.
-        string body = "User ID: " + str + "\nCountry: " + PlatformUtil.country +
+        string body = "User ID: " + userId + "\nCountry: " + PlatformUtil.country +
             "\nDevice Model: " + SystemInfo.deviceModel + "\nOS: " + SystemInfo.operatingSystem +
-            "\nGameVersion: " + "1.3.4" + "\nLanguage: " + Application.systemLanguage.ToString() +
+            "\nGameVersion: " + GameConstant.GameVersion + "\nLanguage: " + Application.systemLanguage.ToString() +
             "\n***************PLEASE DON'T DELETE INFO ABOVE*************\n";
 
         string subject = "Feedback Of Zombie Evil 2";
@@ -141,8 +141,7 @@ public static class StaticData
 
     public static GunTextureData GetGunData(int id)
     {
-        GunTextureData gunData = DataAssetManager.Load(gunDataPath + "Gun_" + id, typeof(GunTextureData)) as GunTextureData;
-        return gunData;
+        return DataAssetManager.Load(gunDataPath + "Gun_" + id, typeof(GunTextureData)) as GunTextureData;
     }
 
     /// <summary>
@@ -166,8 +165,7 @@ public static class StaticData
 
     public static TextureRegion GetKeyMaterialImage(int id)
     {
-        TextureRegion icon = TextureAssetManager.Load(TextureType.UICommon, "commonUI/KeyMaterials/MaterialIcon_Regions/keyMaterial_" + id, typeof(TextureRegion)) as TextureRegion;
-        return icon;
+        return TextureAssetManager.Load(TextureType.UICommon, "commonUI/KeyMaterials/MaterialIcon_Regions/keyMaterial_" + id, typeof(TextureRegion)) as TextureRegion;
     }
 
 
