@@ -232,8 +232,7 @@ public class DataAnalysis
     {
         CountlyEvent evt = new CountlyEvent();
         evt.Key = "goods_refresh";
-        var seg = CreateUserSegment();
-        evt.Segmentation = seg;
+        evt.Segmentation = CreateUserSegment();
         evt.Count = 1;
         CountlyForZEO.Instance.PostEvent(evt);
     }
@@ -242,8 +241,7 @@ public class DataAnalysis
     {
         CountlyEvent evt = new CountlyEvent();
         evt.Key = "dailyTask_refresh";
-        var seg = CreateUserSegment();
-        evt.Segmentation = seg;
+        evt.Segmentation = CreateUserSegment();
         evt.Count = 1;
         CountlyForZEO.Instance.PostEvent(evt);
     }

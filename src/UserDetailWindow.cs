@@ -160,8 +160,7 @@ public class UserDetailWindow : UnityEngine.MonoBehaviour
         // decimal number.
         byte[] bytes = new byte[4];
         IDEncrypt.IDEncrypt.toByteArray(bytes,0,UserInformation.userID,4);
-        string id_coded = IDEncrypt.ZBase32Encoder.Encode(bytes);
-        userId.text = id_coded;
+        userId.text = IDEncrypt.ZBase32Encoder.Encode(bytes);
         userLevel.text = "Lv. " + UserInformation.level.ToString();
         friendPoints.text = UserInformation.friendPoints.ToString();
         warPoint.text = UserInformation.warPoint.ToString() + "/" + UserInformation.fullWP.ToString();
