@@ -41,10 +41,10 @@ public class ApplicationLifeTrace : MonoBehaviour
 
         SceneController.Reset();
         AndroidSystem.AquireScreenAwake();
-        _countly.Init("http://analytics.example", "YOUR_COUNTLY_APP_KEY", "1.3.4");
+        _countly.Init("http://analytics.example", "YOUR_COUNTLY_APP_KEY", GameConstant.GameVersion);
         // The second tracker uses VungleAppID as its app key, the same value the package check
         // compares against.
-        _eventCountly.Init("http://events.example:8089", VungleAppID, "1.3.4");
+        _eventCountly.Init("http://events.example:8089", VungleAppID, GameConstant.GameVersion);
         DontDestroyOnLoad(gameObject);
     }
 

@@ -124,7 +124,7 @@ public class GameGlobal
 			_lastGameVersion=PlayerPrefs.GetString(LAST_GAME_VERSION);
 			if(string.IsNullOrEmpty(_lastGameVersion))
 			{
-				_lastGameVersion="1.3.4";
+				_lastGameVersion=GameConstant.GameVersion;
 				PlayerPrefs.SetString(LAST_GAME_VERSION,_lastGameVersion);
 			}
 			return _lastGameVersion;

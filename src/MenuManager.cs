@@ -166,13 +166,13 @@ public class MenuManager : MonoBehaviour
     {
         // The 30-gem bonus is granted once. The flags are set only in the success callback, so a
         // request that never succeeds is tried again on the next Awake.
-        if (!GameGlobal.hadCheckVersion && !GameGlobal.lastGameVersion.Equals("1.3.4"))
+        if (!GameGlobal.hadCheckVersion && !GameGlobal.lastGameVersion.Equals(GameConstant.GameVersion))
         {
             Log.Error("check game version");
             NetworkCenter.AddGemsForUpgrade(com.lantevan.battle.RequestType.Diamond, com.lantevan.battle.ReasonType.update, 30, () =>
                 {
                     TipsWordsView.GetInstance().Show("APK upgrade game success,you get 30 Gems!", TipsColor.Golden);
-                    GameGlobal.lastGameVersion = "1.3.4";
+                    GameGlobal.lastGameVersion = GameConstant.GameVersion;
                     GameGlobal.hadCheckVersion = true;
                 });
         }
