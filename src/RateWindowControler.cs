@@ -25,7 +25,7 @@ public class RateWindowControler : MonoBehaviour
 		rateButton.SetClickEvent(()=>{
 			SoundManager.GetInstance().Play("common_click", 1);
 			
-			Application.OpenURL("market://details?id=com.lantevan.zeo");
+			Application.OpenURL(GameConstant.StoreURL);
 			PlayerPrefControler.haveRated = 1;
 			
 			PlayerPrefControler.SavePrefs();

@@ -328,7 +328,7 @@ public class SettingWindow : MonoBehaviour
         _rate.delegateUpEvent = delegate 
         {
             SoundManager.GetInstance().Play("common_click", 1);
-            Application.OpenURL("market://details?id=com.lantevan.zeo");
+            Application.OpenURL(GameConstant.StoreURL);
             // The rated flag is set and saved as soon as the store page opens, whether or not a
             // rating is left.
             PlayerPrefControler.haveRated = 1;
