@@ -241,18 +241,18 @@ public class GameGlobal
 	/// </summary>
 	public static void GetFacebookIds()
 	{
-		string str=StorageManager.LoadFBId();
-		if(str==null)
+		string saved=StorageManager.LoadFBId();
+		if(saved==null)
 			return;
-		string[] multiStr=str.Split(new Char[]{';'});
+		string[] entries=saved.Split(new Char[]{';'});
 
-		// An entry with no comma would throw at singleStr[1].
-		for(int i=0;i<multiStr.Length-1;i++)
+		// An entry with no comma would throw at pair[1].
+		for(int i=0;i<entries.Length-1;i++)
 		{	
-			string[] singleStr=multiStr[i].Split(new Char[]{','});
-			if(!dictionaryFBtoGuid.ContainsKey(singleStr[0]))
+			string[] pair=entries[i].Split(new Char[]{','});
+			if(!dictionaryFBtoGuid.ContainsKey(pair[0]))
 			{
-				dictionaryFBtoGuid.Add(singleStr[0],singleStr[1]);
+				dictionaryFBtoGuid.Add(pair[0],pair[1]);
 			}
 		}
 	}
@@ -262,17 +262,17 @@ public class GameGlobal
 	/// </summary>
 	public static void GetGoogleIds()
 	{
-		string str=StorageManager.LoadGoogleId();
-		if(str==null)
+		string saved=StorageManager.LoadGoogleId();
+		if(saved==null)
 			return;
-		string[] multiStr=str.Split(new Char[]{';'});
+		string[] entries=saved.Split(new Char[]{';'});
 		
-		for(int i=0;i<multiStr.Length-1;i++)
+		for(int i=0;i<entries.Length-1;i++)
 		{	
-			string[] singleStr=multiStr[i].Split(new Char[]{','});
-			if(!dictionaryGoogleToGuid.ContainsKey(singleStr[0]))
+			string[] pair=entries[i].Split(new Char[]{','});
+			if(!dictionaryGoogleToGuid.ContainsKey(pair[0]))
 			{
-				dictionaryGoogleToGuid.Add(singleStr[0],singleStr[1]);
+				dictionaryGoogleToGuid.Add(pair[0],pair[1]);
 			}
 		}
 	}
