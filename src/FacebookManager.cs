@@ -415,7 +415,7 @@ public class FacebookManager : MonoBehaviour
 		}
 	}
 	
-	public void GetPictures(Action GetPictureBack = null)
+	public void GetPictures(Action getPicturesBack = null)
 	{
 		directoryPath = Application.persistentDataPath + "/Cache/Facebook";
 		Debug.Log("facebook directroyPath:   " + directoryPath);
@@ -424,7 +424,7 @@ public class FacebookManager : MonoBehaviour
 			Debug.Log("facebook create directroypath");
 			Directory.CreateDirectory(directoryPath);
 		}
-		StartCoroutine(GetWWWpicture(GetPictureBack));
+		StartCoroutine(GetWWWpicture(getPicturesBack));
 	}
 	
 	private IEnumerator GetFBImage()

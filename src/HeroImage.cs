@@ -24,10 +24,10 @@ public class HeroImage : MonoBehaviour
         // otherwise a built-in portrait chosen by defaultImageIndex is shown.
         if (NetWorkData.facebookLogin == 1 && NetWorkData.FBImage != null)
         {
-            TextureRegion temp = new TextureRegion();
+            TextureRegion facebookImage = new TextureRegion();
 
-            temp.Init(NetWorkData.FBImage,ShaderAssetManager.GetShader("UnlitTransparentVertexColor"));
-            image.SetImageRegion(temp);
+            facebookImage.Init(NetWorkData.FBImage,ShaderAssetManager.GetShader("UnlitTransparentVertexColor"));
+            image.SetImageRegion(facebookImage);
             // The Facebook photo is scaled slightly larger than the built-in portraits.
             image.transform.localScale = new Vector3(0.55f, 0.55f, 1);
         }
