@@ -45,7 +45,7 @@ public class LoadingView : BaseMonoBehaviour
 		get { return _currentScene; }
 	}
 
-	static IEnumerator _LoadLevelAsync (SceneType type, System.Action doneCallBack, bool isBack = false)
+	static IEnumerator RoutineLoadLevelAsync (SceneType type, System.Action doneCallBack, bool isBack = false)
 	{
 		MusicManager.GetInstance ().PlayByScene (type);
 		_currentScene = type;
@@ -96,7 +96,7 @@ public class LoadingView : BaseMonoBehaviour
 	{
 		Show (() => {
 			// An empty stack returns Menu, so going back always has a place to go.
-			GetInstance ().StartCoroutine (_LoadLevelAsync (PopPage (), null, true));
+			GetInstance ().StartCoroutine (RoutineLoadLevelAsync (PopPage (), null, true));
 		});
 	}
 
@@ -121,7 +121,7 @@ public class LoadingView : BaseMonoBehaviour
 		} else if (!isLoading) {
 			Show (() => {
 				
-				GetInstance ().StartCoroutine (_LoadLevelAsync (type, doneCallBack));
+				GetInstance ().StartCoroutine (RoutineLoadLevelAsync (type, doneCallBack));
 			});
 			// The scene being left is pushed right away; _currentScene changes later, inside the
 			// coroutine. A request made while a load runs is dropped, as Show drops it, and pushes
