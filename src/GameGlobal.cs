@@ -184,8 +184,8 @@ public class GameGlobal
 	/// </summary>
 	public static void	BeginNewBattle (System.Action callBack=null)
 	{
-		NetworkCenter.RequestGoBattle(currentTaskID, partnerId,(obj)=>{
-			UserInformation.warPoint=obj.WarPoint;
+		NetworkCenter.RequestGoBattle(currentTaskID, partnerId,(reply)=>{
+			UserInformation.warPoint=reply.WarPoint;
 			if(NetWorkData.carryFriend!=null)
 			{
 				if(NetWorkData.carryFriend.IsFriend)

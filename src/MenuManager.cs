@@ -22,23 +22,23 @@ public class MenuManager : MonoBehaviour
             {
                 // This is a lazy lookup. With none in the scene a new GameObject is created; with
                 // several, every one after the first is destroyed and the first is kept.
-                Object[] obj = FindSceneObjectsOfType(typeof(MenuManager));
-                if ((obj.Length == 0))
+                Object[] instances = FindSceneObjectsOfType(typeof(MenuManager));
+                if ((instances.Length == 0))
                 {
                     GameObject go = new GameObject("MenuManager");
                     _instance = go.AddComponent<MenuManager>();
                 }
-                else if ((obj.Length == 1))
+                else if ((instances.Length == 1))
                 {
-                    _instance = obj[0] as MenuManager;
+                    _instance = instances[0] as MenuManager;
                 }
-                else if ((obj.Length > 1))
+                else if ((instances.Length > 1))
                 {
-                    for (int i = 1; (i < obj.Length); i = (i + 1))
+                    for (int i = 1; (i < instances.Length); i = (i + 1))
                     {
-                        Destroy(obj[i]);
+                        Destroy(instances[i]);
                     }
-                    _instance = obj[0] as MenuManager;
+                    _instance = instances[0] as MenuManager;
                 }
             }
             return _instance;
