@@ -262,20 +262,20 @@ public class Bullet : BaseMonoBehaviour
 				if ( GameFlag.hadBoss && !GameFlag.bossDestroy )
 				{
 					//Boss
-					GameObject b = BossControl.instance.GetBoss();
+					GameObject boss = BossControl.instance.GetBoss();
 
-					float x = range.x + b.GetComponent<Rectangle>().Size.x/4 + specialValue;
+					float halfWidth = range.x + boss.GetComponent<Rectangle>().Size.x/4 + specialValue;
 					// The reach from the firing origin (0,-220) is at least 130 and grows when
 					// specialValue is larger.
-					float q = (specialValue<130) ? 130 : specialValue;
+					float reach = (specialValue<130) ? 130 : specialValue;
 
 					Vector2 p = BossControl.instance.BossPosition;
 
-					if( Vector2.Distance(p, new Vector2(0,-220)) < q )
+					if( Vector2.Distance(p, new Vector2(0,-220)) < reach )
 					{
 						// The product is negative only when p.x lies between the two edges of a
-						// band of half-width x along the shot direction at the target's height.
-						if( (p.x-x - transform.up.x * (p.y+220*MapData.scale) / transform.up.y) * (p.x+x - transform.up.x * (p.y+220*MapData.scale) / transform.up.y) < 0 )
+						// band of half-width halfWidth along the shot direction at the target's height.
+						if( (p.x-halfWidth - transform.up.x * (p.y+220*MapData.scale) / transform.up.y) * (p.x+halfWidth - transform.up.x * (p.y+220*MapData.scale) / transform.up.y) < 0 )
 						{
 							BossControl.instance.BossHurt(damage,BeAttackType.Flame);
 						}
@@ -289,12 +289,12 @@ public class Bullet : BaseMonoBehaviour
 							continue;
 						}
 
-						float q = (specialValue<130) ? 130 : specialValue;
-						float x = range.x + 30 + _zombieList[k].rectangle.Size.x/4;
+						float reach = (specialValue<130) ? 130 : specialValue;
+						float halfWidth = range.x + 30 + _zombieList[k].rectangle.Size.x/4;
 					
-						if( Vector2.Distance(_zombieList[k].Position, new Vector2(0,-220)) < q )
+						if( Vector2.Distance(_zombieList[k].Position, new Vector2(0,-220)) < reach )
 						{
-							if( (_zombieList[k].Position.x-x - transform.up.x * (_zombieList[k].Position.y+220*MapData.scale) / transform.up.y) * (_zombieList[k].Position.x+x - transform.up.x * (_zombieList[k].Position.y+220*MapData.scale) / transform.up.y) < 0 )
+							if( (_zombieList[k].Position.x-halfWidth - transform.up.x * (_zombieList[k].Position.y+220*MapData.scale) / transform.up.y) * (_zombieList[k].Position.x+halfWidth - transform.up.x * (_zombieList[k].Position.y+220*MapData.scale) / transform.up.y) < 0 )
 							{
 								_zombieList[k].Hurt(damage, BeAttackType.Flame, HurtSource.Gun);
 							}
@@ -304,12 +304,12 @@ public class Bullet : BaseMonoBehaviour
 				
                 for (int k = 0; k < _missileList.Count; k++)
                 {
-					float q = (specialValue<130) ? 130 : specialValue;
-					float x = range.x + 30 + _missileList[k].rectangle.Size.x/4;
+					float reach = (specialValue<130) ? 130 : specialValue;
+					float halfWidth = range.x + 30 + _missileList[k].rectangle.Size.x/4;
 					
-					if( Vector2.Distance(_missileList[k].Position, new Vector2(0,-220)) < q )
+					if( Vector2.Distance(_missileList[k].Position, new Vector2(0,-220)) < reach )
 					{
-						if( (_missileList[k].Position.x-x - transform.up.x * (_missileList[k].Position.y+220*MapData.scale) / transform.up.y) * (_missileList[k].Position.x+x - transform.up.x * (_missileList[k].Position.y+220*MapData.scale) / transform.up.y) < 0 )
+						if( (_missileList[k].Position.x-halfWidth - transform.up.x * (_missileList[k].Position.y+220*MapData.scale) / transform.up.y) * (_missileList[k].Position.x+halfWidth - transform.up.x * (_missileList[k].Position.y+220*MapData.scale) / transform.up.y) < 0 )
 						{
 							_missileList[k].Hurt(damage);
 						}
@@ -318,12 +318,12 @@ public class Bullet : BaseMonoBehaviour
 
                 for (int k = 0; k < obs.Count; k++)
                 {
-					float q = (specialValue<130) ? 130 : specialValue;
-					float x = range.x + 30 + obs[k].rectangle.Size.x/4;
+					float reach = (specialValue<130) ? 130 : specialValue;
+					float halfWidth = range.x + 30 + obs[k].rectangle.Size.x/4;
 					
-					if( Vector2.Distance(obs[k].Position, new Vector2(0,-220)) < q )
+					if( Vector2.Distance(obs[k].Position, new Vector2(0,-220)) < reach )
 					{
-						if( (obs[k].Position.x-x - transform.up.x * (obs[k].Position.y+220*MapData.scale) / transform.up.y) * (obs[k].Position.x+x - transform.up.x * (obs[k].Position.y+220*MapData.scale) / transform.up.y) < 0 )
+						if( (obs[k].Position.x-halfWidth - transform.up.x * (obs[k].Position.y+220*MapData.scale) / transform.up.y) * (obs[k].Position.x+halfWidth - transform.up.x * (obs[k].Position.y+220*MapData.scale) / transform.up.y) < 0 )
 						{
 							obs[k].GetHurt(damage);
 						}
@@ -339,10 +339,10 @@ public class Bullet : BaseMonoBehaviour
             case GunCategory.LaserGun:
 				if ( GameFlag.hadBoss && !GameFlag.bossDestroy ) 
 				{
-					GameObject b = BossControl.instance.GetBoss();
+					GameObject boss = BossControl.instance.GetBoss();
 					// The laser has unlimited length; a target is hit when its distance from the
 					// beam line is less than half of a quarter of its width plus specialValue.
-					float width = b.GetComponent<Rectangle>().Size.x/4 + specialValue;
+					float width = boss.GetComponent<Rectangle>().Size.x/4 + specialValue;
 					
 					if( GetDistanceToLine(BossControl.instance.BossPosition) < width/2 )
 					{
