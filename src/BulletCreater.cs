@@ -10,12 +10,12 @@ public class BulletCreater : MonoBehaviour
     public GameObject prefabBullet;
     public GameObject firingAnimation;
 
-    private Vector2 _v;
-    private Pool<GameObject> _buttlePool;
+    private Vector2 _direction;
+    private Pool<GameObject> _bulletPool;
 
     private void Awake()
     {
-        _v = new Vector2(0, 1);
+        _direction = new Vector2(0, 1);
         if (firingAnimation != null && firingAnimation.GetComponent<SpriteAnimation>() != null)
         {
             // The firing animation hides itself when its sequence ends.
@@ -34,19 +34,19 @@ public class BulletCreater : MonoBehaviour
         pool.IncreaseFreeElement(20);
     }
 
-    public Vector2 V
+    public Vector2 Direction
     {
-        set { _v = value; }
-        get { return _v; }
+        set { _direction = value; }
+        get { return _direction; }
     }
 
     public Pool<GameObject> pool
     {
         get
         {
-            if (_buttlePool == null)
+            if (_bulletPool == null)
             {
-                _buttlePool = new Pool<GameObject>(delegate()
+                _bulletPool = new Pool<GameObject>(delegate()
                 {
                     GameObject g = Instantiate(prefabBullet) as GameObject;
                     // New bullets are parked at z -180; reused ones get z -130.
@@ -55,12 +55,12 @@ public class BulletCreater : MonoBehaviour
                 }
                 );
 
-                _buttlePool.WhenFree = delegate(GameObject obj)
+                _bulletPool.WhenFree = delegate(GameObject obj)
                 {
                     obj.SetActive(false);
                 };
 
-                _buttlePool.WhenBusy = delegate(GameObject obj)
+                _bulletPool.WhenBusy = delegate(GameObject obj)
                 {
                     obj.SetActive(true);
                     obj.transform.position = new Vector3(transform.position.x, transform.position.y, -130);
@@ -73,11 +73,11 @@ public class BulletCreater : MonoBehaviour
                     }
                     // Sets the direction before Start, and before the Awake of a new object, reads
                     // the transform.
-                    obj.transform.up = _v;
+                    obj.transform.up = _direction;
                 };
             }
 
-            return _buttlePool;
+            return _bulletPool;
         }
     }
 

@@ -429,7 +429,7 @@ public class Gun : BaseMonoBehaviour
             energy -= ammoCost * GamingStaticData.ammoCostPercent;//reduce the energy
             GamingUIControler.ShowGunEnergy(category, energy / clipSize, reloadRate);
             //initiate variance
-            bulletCreater.V = transform.up;
+            bulletCreater.Direction = transform.up;
             // For these guns ammoCost is also the number of bullets per volley.
             if (category == GunCategory.MachineGun || category == GunCategory.GrenadeGun)
             {
@@ -493,7 +493,7 @@ public class Gun : BaseMonoBehaviour
         {
             offset = _offset;
         }
-        bulletCreater.V = transform.up + new Vector3(UnityEngine.Random.Range(-offset, offset),
+        bulletCreater.Direction = transform.up + new Vector3(UnityEngine.Random.Range(-offset, offset),
                                                      UnityEngine.Random.Range(-offset, offset),
                                                      0);
         bulletCreater.CreateBullet().GetComponent<Bullet>().InitialBulletData(damage, specialValue);

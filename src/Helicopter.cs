@@ -88,7 +88,7 @@ public class Helicopter : BaseMonoBehaviour
         if (_beginAttack && GetTargetZombie())
         {
             firingAnimation.SetActive(true);
-            bulletCreater.V = (_beAttack.Position - Position);
+            bulletCreater.Direction = (_beAttack.Position - Position);
 
             head.transform.up = _beAttack.Position - Position;
 
