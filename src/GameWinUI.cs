@@ -170,16 +170,16 @@ public class GameWinUI : BaseMonoBehaviour
         expText.text = UserInformation.experience.ToString() + "/" + UserInformation.currLevelExp;
 
         levelText.text = UserInformation.level.ToString();
-        bool hasAnyRevive = false;
+        bool fullLife = false;
 
         // True only when the hero ends at full life.
         if (Hero.life == Hero.lifeMax)
         {
-            hasAnyRevive = true;
+            fullLife = true;
         }
         coinValue.text = GameGlobal.zombieGiftCoin.ToString();
         resourceValue.text = GameGlobal.zombieGiftBox.ToString();
-        NetworkCenter.RequestWinBattle(_levelData.id, int.Parse(coinValue.text), int.Parse(resourceValue.text), GameGlobal.killZombieAmount, 0, hasAnyRevive,
+        NetworkCenter.RequestWinBattle(_levelData.id, int.Parse(coinValue.text), int.Parse(resourceValue.text), GameGlobal.killZombieAmount, 0, fullLife,
             (rsp) =>
             {
                 UserInformation.fullWP = rsp.CurrLevelWp;
