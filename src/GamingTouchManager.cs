@@ -43,33 +43,31 @@ public class GamingTouchManager : BaseMonoBehaviour
     {
         _touchPoint = SingletonMonoBehaviour<Camera2D>.instance.camera.ScreenToWorldPoint(new Vector3(p.x, p.y));
 
-        Vector2 v2;
-        v2 = _touchPoint;
         var pos = hero.bodyWrapper.transform.position;
-        hero.bodyWrapper.transform.up = v2 - new Vector2(pos.x, pos.y);
+        hero.bodyWrapper.transform.up = _touchPoint - new Vector2(pos.x, pos.y);
         var dir = hero.bodyWrapper.transform.up;
         // Angle in degrees from the positive x axis, in (-180, 180]; each 36 degree band picks one
         // firing pose.
-        var tempAngle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
+        var angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
 
         // Any angle below 36, including negative ones from touches below the hero, falls into the
         // first pose.
-        if (tempAngle < 36f)//人控移动动画
+        if (angle < 36f)//人控移动动画
         {
             if (_heroMove.currentSequenceName != "fire1")
                 _heroMove.Play("fire1");
         }
-        else if (tempAngle < 36f + 36f)
+        else if (angle < 36f + 36f)
         {
             if (_heroMove.currentSequenceName != "fire2")
                 _heroMove.Play("fire2");
         }
-        else if (tempAngle < 36f + 72f)
+        else if (angle < 36f + 72f)
         {
             if (_heroMove.currentSequenceName != "fire3")
                 _heroMove.Play("fire3");
         }
-        else if (tempAngle < 36f + 108f)
+        else if (angle < 36f + 108f)
         {
             if (_heroMove.currentSequenceName != "fire4")
                 _heroMove.Play("fire4");
