@@ -41,8 +41,7 @@ public class GunFire : MonoBehaviour {
                 // shows it.
                 _gunFirePool = new Pool<GameObject>(delegate
                 {
-                    GameObject gameObject = (GameObject)Instantiate(_gunFirePrefab);
-                    return gameObject;
+                    return (GameObject)Instantiate(_gunFirePrefab);
                 });
                 _gunFirePool.WhenFree = delegate(GameObject gunFire)
                 {
