@@ -160,30 +160,30 @@ public class TipsBeforeGamingView : MonoBehaviour
 			doctor.gameObject.SetActive(true);
 			// Prefab lookup tries the local USA folder first, then each external region in turn;
 			// the first non-null result wins.
-			var ZombieUSA = PrefabAssetManager.Load("Local/Zombie/USA/"+((ZombieType)_levelData.zombieType).ToString(), typeof(GameObject), false) as GameObject;
-			if(ZombieUSA == null)
-				ZombieUSA = PrefabAssetManager.Load("External/Zombies/Russia/"+((ZombieType)_levelData.zombieType).ToString(), typeof(GameObject), true) as GameObject;
-			if(ZombieUSA == null)
-				ZombieUSA = PrefabAssetManager.Load("External/Zombies/Common/"+((ZombieType)_levelData.zombieType).ToString(), typeof(GameObject), true) as GameObject;
-			if(ZombieUSA == null)
-				ZombieUSA = PrefabAssetManager.Load("External/Zombies/Japan/"+((ZombieType)_levelData.zombieType).ToString(), typeof(GameObject), true) as GameObject;
-			if(ZombieUSA == null)
-				ZombieUSA = PrefabAssetManager.Load("External/Zombies/MiddleEast/"+((ZombieType)_levelData.zombieType).ToString(), typeof(GameObject), true) as GameObject;
-			if(ZombieUSA != null)
+			var zombiePrefab = PrefabAssetManager.Load("Local/Zombie/USA/"+((ZombieType)_levelData.zombieType).ToString(), typeof(GameObject), false) as GameObject;
+			if(zombiePrefab == null)
+				zombiePrefab = PrefabAssetManager.Load("External/Zombies/Russia/"+((ZombieType)_levelData.zombieType).ToString(), typeof(GameObject), true) as GameObject;
+			if(zombiePrefab == null)
+				zombiePrefab = PrefabAssetManager.Load("External/Zombies/Common/"+((ZombieType)_levelData.zombieType).ToString(), typeof(GameObject), true) as GameObject;
+			if(zombiePrefab == null)
+				zombiePrefab = PrefabAssetManager.Load("External/Zombies/Japan/"+((ZombieType)_levelData.zombieType).ToString(), typeof(GameObject), true) as GameObject;
+			if(zombiePrefab == null)
+				zombiePrefab = PrefabAssetManager.Load("External/Zombies/MiddleEast/"+((ZombieType)_levelData.zombieType).ToString(), typeof(GameObject), true) as GameObject;
+			if(zombiePrefab != null)
 			{
-				zombieImage.SetImageRegion(ZombieUSA.GetComponent<Sprite>().imageRegion);
+				zombieImage.SetImageRegion(zombiePrefab.GetComponent<Sprite>().imageRegion);
 				// Scales the image so its height becomes 140 units, e.g. a 280-high region gets
 				// scale 0.5.
 				zombieImage.transform.localScale = new Vector3(140/zombieImage.rectangle.Size.y, 140/zombieImage.rectangle.Size.y, 1);
 				
 				// Stats are read from the zombie's level-1 entry, keyed by type number plus "1".
-				var zombieProper = ZombieData.zombiePorperties[_levelData.zombieType.ToString()+"1"];
+				var zombieProperty = ZombieData.zombiePorperties[_levelData.zombieType.ToString()+"1"];
 				
 				// Bar fill fractions: life 1000 gives 1000^0.7/100 ≈ 1.26; damage 5 gives 0.20;
 				// speed 1 gives 0.64. Values are not clamped to 1.
-				zombieLifeBar.Part = new Rect(0, 0, Mathf.Pow(zombieProper.life, 0.7f)/100f, 1);
-				zombieAttackBar.Part = new Rect(0, 0, (zombieProper.damage*3+5)/100f, 1);
-				zombieSpeedBar.Part = new Rect(0, 0, (zombieProper.speed*70-6)/100f, 1);
+				zombieLifeBar.Part = new Rect(0, 0, Mathf.Pow(zombieProperty.life, 0.7f)/100f, 1);
+				zombieAttackBar.Part = new Rect(0, 0, (zombieProperty.damage*3+5)/100f, 1);
+				zombieSpeedBar.Part = new Rect(0, 0, (zombieProperty.speed*70-6)/100f, 1);
 				
 				zombieMainText.text = _levelData.zombieTips;
 			}
