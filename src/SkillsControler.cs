@@ -114,7 +114,7 @@ public class SkillsControler : MonoBehaviour
                 StartCoroutine(SkillOfGunMan());
                 break;
             case TitleType.Mechanic:
-                SkillOfResearch();
+                SkillOfMechanic();
                 break;
             case TitleType.Researcher:
                 SkillOfScientist();
@@ -152,7 +152,7 @@ public class SkillsControler : MonoBehaviour
         gunStrengthenAnimation2.SetActive(false);
     }
 
-    private void SkillOfResearch()
+    private void SkillOfMechanic()
     {
         SoundManager.GetInstance().Play("title_skill_research");
 
