@@ -93,9 +93,9 @@ public class LevelUpUI : MonoBehaviour
 	private void OnRewardsAppear (float t)
 	{
 		background.transform.localScale = new Vector3 (1, t, 1);
-		RectMesh[] drops = background.transform.GetComponentsInChildren<RectMesh> ();
-		foreach (RectMesh d in drops) {
-			d.Color = new Color (1, 1, 1, t);
+		RectMesh[] meshes = background.transform.GetComponentsInChildren<RectMesh> ();
+		foreach (RectMesh mesh in meshes) {
+			mesh.Color = new Color (1, 1, 1, t);
 		}
 	}
 }
