@@ -249,12 +249,12 @@ public class Hero : MonoBehaviour
 		{
 			if(guns[i] != null)
 			{
-				Gun currentGun = guns[i];
-				currentGun.gameObject.SetActive(i==gunUsingIndex);
+				Gun gun = guns[i];
+				gun.gameObject.SetActive(i==gunUsingIndex);
 				if(i==gunUsingIndex)
 				{
-					GamingUIControler.ShowGunEnergy(category, currentGun.energy/currentGun.clipSize, 
-					                                currentGun.reloadRate);
+					GamingUIControler.ShowGunEnergy(category, gun.energy/gun.clipSize, 
+					                                gun.reloadRate);
 				}
 			}
 		}
