@@ -76,16 +76,16 @@ public class Gun : BaseMonoBehaviour
         }
     }
 
-    private void ChangeGun(GunCategory index)
+    private void ChangeGun(GunCategory selected)
     {
         // Every gun subscribes to the same static event, so only the gun whose category matches
         // reacts.
-        if (index != category)
+        if (selected != category)
         {
             return;
         }
 
-        switch (index)
+        switch (selected)
         {
             case GunCategory.MachineGun:
             case GunCategory.GrenadeGun:
