@@ -13,7 +13,7 @@ public class RewardExplosion : MonoBehaviour
 	/// <summary>
 	/// Alpha rise per second of the mask's fade.
 	/// </summary>
-	float _count = 1f;
+	float _fadeSpeed = 1f;
 
 	void Awake()
 	{
@@ -113,7 +113,7 @@ public class RewardExplosion : MonoBehaviour
 		while(_alpha <= 0.7f)
 		{
 			mask.meshWrapper.Color = new Color(1,1,1,_alpha);
-			_alpha += _count * Time.deltaTime;
+			_alpha += _fadeSpeed * Time.deltaTime;
 			yield return true;
 		}
 		// Once the mask passes 0.7 alpha, the whole effect object is deactivated, which also stops
