@@ -16,7 +16,7 @@ public class Helicopter : BaseMonoBehaviour
     private float _damage; //打击伤害
     private List<Zombie> zombieList;//僵尸群
     private float _lastFireTime; //时间记录
-    private Zombie _beAttack;//记录攻击朝向僵尸
+    private Zombie _target;//记录攻击朝向僵尸
     private float _coolingTime = 0.25f;//开火时间
 
 	void Awake ()
@@ -62,10 +62,10 @@ public class Helicopter : BaseMonoBehaviour
         {
             return false;
         }
-        if (_beAttack == null || !zombieList.Contains(_beAttack))
+        if (_target == null || !zombieList.Contains(_target))
         {
             int index = Random.Range(0, zombieList.Count);
-            _beAttack = zombieList[index];
+            _target = zombieList[index];
         }
         return true;
     }
@@ -88,9 +88,9 @@ public class Helicopter : BaseMonoBehaviour
         if (_beginAttack && GetTargetZombie())
         {
             firingAnimation.SetActive(true);
-            bulletCreater.V = (_beAttack.Position - Position);
+            bulletCreater.V = (_target.Position - Position);
 
-            head.transform.up = _beAttack.Position - Position;
+            head.transform.up = _target.Position - Position;
 
             // With 0.25 s cooling, at most about 4 bullets a second, and the rate also depends on
             // frame timing.
