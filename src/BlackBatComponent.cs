@@ -28,7 +28,7 @@ public class BlackBatComponent : BaseMonoBehaviour
 
     private SpriteAnimation _attackEffect;
 
-    private float _startTime = 0f;
+    private float _curveTime = 0f;
 
     private bool _isArriveTarget = false;
 
@@ -60,7 +60,7 @@ public class BlackBatComponent : BaseMonoBehaviour
             new Vector3(UnityEngine.Random.Range(-300, 300), UnityEngine.Random.Range(-200, 200), -50),
             new Vector3(UnityEngine.Random.Range(-300, 300), UnityEngine.Random.Range(-200, 200), -50),
             _targetPosition);
-        _startTime = 0;
+        _curveTime = 0;
         attackEffect.transform.position = _targetPosition;
         attackEffect.gameObject.SetActive(false);
     }
@@ -94,8 +94,8 @@ public class BlackBatComponent : BaseMonoBehaviour
             
             // Curve time grows twice as fast as speed, so speed 0.5 reaches time 1 in about one
             // second.
-            _startTime += Time.deltaTime * zombie.speed  * 2;
-            transform.position = _bezier.GetPointAtTime(_startTime);
+            _curveTime += Time.deltaTime * zombie.speed  * 2;
+            transform.position = _bezier.GetPointAtTime(_curveTime);
             // Points the sprite's up along the reverse of this frame's motion.
             transform.up = new Vector3(-transform.position.x + _lastPosition.x, -transform.position.y + _lastPosition.y, 0);
 
