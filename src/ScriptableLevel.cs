@@ -148,23 +148,23 @@ public class ScriptableLevel : ScriptableObject
 	/// </summary>
 	public int GetPreviousLevelID()
 	{
-		int ID = id;
+		int previousID = id;
 		int y = id % 10;
 		int x = id % 1000 / 100;
 		int map = id % 100000 / 1000;
 		if(y == 1 && x == 1)
 		{
-			ID = map > 1 ? ID - 1000 + 600 + 5 : id;
+			previousID = map > 1 ? previousID - 1000 + 600 + 5 : id;
 		}
 		else if(y == 1)
 		{
-			ID = ID + 5 - 100;
+			previousID = previousID + 5 - 100;
 		}
 		else
 		{
-			ID--;
+			previousID--;
 		}
-		return ID;
+		return previousID;
 	}
 
 	/// <summary>
@@ -173,7 +173,7 @@ public class ScriptableLevel : ScriptableObject
 	/// </summary>
 	public static int GetNextLevelID(int id)
 	{
-		int ID = id;
+		int nextID = id;
 		int y = id % 10;
 		int x = id % 1000 / 100;
 		// This reads the digits above the hundreds, so for 102305 map is 102 and not the single
@@ -204,12 +204,12 @@ public class ScriptableLevel : ScriptableObject
 			GameGlobal.currentSeries ++;
 		}
 		
-		ID = 100000 + map * 1000 + x * 100 + y;
+		nextID = 100000 + map * 1000 + x * 100 + y;
 		
-		if(ID > MissionData.GetUnlockedLevelID())
+		if(nextID > MissionData.GetUnlockedLevelID())
 		{
-			ID = MissionData.GetUnlockedLevelID();
+			nextID = MissionData.GetUnlockedLevelID();
 		}
-		return ID;
+		return nextID;
 	}
 }
