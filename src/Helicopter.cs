@@ -88,7 +88,7 @@ public class Helicopter : BaseMonoBehaviour
         if (_beginAttack && GetTargetZombie())
         {
             firingAnimation.SetActive(true);
-            bulletCreater.V = (_target.Position - Position);
+            bulletCreater.Direction = (_target.Position - Position);
 
             head.transform.up = _target.Position - Position;
 
