@@ -70,7 +70,7 @@ public class BackController : MonoBehaviour
 						} else if (LoadingView.currentScene == SceneType.Test_Qi) {
 								if (showPauseWindow != null)
 										showPauseWindow ();		
-						} else if (LoadingView.currentScene == SceneType.Menu || (int)LoadingView.currentScene == 0 || LoadingView.currentScene == SceneType.LogonPage) {
+						} else if (LoadingView.currentScene == SceneType.Menu || LoadingView.currentScene == SceneType.BootStrap || LoadingView.currentScene == SceneType.LogonPage) {
 						
 								ExitGameController.GetInstance ().ShowExitWindow ();
 						} else
