@@ -43,7 +43,7 @@ public class BossControl : MonoBehaviour
     public void showBoss(bool isLoop, int index)
     {
         GameObject prefab = PrefabAssetManager.Load("Local/Prefabs/Boss_" + index, typeof(GameObject), false) as GameObject;
-        _boss = ((GameObject)Instantiate(prefab)).GetComponent<Boss0>();
+        _boss = Instantiate(prefab).GetComponent<Boss0>();
         _boss.ShowBoss(isLoop, BOSS_ATTACKS);
         if (delegateShowBoss != null)
         {

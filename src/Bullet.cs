@@ -44,7 +44,7 @@ public class Bullet : BaseMonoBehaviour
 		{
 			// One explosion object per bullet, created once and reused on every hit; it stays null
 			// when no explosionAnimation is assigned.
-			_collisionAnimation = (GameObject)GameObject.Instantiate( explosionAnimation );
+			_collisionAnimation = GameObject.Instantiate( explosionAnimation );
 			_collision = _collisionAnimation.GetComponent<SpriteAnimation>();
 			_collisionAnimation.SetActive( false );
 		}

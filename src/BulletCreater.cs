@@ -48,7 +48,7 @@ public class BulletCreater : MonoBehaviour
             {
                 _bulletPool = new Pool<GameObject>(delegate()
                 {
-                    GameObject g = Instantiate(prefabBullet) as GameObject;
+                    GameObject g = Instantiate(prefabBullet);
                     // New bullets are parked at z -180; reused ones get z -130.
                     g.transform.position = new Vector3(transform.position.x, transform.position.y, -180);
                     return g;

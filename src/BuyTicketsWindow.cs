@@ -22,7 +22,7 @@ public class BuyTicketsWindow : MonoBehaviour {
 
         for (int i = 0; i < 4; i++)
         {
-            TicketCard _card = ((GameObject)Instantiate(item)).GetComponent<TicketCard>();
+            TicketCard _card = Instantiate(item).GetComponent<TicketCard>();
             _card.transform.parent = transform;
 
             // Cards are 165 units apart from x = -260: the four land at -260, -95, 70 and 235.

@@ -26,7 +26,7 @@ public class CellBottomCreater : BaseMonoBehaviour
 		_wrapper = obstacleWrapper.GetComponent<ObstacleWraper>();
 		for (int i = 0; i < 16; i++)
 		{
-			cells[i] = (GameObject) GameObject.Instantiate(prefabCell);
+			cells[i] = GameObject.Instantiate(prefabCell);
 			cells[i].transform.parent = transform;
 			cells[i].SetActive(false);
 		}

@@ -139,7 +139,7 @@ public class DeviceCard : MonoBehaviour
         if (go != null)
         {
             isDeviceShow = true;
-            deviceShow = Instantiate(go) as GameObject;
+            deviceShow = Instantiate(go);
             deviceShow.transform.parent = transform;
             // The preview is offset 15 up and 4 toward the camera within the card.
             deviceShow.transform.localPosition = new Vector3(0, 15, -4);

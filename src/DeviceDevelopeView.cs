@@ -167,7 +167,7 @@ public class DeviceDevelopeView : MonoBehaviour
     }
 
     IEnumerator CreateParticle(Vector3 p) {
-        GameObject clone = (GameObject)Instantiate(prefabOfAnimationParticle);
+        GameObject clone = Instantiate(prefabOfAnimationParticle);
         clone.SetActive(true);
         clone.transform.position = p;
 

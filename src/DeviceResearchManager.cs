@@ -215,7 +215,7 @@ public class DeviceResearchManager : MonoBehaviour
 			if ( device == null )
 				continue;
 
-			DeviceCard card				= ( ( GameObject ) Instantiate (prefabDeviceCard)).GetComponent <DeviceCard> ();
+			DeviceCard card				= Instantiate(prefabDeviceCard).GetComponent <DeviceCard> ();
             card.InitialData(device);
             card.transform.parent		    = devicesListWrapper.transform;
 			

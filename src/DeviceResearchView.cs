@@ -204,7 +204,7 @@ public class DeviceResearchView : MonoBehaviour
         // Fades in by 0.1 alpha every 0.02s (about 10 steps, 0.2s). It then flies to the image
         // over 0.4s while losing 0.1 alpha and 0.12 scale every 0.06s until alpha is 0.3 or less
         // (about 7 steps, scale down by roughly 0.84).
-        GameObject clone = (GameObject) UnityEngine.Object.Instantiate(this.prefabOfAnimationParticle);
+        GameObject clone = UnityEngine.Object.Instantiate(this.prefabOfAnimationParticle);
         clone.SetActive(true);
         clone.transform.position = p;
         RectMesh mesh = clone.GetComponent<RectMesh>();

@@ -93,7 +93,7 @@ public class GachaManager : MonoBehaviour {
         // reply throws.
         for (int i = 0; i < 14; i ++)
         {
-            GameObject cardObject = ((GameObject)Instantiate(PrefabGachaCard));
+            GameObject cardObject = Instantiate(PrefabGachaCard);
             GachaCard card = cardObject.GetComponent<GachaCard>();
 
             cardObject.transform.position = new Vector3(cardPos[i].x, cardPos[i].y, -20);
@@ -342,28 +342,28 @@ public class GachaManager : MonoBehaviour {
 
         for (int i = 0; i < 28; i++)
         {
-            GachaPoint point = ((GameObject)Instantiate(prefabPoint)).GetComponent<GachaPoint>();
+            GachaPoint point = Instantiate(prefabPoint).GetComponent<GachaPoint>();
             point.transform.position = new Vector3(-350 + 25 * i, 180, -30);
             pointsList.Add(point);
         }
 
         for (int i = 0; i < 14; i++)
         {
-            GachaPoint point = ((GameObject)Instantiate(prefabPoint)).GetComponent<GachaPoint>();
+            GachaPoint point = Instantiate(prefabPoint).GetComponent<GachaPoint>();
             point.transform.position = new Vector3(350, 180 - 26 * i, -30);
             pointsList.Add(point);
         }
 
         for (int i = 0; i < 28; i++)
         {
-            GachaPoint point = ((GameObject)Instantiate(prefabPoint)).GetComponent<GachaPoint>();
+            GachaPoint point = Instantiate(prefabPoint).GetComponent<GachaPoint>();
             point.transform.position = new Vector3(350 - 25 * i, -180, -30);
             pointsList.Add(point);
         }
 
         for (int i = 0; i < 14; i++)
         {
-            GachaPoint point = ((GameObject)Instantiate(prefabPoint)).GetComponent<GachaPoint>();
+            GachaPoint point = Instantiate(prefabPoint).GetComponent<GachaPoint>();
             point.transform.position = new Vector3(-350, -180 + 26 * i, -30);
             pointsList.Add(point);
         }

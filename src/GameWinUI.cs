@@ -482,7 +482,7 @@ public class GameWinUI : BaseMonoBehaviour
             MaterialNormal material = materialManager.GetNormalMaterialById(_gainMaterials[i].MaterialId);
             materialBox[i].InitialAmount(material.image, _gainMaterials[i].Amount, _gainMaterials[i].MaterialId,
                 material.materialName);
-            GameObject box = (GameObject)Instantiate(prefabMaterialBox);
+            GameObject box = Instantiate(prefabMaterialBox);
             box.transform.position = new Vector3(290, 200, -225);
             box.transform.localScale = new Vector3(0.1f, 0.1f, 1);
             // Slots sit 120 apart from x = -220. For example, i = 3 gives 140.
@@ -500,7 +500,7 @@ public class GameWinUI : BaseMonoBehaviour
         if (_gainStones != 0)
         {
             materialBox[4].InitialStone(_gainStones);
-            GameObject box = (GameObject)Instantiate(prefabMaterialBox);
+            GameObject box = Instantiate(prefabMaterialBox);
             box.transform.position = new Vector3(290, 200, -225);
             box.transform.localScale = new Vector3(0.1f, 0.1f, 1);
             SoundManager.GetInstance().Play("box_appear");
@@ -525,7 +525,7 @@ public class GameWinUI : BaseMonoBehaviour
         // destroyed 0.1 s after its 0.5 s flight.
         while (_isAdding)
         {
-            GameObject coinUnit = (GameObject)Instantiate(prefabCoins);
+            GameObject coinUnit = Instantiate(prefabCoins);
             coinUnit.transform.position = new Vector3(230, 220 * MapData.scale, -225);
             iTween.MoveTo(coinUnit,
                 iTween.Hash("position", baseCoins.transform.position + new Vector3(-30, -15, 0), "time", 0.5f,

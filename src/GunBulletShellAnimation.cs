@@ -28,7 +28,7 @@ public class GunBulletShellAnimation : MonoBehaviour
 
         for (int i = 0; i < count; i++)
         {
-            GameObject shell = Instantiate(prefabOfShell) as GameObject;
+            GameObject shell = Instantiate(prefabOfShell);
             shell.transform.parent = transform;
             // This is integer arithmetic. For example, with count 8, i = 1 gives 70 / 8 = 8, not
             // 8.75.

@@ -67,7 +67,7 @@ public class GunDialogManager : MonoBehaviour
                 continue;
             }
             int category = (int)gunData.data.category;
-            GunItem clone = (Instantiate(prefabGunItem) as GameObject).GetComponent<GunItem>();
+            GunItem clone = Instantiate(prefabGunItem).GetComponent<GunItem>();
             clone.uId = UserInformation.gunsUID[i];
             clone.upgradeDialog = upgradeDialog;
             // The category value indexes the four-slot tab arrays, so it must be in the range 0 to

@@ -41,7 +41,7 @@ public class GunFire : MonoBehaviour {
                 // shows it.
                 _gunFirePool = new Pool<GameObject>(delegate
                 {
-                    return (GameObject)Instantiate(_gunFirePrefab);
+                    return Instantiate(_gunFirePrefab);
                 });
                 _gunFirePool.WhenFree = delegate(GameObject gunFire)
                 {

@@ -48,7 +48,7 @@ public class MapWeatherControl : MonoBehaviour
 		_weatherList = new List<GameObject>();
 		for (int i = 0 ; i < weatherPrefab.Count ; i ++)
 		{
-			GameObject weather = (GameObject)Instantiate(weatherPrefab[i]);
+			GameObject weather = Instantiate(weatherPrefab[i]);
 			weather.transform.parent = transform;
 			weather.SetActive(false);
 			// Prefabs 0 and 2 get their own start positions; all others start at the origin.

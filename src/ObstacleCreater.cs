@@ -89,7 +89,7 @@ public class ObstacleCreater : BaseMonoBehaviour
         {
             levelMap = PrefabAssetManager.Load("External/GamingMap/Level_"+GameGlobal.currentTaskID,typeof(ZombieEvilMapEditor),true) as ZombieEvilMapEditor;
         }
-        mapEditor = ((GameObject)GameObject.Instantiate(levelMap.gameObject)).GetComponent<ZombieEvilMapEditor>();
+        mapEditor = GameObject.Instantiate(levelMap.gameObject).GetComponent<ZombieEvilMapEditor>();
         mapEditor.transform.parent = background.transform;
         mapEditor.transform.position = new Vector3(0, 0, 100);
         GameObject map = mapEditor.mapObject;
@@ -308,7 +308,7 @@ public class ObstacleCreater : BaseMonoBehaviour
                 Obstacle placed;
                 if (!obstacleWrapper.deviceExist)
                 {
-                    placed = ((GameObject) GameObject.Instantiate(obstacle.gameObject)).GetComponent<Obstacle>();
+                    placed = GameObject.Instantiate(obstacle.gameObject).GetComponent<Obstacle>();
                     placed.wrapper = obstacleWrapper;
                     placed.transform.parent = background.transform;
                 }

@@ -161,7 +161,7 @@ public class SkillsControler : MonoBehaviour
         {
             var appearPos = new Vector2(Random.Range(-400, 400), 280);
 
-            var helicopter = ((GameObject)Instantiate(helicopters)).GetComponent<Helicopter>();
+            var helicopter = Instantiate(helicopters).GetComponent<Helicopter>();
 
             StartCoroutine(helicopter.CoroutineOnAppear(appearPos,ConstantData.titleInitiativeData[1, 0] + ConstantData.titleInitiativeData[1, 1] * (GameGlobal.helpTitleLevel - 1) ));
         }

@@ -425,7 +425,7 @@ public class SundryGoodsManager : MonoBehaviour
         _goodsList.Clear();
         for (int i = 0; i < 12; i++)
         {
-            GoodsItem clone = ((GameObject)Instantiate(prefabGoods)).GetComponent<GoodsItem>();
+            GoodsItem clone = Instantiate(prefabGoods).GetComponent<GoodsItem>();
             clone.transform.parent = goodsWrapper.transform;
             // Three columns of 150, two rows of 160 per page, and slots 6..11 offset by 450 to the
             // second page. Slot 7 gives x = -150 + 150 + 450 = 450, y = 70 - 160*0 = 70.

@@ -28,7 +28,7 @@ public class WaveTips : MonoBehaviour
 	{
 		for(int i = 0 ; i< 10 ; i++)
 		{
-			GameObject slash = (GameObject)Instantiate(prefabSlash);
+			GameObject slash = Instantiate(prefabSlash);
 			slash.transform.parent = transform;
 			// Ten slashes are spaced 100 apart, from local x -200 to 700.
 			slash.transform.localPosition = new Vector3(-200 + 100*i,0,-1);

@@ -124,7 +124,7 @@ public class ZombieEvilMapEditor : MonoBehaviour
             // is moved -10 on z so it draws in front of the map.
             if (_placeableObjectInstance == null)
             {
-                _placeableObjectInstance = Instantiate(list[_placeableObjectIndex]) as GameObject;
+                _placeableObjectInstance = Instantiate(list[_placeableObjectIndex]);
                 _placeableObjectInstance.transform.Translate(new Vector3(0f, 0f, -10f));
             }
             return _placeableObjectInstance;
@@ -153,20 +153,20 @@ public class ZombieEvilMapEditor : MonoBehaviour
 
         if (stateName == "Device")
         {
-            _placeableObjectInstance = Instantiate(PrefabPlaceableObjects[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabPlaceableObjects[_placeableObjectIndex]);
             _placeableObjectInstance.GetComponent<Obstacle>().initialData(0);
         }
         else if (stateName == "DecorationUSA")
         {
-            _placeableObjectInstance = Instantiate(PrefabPlaceableDecorations[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabPlaceableDecorations[_placeableObjectIndex]);
         }
         else if (stateName == "DecorationRussia")
         {
-            _placeableObjectInstance = Instantiate(PrefabRussiaDecorations[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabRussiaDecorations[_placeableObjectIndex]);
         }
         else if (stateName == "DecorationCommon")
         {
-            _placeableObjectInstance = Instantiate(PrefabCommonDecs[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabCommonDecs[_placeableObjectIndex]);
         }
         _placeableObjectInstance.transform.Translate(new Vector3(0f, 0f, -10f));
     }
@@ -195,19 +195,19 @@ public class ZombieEvilMapEditor : MonoBehaviour
 
         if (stateName == "Device")
         {
-            _placeableObjectInstance = Instantiate(PrefabPlaceableObjects[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabPlaceableObjects[_placeableObjectIndex]);
         }
         else if (stateName == "DecorationUSA")
         {
-            _placeableObjectInstance = Instantiate(PrefabPlaceableDecorations[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabPlaceableDecorations[_placeableObjectIndex]);
         }
         else if (stateName == "DecorationRussia")
         {
-            _placeableObjectInstance = Instantiate(PrefabRussiaDecorations[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabRussiaDecorations[_placeableObjectIndex]);
         }
         else if (stateName == "DecorationCommon")
         {
-            _placeableObjectInstance = Instantiate(PrefabCommonDecs[_placeableObjectIndex]) as GameObject;
+            _placeableObjectInstance = Instantiate(PrefabCommonDecs[_placeableObjectIndex]);
         }
     }
     public float tileWidth
